@@ -1,0 +1,6 @@
+/// <summary>
+/// No fields, so the message carries nothing beyond its own type.
+/// </summary>
+public class send_back_problem
+{
+}

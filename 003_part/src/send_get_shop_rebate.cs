@@ -1,0 +1,6 @@
+/// <summary>
+/// An empty request that carries nothing besides its type.
+/// </summary>
+public class send_get_shop_rebate
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// No fields, so the request carries nothing besides its type.
+/// </summary>
+public class send_heart_beat
+{
+}

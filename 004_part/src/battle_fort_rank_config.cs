@@ -1,0 +1,66 @@
+using System;
+using System.Collections.Generic;
+using LitJson;
+using Constantfield;
+
+/// <summary>
+/// One row of battle_fort_rank_config.json, loaded once, cached and looked up by id.
+/// </summary>
+public class battle_fort_rank_config
+{
+	/// <summary>
+	/// Id
+	/// </summary>
+	public Int32 Id;
+
+	public battle_fort_rank_config()
+	{
+	}
+	
+	private static List<battle_fort_rank_config> __battle_fort_rank_config = null;
+	public static List<battle_fort_rank_config> GetList(bool isRef = false)
+	{
+		// Loads on first use; isRef true forces a reload that replaces the cached list.
+		if (__battle_fort_rank_config == null || isRef)
+		{
+			String json = IncClass.getJosnStr("battle_fort_rank_config.json");
+			List<battle_fort_rank_config> ls = new List<battle_fort_rank_config>();
+			JsonData jd = JsonMapper.ToObject(json);
+			String key = "null";
+			for (Int32 i = 0; i < jd.Count; i++)
+			{
+				JsonData item = jd[i];
+				// A row that fails to parse is reported in a popup naming its key and is skipped.
+				try
+				{
+					key = item[0].ToString();
+					battle_fort_rank_config tls = new battle_fort_rank_config();
+			tls.Id = item[0] == null ? (Int32)0 : Int32.Parse(item[0].ToString());
+			ls.Add(tls);
+				}
+				catch (Exception ex)
+				{
+					IncClass.tipWin("message:" + ex.Message + "\nbattle_fort_rank_config配置有错误数据\n Key:" + key + "  数据配置有误");
+				}
+			}
+			__battle_fort_rank_config = ls;
+		}
+		return __battle_fort_rank_config;
+	}
+
+	public static battle_fort_rank_config GetObj(Int32 id)
+	{
+		// Id 0 and unknown ids return the first row; an empty table throws.
+		if (id == 0)
+		{
+			return GetList()[0];
+		}
+		battle_fort_rank_config obj = GetList().Find(n => n.Id == id);
+		if (obj == null)
+		{
+			return GetList()[0];
+		}
+		return obj ;
+	}
+
+}

@@ -1,0 +1,60 @@
+using System;
+using System.Collections.Generic;
+using LitJson;
+
+//////////////////////////////////////////////////
+// CvsTask_active_goods_config.task_active_goods_config
+// 任务活跃度物品表
+//////////////////////////////////////////////////
+public class task_active_goods_config
+{
+	/// <summary>
+	/// Cached task activity goods rows; only the Id column is read.
+	/// </summary>
+	private static List<task_active_goods_config> __task_active_goods_config = null;
+	public int Id;
+	public static List<task_active_goods_config> GetList(bool isRef = false)
+	{
+		// Parsed once; pass isRef to re-read the file.
+		if (__task_active_goods_config == null || isRef)
+		{
+			string str = IncClass.getJosnStr("task_active_goods_config.json");
+			List<task_active_goods_config> lis = new List<task_active_goods_config>();
+			JsonData jd = JsonMapper.ToObject(str);
+			string temp = "null";
+			for (int i = 0; i < jd.Count; i++)
+			{
+				JsonData jsonItem = jd[i];
+				try
+				{
+					// Saved before parsing so a failing row is reported by its key.
+					temp = jsonItem[0].ToString();
+					task_active_goods_config m_task_active_goods_config = new task_active_goods_config();
+					m_task_active_goods_config.Id = jsonItem[0] == null ? 0 : int.Parse(jsonItem[0].ToString());
+
+					lis.Add(m_task_active_goods_config);
+				}
+				catch (Exception err)
+				{
+					IncClass.tipWin("message:" + err.Message + "\ntask_active_goods_config配置有错误数据\n Key:" + temp + "  数据配置有误");
+				}
+			}
+			__task_active_goods_config = lis;
+		}
+		return __task_active_goods_config;
+	}
+	public static task_active_goods_config GetObj(int id)
+	{
+		// Id 0 and unknown ids fall back to the first row; an empty table throws.
+		if (id == 0)
+		{
+			return GetList(false)[0];
+		}
+		task_active_goods_config item = GetList(false).Find(delegate(task_active_goods_config m) { return m.Id == id; });
+		if (item == null)
+		{
+			return GetList(false)[0];
+		}
+		return item;
+	}
+}
