@@ -427,15 +427,15 @@ public class ArenaWin : BaseUI
 		GameObject r = LoadRes.loadRes("ItemArenaUserList");
 		List<proto_arean_info> cVo = vo.user_list;
 		for (int i = 0; i < cVo.Count; i++) {
-			proto_arean_info lVo = cVo[i];
+			proto_arean_info uVo = cVo[i];
 			ItemArenaUserList item = NGUITools.AddChild (arenaList.gameObject,r).AddComponent<ItemArenaUserList> ();
-			item._rank = lVo.rank;
-			item._winNum = lVo.win_num;
-			item._lossNum = lVo.loss_num;
-			item._name = lVo.name;
-			item._lv = lVo.lv;
-			item._pic = lVo.pic;
-			item._heroList = lVo.hero_list;
+			item._rank = uVo.rank;
+			item._winNum = uVo.win_num;
+			item._lossNum = uVo.loss_num;
+			item._name = uVo.name;
+			item._lv = uVo.lv;
+			item._pic = uVo.pic;
+			item._heroList = uVo.hero_list;
 		}
 		arenaList.repositionNow = true;
 		

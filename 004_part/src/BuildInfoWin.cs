@@ -201,7 +201,7 @@ public class BuildInfoWin : BaseUI {
 				UILabel nameLab=itemData.transform.Find("nameLab").GetComponent<UILabel>();
 				nameLab.text=buildSortConfigVo.Name;
 				
-				UILabel buildLvLab = itemData.transform.Find ("buildLv").GetComponent<UILabel>();
+				UILabel needLvLab = itemData.transform.Find ("buildLv").GetComponent<UILabel>();
 				
 				Build buildVo=Common.allBuildItemVos.Find (delegate(Build n) {
 					return n._buildSortId==nowBuildSortId;
@@ -209,15 +209,15 @@ public class BuildInfoWin : BaseUI {
 				// An owned building shows the required level. A building not yet built shows text
 				// 800 instead.
 				if(buildVo!=null){
-					buildLvLab.text="Lv."+nowNeedLv;
+					needLvLab.text="Lv."+nowNeedLv;
 				}else {
-					buildLvLab.text=IncClass.Inter(800);
+					needLvLab.text=IncClass.Inter(800);
 				}
 				
 				// A requirement is met only when the building exists and its level is at least the
 				// required one.
 				bool _isHaveReq=buildVo!=null&&buildVo._lv>=nowNeedLv;
-				buildLvLab.color=_isHaveReq?ColorType.GreenColor:ColorType.RedColor;
+				needLvLab.color=_isHaveReq?ColorType.GreenColor:ColorType.RedColor;
 				nameLab.color=_isHaveReq?ColorType.GreenColor:ColorType.RedColor;
 				
 				itemData.transform.Find("goBt").gameObject.SetActive(!_isHaveReq);//前置建筑物不满足，显示按钮
