@@ -224,7 +224,7 @@ public class BattleReportWin : BaseUI
 		// Kill rows are appended without clearing, so a second report in the same window would add
 		// to the old rows.
 		for(int i=0; i < __rVo.hit_list.Count; i++){
-			proto_battle_rig_stat_info temp = __rVo.hit_list[i];
+			proto_report_rig_info temp = __rVo.hit_list[i];
 			ItemBattleReportWinKillArmyList battleReportWinKillArmyList = NGUITools.AddChild(killArmyList.gameObject, killArmyLists).AddComponent<ItemBattleReportWinKillArmyList>();
 			battleReportWinKillArmyList.initData(temp);
 		}

@@ -173,7 +173,7 @@ public class BuildInfoWin : BaseUI {
 				
 				short nowBuildSortId=frontInfo.build_sort_id;
 				int nowNeedLv=frontInfo.need_lv;
-				build_sort_config buildSortConfigVo=build_sort_config.GetObj ((int)nowBuildSortId);
+				build_sort_config buildSortConfigVo=build_sort_config.GetObj (nowBuildSortId);
 				build_up_config upConfigVo = build_up_config.GetList (false).Find (delegate(build_up_config n) {
 					return n.Build_Sort_Id == nowBuildSortId && n.Lv == nowNeedLv;
 				});

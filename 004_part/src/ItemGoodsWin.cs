@@ -265,14 +265,14 @@ public class ItemGoodsWin : MonoBehaviour
                             else
                             {
                                 send_get_goods_x_y data = new send_get_goods_x_y();
-                                data.guild_id = itemData.leagueId;
+                                data.guild_id = (int)itemData.leagueId;
                                 Net.send((ushort)20092, data);
                             }
                         }
                         else
                         {
                             send_get_goods_x_y data = new send_get_goods_x_y();
-                            data.guild_id = itemData.leagueId;
+                            data.guild_id = (int)itemData.leagueId;
                             Net.send((ushort)20092, data);
                         }
 

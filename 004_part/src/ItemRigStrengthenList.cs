@@ -119,7 +119,7 @@ public class ItemRigStrengthenList : MonoBehaviour
 		{
 			proto_drop_goods_info n=_matList[i];
 			int matNum=n.num;
-			Goods mat=IncClass.getGoodsVo(n.goods_sort_id,n.goods_id);
+			Goods mat=IncClass.getGoodsVo((sbyte)n.goods_sort_id,n.goods_id);
 			string matName=mat._name;
 			string matPic=mat._icon;
 			int nowMatNum=mat._nowNum;

@@ -140,7 +140,7 @@ public class RepairWin : MonoBehaviour
     public void requestData(ServerData e)
     {
         ushort commandID = e.HeadData;
-        object obj = Net.recv(commandID, (object)e._data);
+        object obj = Net.recv(commandID, e._data);
         try
         {
             switch (commandID)
