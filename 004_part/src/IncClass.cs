@@ -1349,7 +1349,7 @@ public class IncClass : MonoBehaviour {
 	/// The step size is chosen so that any change finishes in about 30 ticks. A change of 90 moves
 	/// 3 per tick; a change of 20 moves 1 per tick, taking 20 ticks.
 	/// </summary>
-	public void changeNumMovie (UILabel __label,int __nowNum,int __changeNum,string __color) {
+	public void changeNumMovie (UILabel __label,int __nowNum,int __changeNum,string __color="") {
 		int __timeChangeNum = __changeNum > 0?1:-1;
 		// Changes of 30 or less step by exactly 1 each tick.
 		if(Math.Abs(__changeNum) > 30) {
@@ -1735,7 +1735,7 @@ public class IncClass : MonoBehaviour {
 	}
 	
 	//确认窗口----------------
-	public static void confirmWin (string __text,ConfirmWin.ConfirmClick __callBack,object __arg) {
+	public static void confirmWin (string __text,ConfirmWin.ConfirmClick __callBack,object __arg=null) {
 		
 		if(ConfirmWin.Instance) {
 			ConfirmWin.Instance.show(__text,__callBack,__arg);

@@ -471,7 +471,7 @@ public class LoginWin : MonoBehaviour
             if (__getData.error != null && __getData.error != string.Empty)
             {
                 Debug.Log(__getData.error);
-                IncClass.confirmWin(IncClass.Inter(478), reLoadingNote, reLoadingNote);
+                IncClass.confirmWin(IncClass.Inter(478), reLoadingNote, reLoadingNote, null);
             }
             else
             {
@@ -593,7 +593,7 @@ public class LoginWin : MonoBehaviour
             {
                 Debug.Log(__getData.error);
                 BuglyAgent.ReportException("loginGetServerList", __getData.error, __getData.ToString());
-                IncClass.confirmWin(IncClass.Inter(478), reLoadLogin, backLogin);
+                IncClass.confirmWin(IncClass.Inter(478), reLoadLogin, backLogin, null);
             }
             else
             {
@@ -764,12 +764,12 @@ public class LoginWin : MonoBehaviour
                 {
 
                     sdkLoginBt.gameObject.SetActive(true);
-                    IncClass.confirmWin(IncClass.Inter(613), IncClass.gotoDownload, IncClass.gotoDownload);
+                    IncClass.confirmWin(IncClass.Inter(613), IncClass.gotoDownload, IncClass.gotoDownload, null);
                 }
                 else if (__code == 11)
                 {
                     sdkLoginBt.gameObject.SetActive(true);
-                    IncClass.confirmWin(__json["info"].ToString(), backLogin, backLogin);
+                    IncClass.confirmWin(__json["info"].ToString(), backLogin, backLogin, null);
                 }
                 else
                 {

@@ -1066,7 +1066,7 @@ public class Main : MonoBehaviour {
                     // Only the first two parts are compared: "1.2.3" against "1.2.9" passes, and
                     // "1.3.0" prompts.
                     if (serverVer1 != myVer1 || serverVer2 != myVer2) {
-                        IncClass.confirmWin(IncClass.Inter(613), IncClass.gotoDownload, IncClass.gotoDownload);
+                        IncClass.confirmWin(IncClass.Inter(613), IncClass.gotoDownload, IncClass.gotoDownload, null);
                     }
                 }
             }

@@ -1194,7 +1194,7 @@ public class SysWin : UnityEngine.MonoBehaviour
         functionListBox.transform.localPosition = new Vector2(arrowRightBt.isActiveAndEnabled?15:800, 0);
     }
 
-    public void goMap(GameObject go)
+    public void goMap(GameObject go = null)
     {
         // go is null when this is called from code rather than a click. In that case no sound
         // plays and any move target already set is kept.
