@@ -176,7 +176,7 @@ public class ArenaWin : BaseUI
 			return;
 		}
 		Common.battleArenaRank = _nowChooseRank;
-		Common.battleType = BattleType.ARENARECHALLENGE;
+		Common.battleType = BattleType.Arena;
 		Main.Instance.OpenWindow ("WarWin");
 		changeRigBox.gameObject.SetActive(false);
 	}
@@ -197,7 +197,7 @@ public class ArenaWin : BaseUI
 
 	private void reConfigDef(GameObject go){
 		SoundAction.PlayUISound ("buttonAll");
-		Common.battleType = BattleType.CONFIGDEF;
+		Common.battleType = BattleType.ArenaDef;
 		Main.Instance.OpenWindow ("WarWin");
 	}
 

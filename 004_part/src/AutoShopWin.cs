@@ -74,7 +74,7 @@ public class AutoShopWin : MonoBehaviour {
 		}
 		// Cost above balance opens the currency purchase prompt instead of spinning.
 		if (Common.userVo.card_game_money > Common.userVo.game_money) {
-			IncClass.confirmWin(IncClass.Inter(785),IncClass.openBuyResWin,OpenBuyResWin.OpenBuyResType.GAMEMONEY);
+			IncClass.confirmWin(IncClass.Inter(785),IncClass.openBuyResWin,GoodsSort.GameMoney);
 			return;
 		}
 		_isMovieing = true;

@@ -28,6 +28,8 @@ public class BattleType
 	public const int Rich = 22;
 	public const int Relics = 23;
 	public const int Across = 24;
+	//没有战斗（清除 Common.battleType）
+	public const int NONE = 0;
 	/// <summary>
 	/// Server categories reuse 1 to 12: Raid is 8 but Server_Raid is 4, so never mix the two sets.
 	/// </summary>

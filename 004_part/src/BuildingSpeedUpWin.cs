@@ -353,7 +353,7 @@ public class BuildingSpeedUpWin : BaseUI {
 			return n.Item_Sort_Id==17;
 		});
 		for (int i = 0; i < shopItemList.Count; i++) {
-			Goods nowGoodsVo=IncClass.getGoodsVo((sbyte)GoodsSortType.GOODS_ITEM,shopItemList[i].Id);
+			Goods nowGoodsVo=IncClass.getGoodsVo(GoodsSort.Item,shopItemList[i].Id);
 			
 			ItemGoods nowItemGoods=null;
 			UILabel goodsNameLab=null;

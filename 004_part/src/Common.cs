@@ -289,6 +289,48 @@ public class Data
 
 	public static WaitForSeconds waitFixTime = new WaitForSeconds (0.017f);
 
+	//消息号，值为 proto_config 里对应消息的编号
+	public const ushort ALERT_MSG = 20000;//recv_show_message
+	public const ushort GET_USER_INFO = 20001;//recv_user_info
+	public const ushort REF_USER_INFO = 20002;//recv_ref_user_info
+	public const ushort GET_BAG_LIST = 20003;//recv_get_bag_list
+	public const ushort GO_BATTLE = 20004;//recv_battle_id
+	public const ushort REF_USER_BAG = 20005;//recv_ref_user_bag
+	public const ushort HEART = 20006;//heart_beat
+	public const ushort GET_MAP = 20007;//send_map_ui_get_city_list
+	public const ushort REF_MAP = 20007;//recv_map_ui_get_city_list
+	public const ushort REF_DEL_MAP = 20008;//recv_ref_hide
+	public const ushort REF_FRIEND_BLACK = 20012;//recv_ref_friend_back
+	public const ushort GOODS_MOVIE = 20015;//recv_goods_list_message
+	public const ushort GET_NEW_STEP = 20016;//recv_send_step
+	public const ushort HEART_NEW_STEP = 20016;//问新手段落，回 recv_send_step
+	public const ushort GET_WORLD_CHAT = 20017;//recv_world_chat
+	public const ushort TIP_GO_BATTE = 20018;//recv_battle_open
+	public const ushort GET_BUTTON_RED = 20020;//同 SysWin 的 20020
+	public const ushort BUTTON_RED_TIP = 20020;//recv_get_button_list
+	public const ushort RE_CONNECT_BACK = 20021;//recv_reconnection
+	public const ushort RE_CONNECT = 20022;//断线，Net.CloseSocket 投递
+	public const ushort REF_REMOVE_CHAT = 20023;//recv_remove_chat
+	public const ushort UPDATE_USER_NAME_BACK = 20024;//recv_update_user_name
+	public const ushort PAY_RESULT = 20025;//client_result
+	public const ushort REF_FUN_LIST = 20027;//recv_ref_fun_list
+	public const ushort GET_DISCOUNT = 20029;//get_shop_rebate
+	public const ushort GET_SPECIAL_TASK_LIST = 20030;//回 recv_ref_special_task_list
+	public const ushort REF_SPECIAL_TASK = 20030;//recv_ref_special_task_list
+	public const ushort UPDATE_PUSH = 20032;//send_update_push
+	public const ushort GET_PUSH_BACK = 20032;//recv_update_push
+	public const ushort CONFIRM_ENTER_RELICS = 20085;//recv_ref_open_unlock
+	public const ushort HEART_ACTIVE_REMIND_TYPE = 20086;//send_active_remind_type_list
+	public const ushort GET_ACTIVTY_TIME = 20086;//recv_active_remind_type_list
+	public const ushort GET_SOCKET_HEART = 20087;//recv_ref_socket_head
+	public const ushort BIND_GAMECENTER = 20088;//send_bind_game_center
+	public const ushort BIND_GAMECENTER_BACK = 20088;//recv_bind_game_center
+	public const ushort GET_COORDINATE_BACK = 20092;//recv_get_goods_x_y
+	public const ushort GET_TASK = 13100;//task_navigate_list，回到 SysWin
+	public const ushort HEART_CARD_GAME = 10302;//get_build_list，回到 CityWin
+	public const ushort GET_FREE_BUILD = 10309;//show_seven_days（功能 47），回到 CityWin
+	public const ushort GET_FREE_REPAIR = 10310;//show_day_vip_exp（功能 48），回到 CityWin
+
 	public Data ()
 	{
 		Common.battleType = 0;

@@ -340,11 +340,11 @@ public class GeneralWin : MonoBehaviour
     {
         // Only the first three gifts have slots; any fourth or later entry falls into the last
         // branch and overwrites slot 3.
-        List<item_config> giftList = item_config.GetList(false).FindAll(n => n.Item_Sort_Id == (sbyte)ItemType.OTHER_GIFT);
+        List<item_config> giftList = item_config.GetList(false).FindAll(n => n.Item_Sort_Id == ItemSort.HeroGift);
         giftBox.gameObject.SetActive(true);
         for (int i = 0; i < giftList.Count; i++)
         {
-            Goods _goodsVo = IncClass.getGoodsVo((sbyte)UserItemType.BAG, giftList[i].Id);
+            Goods _goodsVo = IncClass.getGoodsVo(GoodsSort.Item, giftList[i].Id);
             ItemGoods itemGood = null;
             UILabel goodsName = null;
             UILabel info = null;

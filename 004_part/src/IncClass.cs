@@ -232,6 +232,10 @@ public class IncClass : MonoBehaviour {
 		return Common.unlockFun[__funId];
 	}
 	
+	public static bool tipUnlockFun (uint __funId) {
+		return tipUnlockFun((int)__funId);
+	}
+	
 	
 	
 	/// <summary>

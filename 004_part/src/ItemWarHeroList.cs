@@ -160,8 +160,8 @@ public class ItemWarHeroList : MonoBehaviour
 		gameObject.SetActive(true);
 		// Resets alpha at once in case clearData or a cancel faded this item out earlier.
 		TweenAlpha.Begin(gameObject, 0, 1f);
-		warTip.gameObject.SetActive(_state == (int)Hero_State.inTeam || _state == (int)Hero_State.inArena || _state == (int)Hero_State.inExplore);
-		if (dataVo.state == (int)Hero_State.inTeam) {
+		warTip.gameObject.SetActive(_state == HeroState.Out || _state == HeroState.Acorss || _state == HeroState.AcorssBase);
+		if (dataVo.state == HeroState.Out) {
 			warTip.transform.Find("stateLab").GetComponent<UILabel>().text = IncClass.getTeamState(dataVo.team_state);
 		} else {
 			warTip.transform.Find("stateLab").GetComponent<UILabel>().text = IncClass.Inter(1593);

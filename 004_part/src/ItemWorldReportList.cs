@@ -99,7 +99,7 @@ public class ItemWorldReportList : MonoBehaviour
 	void lookBattle(GameObject go)
 	{
 		SoundAction.PlayUISound("buttonAll");
-		Common.battleType = (int)Battle_Source.worldPVP;
+		Common.battleType = BattleType.ReplayReportWorld;
 		Common.battleId = _battleId;
 		Common.openBattleType = (int)Battle_Win_Type.replay;
 		Main.Instance.openScene("Battle");

@@ -1391,7 +1391,7 @@ public class Main : MonoBehaviour {
                     // The rise drives the pickup animation, e.g. money going from 100 to 150
                     // animates 50; log types 5 and 73 skip it.
                     if (Common.userVo.money < int.Parse(__refVo.value) && __recvVo.log_type != 5 && __recvVo.log_type != 73) {
-                        Goods __moneyGoodsVo = IncClass.getGoodsVo(Data.TYPE_COIN, 0);
+                        Goods __moneyGoodsVo = IncClass.getGoodsVo(GoodsSort.Money, 0);
                         __moneyGoodsVo._num = int.Parse(__refVo.value) - Common.userVo.money;
                         getGoodsMovieList.Add(__moneyGoodsVo);
                         if (__recvVo.log_type != 8) {
@@ -1409,7 +1409,7 @@ public class Main : MonoBehaviour {
                 break;
                 case "game_money":
                     if (Common.userVo.game_money < int.Parse(__refVo.value) && __recvVo.log_type != 13) {
-                        Goods __moneyGoodsVo = IncClass.getGoodsVo(Data.TYPE_GAME_COIN, 0);
+                        Goods __moneyGoodsVo = IncClass.getGoodsVo(GoodsSort.GameMoney, 0);
                         __moneyGoodsVo._num = int.Parse(__refVo.value) - Common.userVo.game_money;
                         getGoodsMovieList.Add(__moneyGoodsVo);
                     }
@@ -1418,7 +1418,7 @@ public class Main : MonoBehaviour {
                 break;
                 case "metal":
                     if (Common.userVo.metal < int.Parse(__refVo.value) && __recvVo.log_type != 13 && __recvVo.log_type != 1) {
-                        Goods __metalGoodsVo = IncClass.getGoodsVo(Data.TYPE_1, 0);
+                        Goods __metalGoodsVo = IncClass.getGoodsVo(GoodsSort.Metal, 0);
                         __metalGoodsVo._num = int.Parse(__refVo.value) - Common.userVo.metal;
                         getGoodsMovieList.Add(__metalGoodsVo);
                     }
@@ -1427,7 +1427,7 @@ public class Main : MonoBehaviour {
                 break;
                 case "particle":
                     if (Common.userVo.particle < int.Parse(__refVo.value) && __recvVo.log_type != 13 && __recvVo.log_type != 1) {
-                        Goods __particleGoodsVo = IncClass.getGoodsVo(Data.TYPE_2, 0);
+                        Goods __particleGoodsVo = IncClass.getGoodsVo(GoodsSort.Particle, 0);
                         __particleGoodsVo._num = int.Parse(__refVo.value) - Common.userVo.particle;
                         getGoodsMovieList.Add(__particleGoodsVo);
                     }
@@ -1453,7 +1453,7 @@ public class Main : MonoBehaviour {
                     isMyData = true;
                 break;
                 case "exp_add":
-                    Goods __expGoodsVo = IncClass.getGoodsVo(Data.TYPE_3, 0);
+                    Goods __expGoodsVo = IncClass.getGoodsVo(GoodsSort.Exp, 0);
                     __expGoodsVo._num = int.Parse(__refVo.value);
                     getGoodsMovieList.Add(__expGoodsVo);
                 break;
@@ -1463,7 +1463,7 @@ public class Main : MonoBehaviour {
                 break;
                 case "honor":
                     if (Common.userVo.honor < int.Parse(__refVo.value) && __recvVo.log_type != 1) {
-                        Goods __honorGoodsVo = IncClass.getGoodsVo(Data.TYPE_12, 0);
+                        Goods __honorGoodsVo = IncClass.getGoodsVo(GoodsSort.Honor, 0);
                         __honorGoodsVo._num = int.Parse(__refVo.value) - Common.userVo.honor;
                         getGoodsMovieList.Add(__honorGoodsVo);
                     }
@@ -1472,7 +1472,7 @@ public class Main : MonoBehaviour {
                 break;
                 case "guild_honor":
                     if (Common.userVo.guild_honor < int.Parse(__refVo.value) && __recvVo.log_type != 1) {
-                        Goods __guildHonorGoodsVo = IncClass.getGoodsVo(Data.TYPE_18, 0);
+                        Goods __guildHonorGoodsVo = IncClass.getGoodsVo(GoodsSort.LeagueHonor, 0);
                         __guildHonorGoodsVo._num = int.Parse(__refVo.value) - Common.userVo.guild_honor;
                         getGoodsMovieList.Add(__guildHonorGoodsVo);
                     }

@@ -57,7 +57,7 @@ public class RepairWin : MonoBehaviour
     {
         // The material stock shown here comes from the local goods store, not from the list the
         // server sends.
-        itemNum.text = IncClass.getGoodsVo((int)ResourceSortID.wuqi, 13)._nowNum.ToString();
+        itemNum.text = IncClass.getGoodsVo(GoodsSort.Item, 13)._nowNum.ToString();
     }
     /// <summary>
     /// 一键维修
@@ -69,11 +69,11 @@ public class RepairWin : MonoBehaviour
         int needMetalNum = repairVos.Sum(n => n._needRepairItemNum);   //  需要维修用量
         int subNum = needMetalNum;
         int needMoney = 0;
-        int itemID = IncClass.getGoodsVo((int)ResourceSortID.wuqi, 13)._nowNum;
+        int itemID = IncClass.getGoodsVo(GoodsSort.Item, 13)._nowNum;
 
         if (needMetalNum > itemID)
         {
-            shop_config shopVo = shop_config.GetList(false).Find(n => n.GoodsSortId == (int)ResourceSortID.wuqi && n.GoodsId == 13 && n.PriceGoodsSortId == (int)ItemSortId.RMB);
+            shop_config shopVo = shop_config.GetList(false).Find(n => n.GoodsSortId == GoodsSort.Item && n.GoodsId == 13 && n.PriceGoodsSortId == GoodsSort.Money);
             if (shopVo != null)
             {
                 needMoney = (needMetalNum - itemID) * shopVo.Price;

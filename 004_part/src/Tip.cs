@@ -8,6 +8,14 @@ public class Tip : MonoBehaviour
     public static UIButton cancelBtn;
     public static BtnClick clickFun;
     public static Tip Instance;
+    //语言表 id，给 IncClass.Inter 用
+    public const int _508 = 508;
+    public const int _765 = 765;
+    public const int _766 = 766;
+    public const int _857 = 857;
+    public const int _1018 = 1018;
+    public const int _1603 = 1603;
+    public const int _1606 = 1606;
     private void Start()
     {
     }

@@ -342,16 +342,16 @@ public class UserInfoWin : BaseUI
 				{
 					// The four currencies are kept as totals for the resource labels and never
 					// become loot icons. Only other goods become items in the grid.
-					case (int)goodsID.GameMoney:
+					case GoodsSort.GameMoney:
 						gameMoneyNum = _goodsNum;
 						break;
-					case (int)goodsID.Metal:
+					case GoodsSort.Metal:
 						metalNum = _goodsNum;
 						break;
-					case (int)goodsID.Particle:
+					case GoodsSort.Particle:
 						particleNum = _goodsNum;
 						break;
-                    case (int)goodsID.Gold:
+                    case GoodsSort.LeagueGameMoney:
                         goldNum = _goodsNum;
                         break;
                     default:
