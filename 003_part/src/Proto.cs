@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
 //英雄招募 23,4
 public class recv_recruit_hero

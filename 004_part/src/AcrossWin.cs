@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Proto;
 
 /// <summary>
 /// Battle-mode window. It loads basic info (15900) and then either the intro panel or the battle

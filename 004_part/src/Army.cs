@@ -1,6 +1,4 @@
 using UnityEngine;
-using FastBuf;
-using proto;
 /// <summary>
 /// 军团状态
 /// </summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Module.Log;
 
 /// <summary>
 /// Static pools of battle effects, keyed by resource name. Pooled objects are deactivated rather

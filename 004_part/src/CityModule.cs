@@ -1,6 +1,4 @@
 using UnityEngine;
-using Module;
-using proto;
 
 /// <summary>
 /// 星系模块

@@ -1,5 +1,4 @@
 using UnityEngine;
-using proto;
 
 /// <summary>
 /// The string fields are NGUI colour tags to place before label text. The Color fields are for

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using System;
 using LitJson;
-using UserObject_Baby;
 #if UNITY_5_6_OR_NEWER
 using UnityEngine.SceneManagement;
 #else

@@ -1,13 +1,8 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Proto;
 using System;
-using Data;
-using Main;
 using LitJson;
-using UserObject;
-using SendCom;
 
 /// <summary>
 /// Map marker for one map entry. It holds the entry's display fields, builds its overlays on

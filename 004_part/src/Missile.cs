@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Timers;
-using DG.Tweening;
 using UnityEngine;
 
 /// <summary>

@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using proto_repair;
-using proto_heros;
-using proto_items;
-using proto_hero_rigs;
 
 /// <summary>
 /// Window listing mechs under repair. Awake publishes it through the static Instance, and OnDestroy

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using proto_chat;
-using proto_friends;
 
 /// <summary>
 /// Window for reporting a player. _type holds the chosen category and _info the optional written

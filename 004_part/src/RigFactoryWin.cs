@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Logic;
 
 public class RigFactoryWin : BaseUI {
     private UIPanel rigFactoryPanel; //建造炮台的面板

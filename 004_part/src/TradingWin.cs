@@ -1,5 +1,4 @@
 using UnityEngine;
-using proto;
 using System;
 using Random = UnityEngine.Random;
 using System.Collections.Generic;

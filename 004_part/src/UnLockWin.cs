@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using proto;
 
 /// <summary>
 /// Announces the next feature unlocked by player level and hands off to the new-player guide if

@@ -1,5 +1,4 @@
 using UnityEngine;
-using proto;
 using System;
 using System.Collections.Generic;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using LitJson;
-using Constantfield;
 
 /// <summary>
 /// One row of aa_send_server_config.json; GetList loads and caches all rows, GetObj looks one up by

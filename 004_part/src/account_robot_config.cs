@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using LitJson;
-using Constantfield;
 
 /// <summary>
 /// One row of account_robot_config.json, loaded once, cached and looked up by id.

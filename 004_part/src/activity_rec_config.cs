@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using LitJson;
-using Constantfield;
 
 /// <summary>
 /// One row of activity_rec_config.json, with eight columns read by position.

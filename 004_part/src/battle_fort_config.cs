@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using LitJson;
-using Constantfield;
 
 /// <summary>
 /// One row of battle_fort_config.json, loaded once, cached and looked up by id.

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using LitJson;
-using Constantfield;
 
 /// <summary>
 /// One row of battle_type_config.json; columns are read by position as Id, Macro, Name.

@@ -1,0 +1,1 @@
+public interface IActivityItem { int _state { get; set; } }
