@@ -1,0 +1,36 @@
+// The host that does Unity's part for the game: builds the start scene (the root UIRoot carrying Main and
+// the music player, with the children Main.Awake looks up), fills the scene table, and runs the engine
+// loop with typed commands.
+using System;
+using System.Text;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+static class Program
+{
+    // scenes and prefabs are engine data: each object is a blank placeholder with its name
+    static GameObject blank(string name, Transform parent)
+    {
+        GameObject go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(name), parent);
+        go.name = name;
+        return go;
+    }
+
+    static void Main()
+    {
+        Console.OutputEncoding = new UTF8Encoding(false);
+        SceneManager.scenes["City"] = () => blank("City", null).AddComponent<CityModule>();
+        SceneManager.scenes["Map"] = () => blank("Map", null).AddComponent<Map>();
+        SceneManager.scenes["Battle"] = () => blank("Battle", null).AddComponent<Battle>();
+
+        GameObject root = blank("UIRoot", null);
+        root.AddComponent<UIRoot>();
+        root.AddComponent<AudioSource>();
+        blank("movieLayer", root.transform);
+        blank("UIMainCamera", root.transform).AddComponent<UICamera>().gameObject.AddComponent<Camera>();
+        blank("PolygonUICamera", root.transform).AddComponent<UICamera>();
+        blank("SkyBoxCamera", root.transform).AddComponent<Camera>().gameObject.AddComponent<Skybox>();
+        root.AddComponent<Main>();
+        EngineLoop.Run(Console.In);
+    }
+}
