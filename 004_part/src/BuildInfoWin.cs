@@ -173,7 +173,7 @@ public class BuildInfoWin : BaseUI {
 				
 				short nowBuildSortId=frontInfo.build_sort_id;
 				int nowNeedLv=frontInfo.need_lv;
-				build_sort_config buildSortConfigVo=build_sort_config.GetObj ((int)nowBuildSortId);
+				build_sort_config buildSortConfigVo=build_sort_config.GetObj (nowBuildSortId);
 				build_up_config upConfigVo = build_up_config.GetList (false).Find (delegate(build_up_config n) {
 					return n.Build_Sort_Id == nowBuildSortId && n.Lv == nowNeedLv;
 				});
@@ -201,7 +201,7 @@ public class BuildInfoWin : BaseUI {
 				UILabel nameLab=itemData.transform.Find("nameLab").GetComponent<UILabel>();
 				nameLab.text=buildSortConfigVo.Name;
 				
-				UILabel buildLvLab = itemData.transform.Find ("buildLv").GetComponent<UILabel>();
+				UILabel needLvLab = itemData.transform.Find ("buildLv").GetComponent<UILabel>();
 				
 				Build buildVo=Common.allBuildItemVos.Find (delegate(Build n) {
 					return n._buildSortId==nowBuildSortId;
@@ -209,15 +209,15 @@ public class BuildInfoWin : BaseUI {
 				// An owned building shows the required level. A building not yet built shows text
 				// 800 instead.
 				if(buildVo!=null){
-					buildLvLab.text="Lv."+nowNeedLv;
+					needLvLab.text="Lv."+nowNeedLv;
 				}else {
-					buildLvLab.text=IncClass.Inter(800);
+					needLvLab.text=IncClass.Inter(800);
 				}
 				
 				// A requirement is met only when the building exists and its level is at least the
 				// required one.
 				bool _isHaveReq=buildVo!=null&&buildVo._lv>=nowNeedLv;
-				buildLvLab.color=_isHaveReq?ColorType.GreenColor:ColorType.RedColor;
+				needLvLab.color=_isHaveReq?ColorType.GreenColor:ColorType.RedColor;
 				nameLab.color=_isHaveReq?ColorType.GreenColor:ColorType.RedColor;
 				
 				itemData.transform.Find("goBt").gameObject.SetActive(!_isHaveReq);//前置建筑物不满足，显示按钮
