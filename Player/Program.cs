@@ -6,7 +6,7 @@ using System.Text;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-static class Program
+public static class Program
 {
     // scenes and prefabs are engine data: each object is a blank placeholder with its name
     static GameObject blank(string name, Transform parent)
@@ -19,6 +19,13 @@ static class Program
     static void Main()
     {
         Console.OutputEncoding = new UTF8Encoding(false);
+        StartScene();
+        EngineLoop.Run(Console.In);
+    }
+
+    /// <summary>Builds the start scene and the scene table; Main wakes up in it.</summary>
+    public static void StartScene()
+    {
         SceneManager.scenes["City"] = () => blank("City", null).AddComponent<CityModule>();
         SceneManager.scenes["Map"] = () => blank("Map", null).AddComponent<Map>();
         SceneManager.scenes["Battle"] = () => blank("Battle", null).AddComponent<Battle>();
@@ -26,11 +33,12 @@ static class Program
         GameObject root = blank("UIRoot", null);
         root.AddComponent<UIRoot>();
         root.AddComponent<AudioSource>();
+        root.AddComponent<IncClass>();
+        root.AddComponent<SoundAction>();
         blank("movieLayer", root.transform);
         blank("UIMainCamera", root.transform).AddComponent<UICamera>().gameObject.AddComponent<Camera>();
         blank("PolygonUICamera", root.transform).AddComponent<UICamera>();
-        blank("SkyBoxCamera", root.transform).AddComponent<Camera>().gameObject.AddComponent<Skybox>();
+        blank("SkyBoxCamera", root.transform).AddComponent<Camera>().gameObject.AddComponent<Skybox>().material = new Material(Shader.Find("Skybox"));
         root.AddComponent<Main>();
-        EngineLoop.Run(Console.In);
     }
 }

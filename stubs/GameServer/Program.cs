@@ -147,7 +147,9 @@ static class Program
             }
             if (CloseAfter(code))
             {
+                // dropped as a lost connection is: reset, not shut down
                 Log("   closing the connection after " + code);
+                client.Client.LingerState = new LingerOption(true, 0);
                 break;
             }
         }

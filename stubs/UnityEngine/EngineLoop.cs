@@ -274,6 +274,8 @@ namespace UnityEngine
         /// </summary>
         public static void Run(TextReader input)
         {
+            // a transcript shows each command before what it prints, when they don't come from a person typing
+            bool echo = input != Console.In || Console.IsInputRedirected;
             Queue<string> lines = new Queue<string>();
             Thread reader = new Thread(() =>
             {
@@ -288,6 +290,7 @@ namespace UnityEngine
             {
                 string line = null;
                 if (Time.time >= waitUntil) lock (lines) if (lines.Count > 0) line = lines.Dequeue();
+                if (line != null && echo) output.WriteLine("> " + line);
                 if (line != null) waitUntil = Time.time + Command(line);
                 paced();
             }
