@@ -8,6 +8,9 @@ using System.Text;
 using System.Threading;
 using LitJson;
 
+// a played game mostly waits on its clock: several run side by side
+[assembly: Xunit.CollectionBehavior(MaxParallelThreads = 4)]
+
 /// <summary>
 /// A game played as a person plays it, from the README's commands: the server stand-in with a copy
 /// of stubs/GameServer/play.json on free ports, then the Player fed typed commands. A test may change
