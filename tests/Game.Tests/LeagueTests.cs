@@ -283,7 +283,9 @@ public class LeagueTests
     [Fact]
     public void The_league_raid_asks_to_join_a_league_first_then_lists_its_levels_and_who_goes()
     {
-        using (Play play = new Play())
+        // a member joining the hard level while the list is open
+        using (Play play = new Play(s => s["tcp"]["15600"].Add(JsonMapper.ToObject("{\"code\":15602,\"type\":\"recv_guild_lib_ref_fb_list\",\"body\":{\"fb_list\":"
+            + "[{\"id\":50,\"is_open\":true,\"hard_list\":[{\"hard\":2,\"power\":15000,\"mission_id\":3102,\"now_num\":1,\"max_num\":5,\"last_time\":1200,\"is_open\":true}]}]}}"))))
         {
             string win = "UIRoot/LeagueRaidWin";
             string t = play.Run(Play.Login + "click UIRoot/SysWin/AnchorTopRight/activeOpenBt\nwait 3\nshow UIRoot/ActiveCenterWin\n"
@@ -299,7 +301,7 @@ public class LeagueTests
             string raid = Shown(t, win);
             Assert.Contains("battleNum  [UILabel \"2/5\"]", raid);
             Assert.Matches("ItemLeagueRaidList  \\[UISprite BoxBg1\\]\\s+raidName  \\[UILabel \"Pirate Den \\(Easy\\)\"\\]\\s+battlePointNum  \\[UILabel \"8000\"\\]", raid);
-            Assert.Matches("battleTime  \\[UILabel \"19:5\\d\"\\]", raid);
+            Assert.Matches("raidName  \\[UILabel \"Pirate Den \\(Hard\\)\"\\][^\\n]*\\n[^\\n]*\\n\\s+warBox\\s+teamNum  \\[UILabel \"1/5\"\\][\\s\\S]*battleTime  \\[UILabel \"19:5\\d\"\\]", raid);
             Assert.Matches("raidName  \\[UILabel \"Pirate Den \\(Elite\\)\"\\]\\s+battlePointNum  \\[UILabel \"30000\"\\]\\s+unlockTip", raid);
             string members = Shown(t, win + "/leagueRaidMemberBox");
             Assert.Matches("battlePoint  \\[UILabel \"5500\"\\]\\s+userName  \\[UILabel \"Vega\"\\]\\s+rigImg1  \\[UISprite rig101\\]\\s+rigLv  \\[UISprite rigLv3\\]\\s+star  \\[UISprite  fill 0.4\\]", members);
