@@ -247,6 +247,7 @@ public class HeadFunctionWin : BaseUI
     {
         SoundAction.PlayUISound("buttonAll");
         Main.Instance.OpenWindow("ReportWin");
+        ReportWin.Instance.initData(_userId, userNameLab.text);
         closeWin();
     }
 

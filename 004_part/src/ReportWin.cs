@@ -73,10 +73,10 @@ public class ReportWin : BaseUI
     private void chooseType(GameObject go)
     {
         SoundAction.PlayUISound("buttonAll");
-        // The category number is the digit left after "chooseBt" is stripped from the clicked
+        // The category number is the digit left after "chooseB" is stripped from the clicked
         // object's name, so button names must keep that pattern.
-        _type = int.Parse(go.name.Replace("chooseBt", string.Empty));
-        inputTxt.gameObject.SetActive(go.name == "chooseBt4");
+        _type = int.Parse(go.name.Replace("chooseB", string.Empty));
+        inputTxt.gameObject.SetActive(go.name == "chooseB4");
         // All four buttons are reset before the clicked one is marked, so at most one shows as
         // selected.
         chooseBt1.normalSprite = "ChooseTypeBt1_0";

@@ -166,6 +166,8 @@ public class Net
 		case 126:
 			if (WeekGiftWin.Instance) {
 				Main.Instance.AddServerTask (WeekGiftWin.Instance.requestData, e);
+			} else if (OperationWin.Instance) {
+				Main.Instance.AddServerTask (OperationWin.Instance.requestData, e);
 			}
 			break;
 		case 127:
