@@ -362,8 +362,11 @@ namespace UnityEngine
         static void click(string path)
         {
             GameObject go = Find(path);
-            Type camera = Type.GetType("UICamera, NGUI");
-            camera.GetMethod("Notify").Invoke(null, new object[] { go, "OnClick", null });
+            MethodInfo notify = Type.GetType("UICamera, NGUI").GetMethod("Notify");
+            // a touch presses, releases, then clicks
+            notify.Invoke(null, new object[] { go, "OnPress", true });
+            notify.Invoke(null, new object[] { go, "OnPress", false });
+            notify.Invoke(null, new object[] { go, "OnClick", null });
         }
 
         static void type(string path, string text)
