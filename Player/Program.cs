@@ -23,13 +23,19 @@ public static class Program
         EngineLoop.Run(Console.In);
     }
 
-    /// <summary>Builds the start scene and the scene table; Main wakes up in it.</summary>
+    /// <summary>Fills the scene table and builds the start scene.</summary>
     public static void StartScene()
     {
         SceneManager.scenes["City"] = () => blank("City", null).AddComponent<CityModule>();
         SceneManager.scenes["Map"] = () => blank("Map", null).AddComponent<Map>();
         SceneManager.scenes["Battle"] = () => blank("Battle", null).AddComponent<Battle>();
+        SceneManager.scenes["Main"] = MainScene;
+        MainScene();
+    }
 
+    // the start scene: its root carries Main, which wakes up in it
+    static void MainScene()
+    {
         GameObject root = blank("UIRoot", null);
         root.AddComponent<UIRoot>();
         root.AddComponent<AudioSource>();

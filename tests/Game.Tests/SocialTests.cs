@@ -193,19 +193,21 @@ public class SocialTests
     }
 
     [Fact]
-    public void A_window_shows_its_help_text_and_a_cancelled_logout_keeps_the_player_in_the_game()
+    public void A_window_shows_its_help_text_and_logging_out_asks_first_then_returns_to_the_login_window()
     {
         using (Play play = new Play())
         {
             string t = play.Run(Play.Login + OpenSocial + "click UIRoot/SocialWin/helpBt\nwait 1\nshow UIRoot/HelpWin\n" +
                 "click UIRoot/HelpWin/closeBt\nclick UIRoot/SocialWin/closeBt\nwait 1\n" + OpenSettings +
                 "click " + Operations + "operation7\nclick UIRoot/OperationWin/settingBox/backLoginBt\nwait 1\nshow UIRoot/ConfirmWin\n" +
-                "click UIRoot/ConfirmWin/cancelBt\nwait 2\nshow UIRoot/ConfirmWin\nshow UIRoot/OperationWin/userInfoBox/userName\n");
+                "click UIRoot/ConfirmWin/cancelBt\nwait 2\nshow UIRoot/ConfirmWin\nshow UIRoot/OperationWin/userInfoBox/userName\n" +
+                "click UIRoot/OperationWin/settingBox/backLoginBt\nwait 1\nclick UIRoot/ConfirmWin/confirmBt\nwait 8\nshow UIRoot/LoginWin/enterGameBox\n");
 
             Assert.Contains("infoLab  [UILabel \"Chat with friends, read your mail and ask the support desk.", Play.After(t, "show UIRoot/HelpWin"));
             Assert.Contains("confirmInfo  [UILabel \"Log out and return to the login screen?\"]", Play.After(t, "show UIRoot/ConfirmWin"));
             Assert.Contains("! no active object", Play.After(t, "show UIRoot/ConfirmWin", 1));
             Assert.Contains("userName  [UILabel \"Pilot\"]", Play.After(t, "show UIRoot/OperationWin/userInfoBox/userName"));
+            Assert.Contains("serverNameLab  [UILabel \"Local Server\"]", Play.After(t, "show UIRoot/LoginWin/enterGameBox"));
         }
     }
 }
