@@ -299,4 +299,112 @@ show UIRoot/RepairWin
             Assert.Contains("costItemNum  [UILabel \"3\"]", after);
         }
     }
+
+    [Fact]
+    public void Busy_heroes_low_ranks_low_friendship_and_too_few_credits_are_refused()
+    {
+        using (Play play = new Play())
+        {
+            string t = play.Run(Play.Login + string.Format(Function, "heroBt") + @"
+click UIRoot/HeroWin/shipSortListBt
+click UIRoot/HeroWin/shipSortBox/shipSortListBg/shipSortBt2
+click UIRoot/HeroWin/heroListBox/heroGridBox/heroList/ItemHeroWinHeroList
+click UIRoot/HeroWin/heroInfoBox/changeRigBt
+show UIRoot/TipWin
+click UIRoot/HeroWin/washBt
+show UIRoot/WordTipWin
+click UIRoot/HeroWin/closeBt
+wait 1
+" + string.Format(Building, "employBox", "employBt") + @"
+click UIRoot/EmployHeroWin/employBox2/employBox/employBt
+show UIRoot/ConfirmWin
+click UIRoot/ConfirmWin/cancelBt
+click UIRoot/EmployHeroWin/closeBt
+wait 1
+" + string.Format(Building, "employBox", "challengeBt") + @"
+click " + Challenge + @"giftBt
+wait 2
+click UIRoot/GeneralWin/employBt
+show UIRoot/WordTipWin
+");
+            Assert.Contains("The hero is busy and cannot change now", Play.After(t, "show UIRoot/TipWin"));
+            Assert.Contains("Only heroes of rank 3 and above can be reborn", Play.After(t, "show UIRoot/WordTipWin"));
+            Assert.DoesNotContain("<- 11002", play.ServerLog);
+            Assert.DoesNotContain("<- 11009", play.ServerLog);
+            Assert.Contains("Not enough credits. Buy some?", Play.After(t, "show UIRoot/ConfirmWin"));
+            Assert.DoesNotContain("<- 11802", play.ServerLog);
+            Assert.Contains("Friendship must reach 100 first", Play.After(t, "show UIRoot/WordTipWin", 1));
+            Assert.DoesNotContain("<- 13901", play.ServerLog);
+        }
+    }
+
+    [Fact]
+    public void Too_few_materials_or_particles_and_a_busy_ships_hero_are_refused()
+    {
+        using (Play play = new Play())
+        {
+            string t = play.Run(Play.Login + string.Format(Building, "shipBox", "makeShipBt") + @"
+click UIRoot/RigFactoryWin/rigSortBt2
+click UIRoot/RigFactoryWin/maskPanel/rigFactoryPanel/rigFactoryListBox/rigFactoryGridBox/rigFactoryList/ItemRigFactoryList2
+wait 2
+click UIRoot/RigFactoryWin/maskPanel/rigInfoPanel/makeRigBox/makeRigBt
+show UIRoot/WordTipWin
+click UIRoot/RigFactoryWin/closeBt
+wait 1
+" + string.Format(Building, "warBox", "formationBt") + @"
+click UIRoot/FormationWin/itemFormationList3
+click UIRoot/FormationWin/formationInfoBox/lvUpBt
+show UIRoot/ConfirmWin
+click UIRoot/ConfirmWin/cancelBt
+click UIRoot/FormationWin/closeBt
+wait 1
+" + string.Format(Function, "rigBt") + @"
+click UIRoot/StrengthenWin/rigListPanel/rigSortBt2
+click UIRoot/StrengthenWin/rigListPanel/rigListBox/rigGridBox/rigFactoryList/ItemRigStrengthenList1
+wait 1
+click UIRoot/StrengthenWin/strengthenBox/rigInfoBox/destroyBt
+show UIRoot/WordTipWin
+");
+            Assert.Contains("Not enough materials", Play.After(t, "show UIRoot/WordTipWin"));
+            Assert.DoesNotContain("<- 10701", play.ServerLog);
+            Assert.Contains("Not enough particles. Buy some?", Play.After(t, "show UIRoot/ConfirmWin"));
+            Assert.DoesNotContain("<- 15501", play.ServerLog);
+            Assert.Contains("The ship's hero is busy; it cannot be scrapped now", Play.After(t, "show UIRoot/WordTipWin", 1));
+            Assert.DoesNotContain("<- 11507", play.ServerLog);
+        }
+    }
+
+    [Fact]
+    public void A_result_above_zero_shows_its_text_and_changes_nothing()
+    {
+        using (Play play = new Play(s =>
+        {
+            s["tcp"]["11001"] = JsonMapper.ToObject("[{\"code\": 11001, \"type\": \"recv_hero_update_rig\", \"body\": {\"result\": 490}}]");
+            s["tcp"]["13905"] = JsonMapper.ToObject("[{\"code\": 13905, \"type\": \"recv_buy_atk_hero_famous\", \"body\": {\"result\": 707, \"atk_num\": 6}}]");
+        }))
+        {
+            string t = play.Run(Play.Login + string.Format(Function, "heroBt") + @"
+click UIRoot/HeroWin/heroListBox/heroGridBox/heroList/ItemHeroListFree1_1
+click UIRoot/HeroWin/heroInfoBox/boardRigBt
+wait 1
+click UIRoot/HeroWin/heroInfoBox/changeRigBox/changeRigListBox/changeRigGridBox/changeRigList/ItemRigHeroList2/rigClickBox
+wait 1
+show UIRoot/WordTipWin
+show UIRoot/HeroWin/heroInfoBox/noRigTip
+click UIRoot/HeroWin/closeBt
+wait 1
+" + string.Format(Building, "employBox", "challengeBt") + @"
+click UIRoot/ChallengeWin/addChallengeTime
+click UIRoot/ConfirmWin/confirmBt
+wait 1
+show UIRoot/WordTipWin
+show UIRoot/ChallengeWin/challengeTime
+");
+            Assert.Contains("<- 11001 send_hero_update_rig", play.ServerLog);
+            Assert.Contains("The hero is busy and cannot change now", Play.After(t, "show UIRoot/WordTipWin"));
+            Assert.DoesNotContain("no active object", Play.After(t, "show UIRoot/HeroWin/heroInfoBox/noRigTip"));
+            Assert.Contains("No more challenges can be bought today", Play.After(t, "show UIRoot/WordTipWin", 1));
+            Assert.Contains("\"3\"", Play.After(t, "show UIRoot/ChallengeWin/challengeTime"));
+        }
+    }
 }
