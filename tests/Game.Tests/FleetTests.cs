@@ -43,7 +43,7 @@ show UIRoot/HeroWin/heroWashBox/washBox1
             Assert.Contains("heroQualityEffect  [UILabel \"Command bonus 12%\"]", win);
             Assert.Contains("heroRigName  [UILabel \"[5CA6DE]Swift[-]\"]", win);
             Assert.Contains("stateLab  [UILabel \"On patrol\"]", win);
-            Assert.Contains("nameLab  [UILabel \"Arrow\"]", win);
+            Assert.Contains("nameLab  [UILabel \"Line\"]", win);
             Assert.Contains("ItemRigHeroList2", Play.After(t, "show UIRoot/HeroWin/heroInfoBox/changeRigBox"));
             Assert.Contains("<- 11001 send_hero_update_rig {\"user_hero_id\":5003,\"user_rig_id\":7003}", play.ServerLog);
             Assert.Contains("battlePoint  [UILabel \"1200\"]", Play.After(t, "show UIRoot/HeroWin/heroInfoBox/rigBox"));
@@ -68,11 +68,11 @@ show UIRoot/FormationWin/formationInfoBox
 ");
             string win = Play.After(t, "show UIRoot/FormationWin");
             Assert.Contains("formationLv  [UILabel \"Lv.2\"]", win);
-            Assert.Contains("formationEffect  [UILabel \"Attack +15%\"]", win);
+            Assert.Contains("formationEffect  [UILabel \"Damage +15%\"]", win);
             Assert.Contains("costParticle  [UILabel \"3000\"]", win);
             Assert.Contains("<- 15501 send_up_formation {\"formation_id\":1}", play.ServerLog);
             string after = Play.After(t, "show UIRoot/FormationWin/formationInfoBox");
-            Assert.Contains("formationEffect  [UILabel \"Attack +20%\"]", after);
+            Assert.Contains("formationEffect  [UILabel \"Damage +20%\"]", after);
             Assert.Contains("unlockTip  [UILabel \"Needs Dock Lv.9\"]", after);
         }
     }
@@ -96,7 +96,7 @@ show UIRoot/EmployHeroWin/employBox1
 ");
             string win = Play.After(t, "show UIRoot/EmployHeroWin");
             Assert.Contains("heroName  [UILabel \"[2CFF72]Tess Varn[-]\"]", win);
-            Assert.Contains("myRigNum  [UILabel \"Frigate: you own 2\"]", win);
+            Assert.Contains("myRigNum  [UILabel \"Light: you own 2\"]", win);
             Assert.Contains("costGameMoney  [UILabel \"[FF2525]60000[-]\"]", win);
             Assert.Contains("<- 11802 send_recruit_hero {\"id\":6001}", play.ServerLog);
             Assert.Contains("heroName  [UILabel \"Tess Varn\"]", Play.After(t, "show UIRoot/NewHeroWin"));
