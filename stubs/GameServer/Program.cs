@@ -6,7 +6,7 @@
 //   mono GameServer.exe play.json
 //
 // Script: { "web_port": N, "game_port": N,
-//           "http": { "/path": <JSON body>, ... },
+//           "http": { "/path": <JSON body, or a string sent as plain text>, ... },
 //           "tcp": { "<request code>": [ { "code": N, "type": "recv_...", "body": {...} }, ... ], ... },
 //           "close_after": [ <request code>, ... ] }
 // Both ports are bound to 127.0.0.1 only. Frames are built with SocketVo.GetObjBety and read in the
@@ -88,7 +88,8 @@ static class Program
 
         JsonData answer = Entry("http", path);
         string status = answer == null ? "404 Not Found" : "200 OK";
-        byte[] body = Encoding.UTF8.GetBytes(answer == null ? "" : answer.ToJson());
+        // a string body (a directory listing) is sent as the text itself
+        byte[] body = Encoding.UTF8.GetBytes(answer == null ? "" : answer.IsString ? (string)answer : answer.ToJson());
         Log("HTTP " + request[0] + " " + target + " -> " + status);
         byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 " + status + "\r\nContent-Type: application/json; charset=utf-8\r\n" +
             "Content-Length: " + body.Length + "\r\nConnection: close\r\n\r\n");
