@@ -86,6 +86,15 @@ public class BaseUpgradeWin : BaseUI {
 
 	}
 
+	// 关闭后提示下一个解锁功能
+	public override void closeWin() {
+
+		base.closeWin();
+
+		Main.Instance.OpenWindow("UnLockWin");
+
+	}
+
 
 
 	/**
