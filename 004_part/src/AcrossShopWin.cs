@@ -43,6 +43,8 @@ public class AcrossShopWin : MonoBehaviour {
 		UIEventListener.Get (transform.Find ("closeBt").gameObject).onClick = clickCloseWin;
 		UIEventListener.Get (buyInfoBox.transform.Find ("closeBt").gameObject).onClick = IncClass.closeMiniWin;
 		UIEventListener.Get (buyInfoBox.transform.Find ("buyBt").gameObject).onClick = sendBuy;
+		UIEventListener.Get (addBt.gameObject).onPress = addNum;
+		UIEventListener.Get (reduceBt.gameObject).onPress = addNum;
 		buyInfoBox.gameObject.SetActive (false);
 		emptyTip.gameObject.SetActive (false);
 		Net.send (15908);

@@ -527,6 +527,9 @@ public class Main : MonoBehaviour {
         if (__recvVo.fun_id == 21) {
             IncClass.confirmWin(IncClass.Inter(827), openRelicsWin);
         }
+        else if (__recvVo.fun_id == FunId.isOpenAcross) {
+            OpenWindow("AcrossWin");
+        }
     }
 
     void openRelicsWin(object __obj) {
