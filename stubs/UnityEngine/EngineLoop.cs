@@ -362,11 +362,11 @@ namespace UnityEngine
         static void click(string path)
         {
             GameObject go = Find(path);
-            Type camera = Type.GetType("UICamera, NGUI");
-            // a tap is a press, a release and then the click, as the touch input sends them
-            camera.GetMethod("Notify").Invoke(null, new object[] { go, "OnPress", true });
-            camera.GetMethod("Notify").Invoke(null, new object[] { go, "OnPress", false });
-            camera.GetMethod("Notify").Invoke(null, new object[] { go, "OnClick", null });
+            MethodInfo notify = Type.GetType("UICamera, NGUI").GetMethod("Notify");
+            // a touch presses, releases, then clicks
+            notify.Invoke(null, new object[] { go, "OnPress", true });
+            notify.Invoke(null, new object[] { go, "OnPress", false });
+            notify.Invoke(null, new object[] { go, "OnClick", null });
         }
 
         static void type(string path, string text)
