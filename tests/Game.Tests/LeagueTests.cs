@@ -13,6 +13,8 @@ public class LeagueTests
     const string Panel = "UIRoot/LeagueWin/myLeaguePanel";
     const string Info = Panel + "/leagueInfoBox";
     const string FirstLeague = "UIRoot/LeagueWin/leagueListBox/leagueListGridBox/leagueList/ItemLeagueWinLeagueList";
+    const string OpenRunningEvent = "click UIRoot/SysWin/AnchorTopRight/activeOpenBt\nwait 3\n";
+    const string RunningEvent = "UIRoot/SysWin/AnchorTopRight/activeOpenBox/activeOpenListBox/activeOpenListGridBox/activeOpenList/ItemSysWinActiveOpenList";
     const string OpenCalendarEvent = "click UIRoot/SysWin/AnchorTopRight/activeOpenBt\nwait 3\n"
         + "click UIRoot/ActiveCenterWin/activeCenterListBox/activeCenterGridBox/activeCenterList/ItemActiveCenterList/gotoBt\nwait 3\n";
 
@@ -26,6 +28,17 @@ public class LeagueTests
             user["league_name"] = "Star Guard";
             if (change != null) change(s);
         });
+    }
+
+    /// <summary>Keeps only the given league event in the calendar reply (20086).</summary>
+    static void OnlyEvent(JsonData s, int type)
+    {
+        JsonData events = s["tcp"]["20086"][0]["body"]["type_list"];
+        JsonData kept = new JsonData();
+        kept.SetJsonType(JsonType.Array);
+        for (int i = 0; i < events.Count; i++)
+            if ((int)events[i]["type"] == type) kept.Add(events[i]);
+        s["tcp"]["20086"][0]["body"]["type_list"] = kept;
     }
 
     /// <summary>What the n-th (from 0) show of exactly this path printed.</summary>
@@ -186,7 +199,7 @@ public class LeagueTests
             Assert.Contains("costLeagueHonor  [UILabel \"120\"]", honorList);
             Assert.Contains("nowLeagueHonor  [UILabel \"100\"]", honorList);
             string box = Shown(t, shop + "/buyInfoBox");
-            Assert.Contains("goodsExplain  [UILabel \"In stock: 5\"]", box);
+            Assert.Contains("goodsExplain  [UILabel \"5 left in stock\"]", box);
             Assert.Contains("costMoney  [UILabel \"50\"]", box);
             Assert.Contains("<- 12234 send_guild_exchange_goods {\"id\":201,\"num\":1}", play.ServerLog);
             Assert.Contains("nowLeagueHonor  [UILabel \"50\"]", Shown(t, shop + "/nowLeagueHonor"));
@@ -252,7 +265,7 @@ public class LeagueTests
             Assert.Matches("rankNumLab  \\[UILabel \"4\"\\]\\s+rankImg  \\[UISprite RankNumBg\\]", ranks);
             string rewards = Shown(t, win + "/rewardShowBox");
             Assert.Matches("integralNumLab  \\[UILabel \"2000\"\\]\\s+rankImg  \\[UISprite BoxIcon1\\]\\s+stateLab  \\[UILabel \"Reached\"\\]", rewards);
-            Assert.Matches("integralNumLab  \\[UILabel \"5000\"\\]\\s+rankImg  \\[UISprite BoxIcon2\\]\\s+stateLab  \\[UILabel \"Not reached\"\\]", rewards);
+            Assert.Matches("integralNumLab  \\[UILabel \"5000\"\\]\\s+rankImg  \\[UISprite BoxIcon2\\]\\s+stateLab  \\[UILabel \"Not cleared\"\\]", rewards);
         }
     }
 
@@ -281,23 +294,28 @@ public class LeagueTests
     }
 
     [Fact]
-    public void The_league_raid_asks_to_join_a_league_first_then_lists_its_levels_and_who_goes()
+    public void The_league_raid_in_the_running_events_asks_to_join_a_league_first_then_lists_its_levels_and_who_goes()
     {
-        // a member joining the hard level while the list is open
-        using (Play play = new Play(s => s["tcp"]["15600"].Add(JsonMapper.ToObject("{\"code\":15602,\"type\":\"recv_guild_lib_ref_fb_list\",\"body\":{\"fb_list\":"
-            + "[{\"id\":50,\"is_open\":true,\"hard_list\":[{\"hard\":2,\"power\":15000,\"mission_id\":3102,\"now_num\":1,\"max_num\":5,\"last_time\":1200,\"is_open\":true}]}]}}"))))
+        // the raid as the only running event; a member joins the hard level while the list is open
+        using (Play play = new Play(s =>
+        {
+            OnlyEvent(s, 4);
+            s["tcp"]["15600"].Add(JsonMapper.ToObject("{\"code\":15602,\"type\":\"recv_guild_lib_ref_fb_list\",\"body\":{\"fb_list\":"
+                + "[{\"id\":50,\"is_open\":true,\"hard_list\":[{\"hard\":2,\"power\":15000,\"mission_id\":3102,\"now_num\":1,\"max_num\":5,\"last_time\":1200,\"is_open\":true}]}]}}"));
+        }))
         {
             string win = "UIRoot/LeagueRaidWin";
-            string t = play.Run(Play.Login + "click UIRoot/SysWin/AnchorTopRight/activeOpenBt\nwait 3\nshow UIRoot/ActiveCenterWin\n"
-                + "click UIRoot/ActiveCenterWin/activeCenterListBox/activeCenterGridBox/activeCenterList/ItemActiveCenterList/gotoBt\nwait 2\n"
-                + "show UIRoot/ConfirmWin\nclick UIRoot/ConfirmWin/confirmBt\nwait 3\nclick " + FirstLeague + "/joinBt\nwait 3\nclick UIRoot/LeagueWin/closeBt\nwait 1\n"
-                + OpenCalendarEvent + "show " + win + "\nclick " + win + "/leagueRaidListBox/leagueRaidGridBox/leagueRaidList/ItemLeagueRaidList/warBox/memberBt\nwait 1\n"
+            string t = play.Run(Play.Login + "show UIRoot/SysWin/AnchorTopRight/activeOpenBt\n" + OpenRunningEvent + "show UIRoot/SysWin/AnchorTopRight/activeOpenBox\n"
+                + "click " + RunningEvent + "\nwait 2\nshow UIRoot/ConfirmWin\nclick UIRoot/ConfirmWin/confirmBt\nwait 3\n"
+                + "click " + FirstLeague + "/joinBt\nwait 3\nclick UIRoot/LeagueWin/closeBt\nwait 1\n"
+                + OpenRunningEvent + "click " + RunningEvent + "\nwait 3\nshow " + win + "\n"
+                + "click " + win + "/leagueRaidListBox/leagueRaidGridBox/leagueRaidList/ItemLeagueRaidList/warBox/memberBt\nwait 1\n"
                 + "show " + win + "/leagueRaidMemberBox\nclick " + win + "/closeBt\nwait 1\n");
 
-            string calendar = Shown(t, "UIRoot/ActiveCenterWin");
-            Assert.Contains("activeName  [UILabel \"League raid\"]", calendar);
-            Assert.Contains("activeName  [UILabel \"Star-gate battle\"]", calendar);
-            Assert.Contains("confirmInfo  [UILabel \"Join a league to take part. Go to the leagues now?\"]", Shown(t, "UIRoot/ConfirmWin"));
+            Assert.Contains("nameLab  [UILabel \"League raid\"]", Shown(t, "UIRoot/SysWin/AnchorTopRight/activeOpenBt"));
+            Assert.Matches("ItemSysWinActiveOpenList  \\[UISprite active4\\][^\\n]*\\n[^\\n]*\\n\\s+titleLab  \\[UILabel \"League raid\"\\]\\s+timeLab  \\[UILabel \"00:49:\\d\\d\"\\]",
+                Shown(t, "UIRoot/SysWin/AnchorTopRight/activeOpenBox"));
+            Assert.Contains("confirmInfo  [UILabel \"You need a league to take part. Go to the leagues now?\"]", Shown(t, "UIRoot/ConfirmWin"));
             string raid = Shown(t, win);
             Assert.Contains("battleNum  [UILabel \"2/5\"]", raid);
             Assert.Matches("ItemLeagueRaidList  \\[UISprite BoxBg1\\]\\s+raidName  \\[UILabel \"Pirate Den \\(Easy\\)\"\\]\\s+battlePointNum  \\[UILabel \"8000\"\\]", raid);
@@ -313,15 +331,8 @@ public class LeagueTests
     [Fact]
     public void The_star_gate_battle_lists_the_stations_and_the_leagues_at_one()
     {
-        using (Play play = InLeague(s =>
-        {
-            JsonData events = s["tcp"]["20086"][0]["body"]["type_list"];
-            JsonData kept = new JsonData();
-            kept.SetJsonType(JsonType.Array);
-            for (int i = 0; i < events.Count; i++)
-                if ((int)events[i]["type"] != 4) kept.Add(events[i]);
-            s["tcp"]["20086"][0]["body"]["type_list"] = kept;
-        }))
+        // the calendar opens when no event of an open feature runs
+        using (Play play = InLeague(s => OnlyEvent(s, 1)))
         {
             string win = "UIRoot/LeagueBattleWin";
             string t = play.Run(Play.Login + OpenCalendarEvent + "show " + win + "\nclick " + win + "/stationBox1/memberBt\nwait 2\nshow UIRoot/MemberBoxWin\n");
