@@ -296,10 +296,11 @@ public class LeagueTests
     [Fact]
     public void The_league_raid_in_the_running_events_asks_to_join_a_league_first_then_lists_its_levels_and_who_goes()
     {
-        // the raid as the only running event; a member joins the hard level while the list is open
+        // the raid as the only event, begun ten minutes ago; a member joins the hard level while the list is open
         using (Play play = new Play(s =>
         {
             OnlyEvent(s, 4);
+            s["tcp"]["20086"][0]["body"]["type_list"][0]["begin_time"] = 1765700000 - 600;
             s["tcp"]["15600"].Add(JsonMapper.ToObject("{\"code\":15602,\"type\":\"recv_guild_lib_ref_fb_list\",\"body\":{\"fb_list\":"
                 + "[{\"id\":50,\"is_open\":true,\"hard_list\":[{\"hard\":2,\"power\":15000,\"mission_id\":3102,\"now_num\":1,\"max_num\":5,\"last_time\":1200,\"is_open\":true}]}]}}"));
         }))
@@ -313,7 +314,7 @@ public class LeagueTests
                 + "show " + win + "/leagueRaidMemberBox\nclick " + win + "/closeBt\nwait 1\n");
 
             Assert.Contains("nameLab  [UILabel \"League raid\"]", Shown(t, "UIRoot/SysWin/AnchorTopRight/activeOpenBt"));
-            Assert.Matches("ItemSysWinActiveOpenList  \\[UISprite active4\\][^\\n]*\\n[^\\n]*\\n\\s+titleLab  \\[UILabel \"League raid\"\\]\\s+timeLab  \\[UILabel \"00:49:\\d\\d\"\\]",
+            Assert.Matches("ItemSysWinActiveOpenList  \\[UISprite active4\\][^\\n]*\\n[^\\n]*\\n\\s+titleLab  \\[UILabel \"League raid\"\\]\\s+timeLab  \\[UILabel \"01:29:\\d\\d\"\\]",
                 Shown(t, "UIRoot/SysWin/AnchorTopRight/activeOpenBox"));
             Assert.Contains("confirmInfo  [UILabel \"You need a league to take part. Go to the leagues now?\"]", Shown(t, "UIRoot/ConfirmWin"));
             string raid = Shown(t, win);
