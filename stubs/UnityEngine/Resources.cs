@@ -1,6 +1,8 @@
 // Stand-in for Unity's Resources and asset types. Prefabs are engine data and are not part of the game's
 // code: a prefab loads as a blank placeholder GameObject with the resource's name. TextAssets are read from
-// Assets/Resources/<name>.json or .txt; other art (textures, sounds, materials) loads blank.
+// Assets/Resources/<name>.json or .txt; other art (textures, sounds, materials) loads blank. An untyped load
+// cannot tell a picture from a prefab by its name, so the pictures loaded untyped are listed, one name a
+// line, in Assets/Resources/textures.txt (the engine's own asset types).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -75,6 +77,8 @@ namespace UnityEngine
                 foreach (string ext in new[] { ".json", ".txt", ".bytes" })
                     if (File.Exists(file + ext)) o = new TextAsset { name = name, text = File.ReadAllText(file + ext) };
             if (o == null && type == typeof(TextAsset)) return null;
+            if (o == null && type == typeof(Object) && textures().Contains(name))
+                o = new Texture2D(0, 0) { name = name };
             if (o == null && (type == typeof(Object) || type == typeof(GameObject)))
                 o = new GameObject(name, true) { __placeholder = true };
             if (o == null && typeof(Component).IsAssignableFrom(type))
@@ -86,6 +90,17 @@ namespace UnityEngine
             }
             loaded[key] = o;
             return o;
+        }
+
+        static HashSet<string> textureNames;
+        static HashSet<string> textures()
+        {
+            if (textureNames == null)
+            {
+                string file = Path.Combine(Application.dataPath, "Resources", "textures.txt");
+                textureNames = new HashSet<string>(File.Exists(file) ? File.ReadAllLines(file) : new string[0]);
+            }
+            return textureNames;
         }
 
         public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
