@@ -1,4 +1,5 @@
-// Stand-in for the iTween animation plug-in: a move or scale lands on its end value at once.
+// Stand-in for the iTween animation plug-in: a move or scale lands on its end value (a path on its last
+// point) at once; its onComplete message reaches onCompleteTarget when its time is up.
 using System.Collections;
 using UnityEngine;
 
@@ -15,6 +16,7 @@ public class iTween : MonoBehaviour
 
     static Vector3 target(Hashtable h, string key, Vector3 start)
     {
+        if (h.ContainsKey("path")) { Vector3[] p = (Vector3[])h["path"]; return p[p.Length - 1]; }
         if (h.ContainsKey(key)) { object v = h[key]; return v is Vector3 ? (Vector3)v : v is Transform ? ((Transform)v).localPosition : start; }
         if (h.ContainsKey("x")) start.x = System.Convert.ToSingle(h["x"]);
         if (h.ContainsKey("y")) start.y = System.Convert.ToSingle(h["y"]);
@@ -27,6 +29,14 @@ public class iTween : MonoBehaviour
         bool local = h.ContainsKey("islocal") && (bool)h["islocal"];
         if (local) go.transform.localPosition = target(h, "position", go.transform.localPosition);
         else go.transform.position = target(h, "position", go.transform.position);
+        if (h.ContainsKey("onComplete")) go.AddComponent<iTween>().StartCoroutine(complete(go, h));
+    }
+
+    static IEnumerator complete(GameObject go, Hashtable h)
+    {
+        yield return new WaitForSeconds(h.ContainsKey("time") ? System.Convert.ToSingle(h["time"]) : 1f);
+        GameObject target = h.ContainsKey("onCompleteTarget") ? (GameObject)h["onCompleteTarget"] : go;
+        if (target != null) target.SendMessage((string)h["onComplete"], h["onCompleteParams"], SendMessageOptions.DontRequireReceiver);
     }
     public static void MoveTo(GameObject go, Vector3 position, float time) { go.transform.position = position; }
     public static void MoveFrom(GameObject go, Hashtable h) { }
