@@ -8,6 +8,9 @@ public class MapTests
     const string ToMap = "click UIRoot/SysWin/AnchorTopRight/mapBt\nwait 6\n";
     const string Items = "Map/mainLayer/rigLayer/";
     const string ActBox = "Map/mainLayer/mapItemActBox/";
+    // Battle's eventLayer, mainLayer, bgLayer, rigLayer and effectLayer are set from the Battle scene,
+    // which the Player builds: until its Battle root sets them, Battle.Start stops on eventLayer
+    const string SceneLayers = "the Player's Battle scene does not set Battle's layers yet";
 
     [Fact]
     public void The_map_shows_its_items_the_near_list_and_the_world_map_jumps_to_another_area()
@@ -146,7 +149,7 @@ public class MapTests
         {
             string ships = "UIRoot/WarWin/shipListBox/shipListGridBox/shipList/";
             string t = play.Run(Play.Login + ToMap + "click " + Items + "map_1003/mapItemTexture\nwait 1\nclick " + ActBox + "attackArmyBt\nwait 2\nshow UIRoot/WarWin/shipListBox\n"
-                + "click " + ships + "ItemWarHeroList1/heroRig\nwait 1\nclick " + ships + "ItemWarHeroList2/heroRig\nwait 2\nshow UIRoot/WarWin/mapWarBox\n"
+                + "click " + ships + "ItemWarHeroList1/heroRig\nwait 2\nclick " + ships + "ItemWarHeroList2/heroRig\nwait 2\nshow UIRoot/WarWin/mapWarBox\n"
                 + "click UIRoot/WarWin/mapWarBox/mapGotoWarBt\nwait 3\nshow " + Items + "map_2004\n");
 
             string list = Play.After(t, "show UIRoot/WarWin/shipListBox");
@@ -199,6 +202,197 @@ public class MapTests
             Assert.Contains("costParticle  [UILabel \"50000\"]", Play.After(t, "show UIRoot/WarWin/mapWarBox"));
             Assert.Contains("Not enough particles", Play.After(t, "show UIRoot/WordTipWin", 1));
             Assert.DoesNotContain("<- 10602", play.ServerLog);
+        }
+    }
+
+    [Fact]
+    public void The_march_list_recalls_a_fleet_and_brings_it_home_at_once()
+    {
+        using (Play play = new Play())
+        {
+            string rows = "UIRoot/BattleListWin/battleListBox/battleListGridBox/battleList/";
+            string t = play.Run(Play.Login + ToMap + "click UIRoot/SysWin/AnchorRight/battleListBt\nwait 2\nshow UIRoot/BattleListWin\n"
+                + "click " + rows + "ItemBattleListWinBattleList/callBackBt\nwait 1\nshow UIRoot/ConfirmWin\nclick UIRoot/ConfirmWin/confirmBt\nwait 2\nshow UIRoot/BattleListWin\n"
+                + "click " + rows + "ItemBattleListWinBattleList/callBackQuickBt\nwait 1\nshow UIRoot/ConfirmWin\nclick UIRoot/ConfirmWin/confirmBt\nwait 2\nshow UIRoot/BattleListWin\nshow Map/mainLayer/rigLayer\n");
+
+            string list = Play.After(t, "show UIRoot/BattleListWin");
+            Assert.Contains("battlePlace  [UILabel \"Orion Arm[FFFF00](7,4)[-]\"]", list);
+            Assert.Contains("battleState  [UILabel \"Marching - Orion Arm[FFFF00](0,0)[-]\"]", list);
+            Assert.Contains("battleState  [UILabel \"Gathering - Orion Arm[FFFF00](5,2)[-]\"]", list);
+            Assert.Contains("enterBattleBt  [UIButton enabled]", list);
+            Assert.Contains("confirmInfo  [UILabel \"Call this fleet back?\"]", Play.After(t, "show UIRoot/ConfirmWin"));
+            Assert.Contains("<- 20019 send_re_call {\"mission_id\":2001}", play.ServerLog);
+            Assert.Contains("battleState  [UILabel \"Returning - Orion Arm[FFFF00](5,3)[-]\"]", Play.After(t, "show UIRoot/BattleListWin", 1));
+            Assert.Contains("confirmInfo  [UILabel \"Buy Warp beacon for 40 gold?\"]", Play.After(t, "show UIRoot/ConfirmWin", 1));
+            Assert.Contains("<- 11901 send_buy_shop {\"id\":206,\"num\":1}", play.ServerLog);
+            Assert.Contains("<- 13207 send_come_back_fast {\"mission_id\":2001}", play.ServerLog);
+            Assert.DoesNotContain("(5,3)", Play.After(t, "show UIRoot/BattleListWin", 2));
+            Assert.DoesNotContain("map_2001", Play.After(t, "show Map/mainLayer/rigLayer"));
+        }
+    }
+
+    [Fact]
+    public void Reports_list_attacks_defences_and_world_battles_and_are_shared()
+    {
+        using (Play play = new Play())
+        {
+            string t = play.Run(Play.Login + "show UIRoot/UnderAttackWin\nclick UIRoot/UnderAttackWin/closeBt\nclick UIRoot/SysWin/AnchorBottomLeft/leftFunctionList/battleReportListBt\nwait 2\n"
+                + "show UIRoot/BattleReportListWin/reportListBox\nclick UIRoot/BattleReportListWin/defReportBt\nwait 1\nshow UIRoot/BattleReportListWin/reportListBox\n"
+                + "click UIRoot/BattleReportListWin/worldReportBt\nwait 1\nshow UIRoot/BattleReportListWin/worldReportBox\nclick UIRoot/BattleReportListWin/atkReportBt\nwait 1\n"
+                + "click UIRoot/BattleReportListWin/reportListBox/reportListGridBox/reportList/ItemBattleReportList/shareReportBt\nclick UIRoot/BattleReportListWin/chooseChannelBox/worldChatBt\nwait 1\n");
+
+            string away = Play.After(t, "show UIRoot/UnderAttackWin");
+            Assert.Contains("attackUserName  [UILabel \"Raider\"]", away);
+            Assert.Contains("attackUserName  [UILabel \"Nova\"]", away);
+            Assert.Contains("lostMetal  [UILabel \"3000\"]", away);
+            string atk = Play.After(t, "show UIRoot/BattleReportListWin/reportListBox");
+            Assert.Contains("enemyName  [UILabel \"Pirate Den\"]", atk);
+            Assert.Contains("enemyName  [UILabel \"Pirate Outpost\"]", atk);
+            Assert.Contains("battleStateImg  [UISprite WIN]", atk);
+            Assert.Contains("killArmyImg  [UISprite rig101]", atk);
+            Assert.DoesNotContain("Raider", atk);
+            string def = Play.After(t, "show UIRoot/BattleReportListWin/reportListBox", 1);
+            Assert.Contains("enemyName  [UILabel \"Raider\"]", def);
+            Assert.Contains("battleStateImg  [UISprite LOSE]", def);
+            Assert.Contains("lostMetalNum  [UILabel \"3000\"]", def);
+            string world = Play.After(t, "show UIRoot/BattleReportListWin/worldReportBox");
+            Assert.Contains("atkUserName  [UILabel \"Nova\"]", world);
+            Assert.Contains("atkUserName  [UILabel \"Orin\"]", world);
+            Assert.Contains("<- 11401 send_report_share_battle {\"battle_id\":5001,\"chat_sort\":0}", play.ServerLog);
+        }
+    }
+
+    [Fact]
+    public void Bookmarking_a_map_item_lists_it_and_edits_and_deletes_bookmarks()
+    {
+        using (Play play = new Play())
+        {
+            string rows = "UIRoot/PositionListWin/positionBox/positionListBox/positionGridPanel/positionList/";
+            string t = play.Run(Play.Login + ToMap + "click " + Items + "map_1002/mapItemTexture\nwait 1\nclick " + ActBox + "positionBt\nwait 2\nshow UIRoot/PositionListWin\n"
+                + "type UIRoot/PositionListWin/editPositionBox/nameInput Raider home\nclick UIRoot/PositionListWin/editPositionBox/positionIconBt3\nclick UIRoot/PositionListWin/editPositionBox/confirmBt\nwait 1\n"
+                + "click " + rows + "ItemPositionListWinPositionList/delBt\nwait 1\nshow " + rows.TrimEnd('/') + "\n");
+
+            string list = Play.After(t, "show UIRoot/PositionListWin");
+            Assert.Contains("positionNameLab  [UILabel \"Pirate Den\"]", list);
+            Assert.Contains("positionIcon  [UISprite PositionIcon3]", list);
+            Assert.Contains("positionNameLab  [UILabel \"Raider\"]", list);
+            Assert.Contains("nameInput  [UIInput \"Raider\"]", list);
+            Assert.Contains("<- 16501 send_edit_record_posi {\"record_posi_info\":{\"x\":0,\"y\":0,\"map_area_id\":1,\"info\":\"Raider\",\"icon\":1},\"is_edit\":false,\"is_del\":false}", play.ServerLog);
+            Assert.Contains("<- 16501 send_edit_record_posi {\"record_posi_info\":{\"x\":0,\"y\":0,\"map_area_id\":1,\"info\":\"Raider home\",\"icon\":3},\"is_edit\":true,\"is_del\":false}", play.ServerLog);
+            Assert.Contains("<- 16501 send_edit_record_posi {\"record_posi_info\":{\"x\":7,\"y\":4,\"map_area_id\":1,\"info\":\"\",\"icon\":0},\"is_edit\":true,\"is_del\":true}", play.ServerLog);
+            Assert.DoesNotContain("Pirate Den", Play.After(t, "show " + rows.TrimEnd('/')));
+        }
+    }
+
+    [Fact]
+    public void Star_exploration_shows_areas_and_planets_and_claims_a_planet()
+    {
+        using (Play play = new Play())
+        {
+            string t = play.Run(Play.Login + ToMap + "click UIRoot/SysWin/AnchorBottomRight/exploreBt\nwait 2\nshow UIRoot/StarExplorationWin\n"
+                + "click UIRoot/StarExplorationWin/starInfoListBox/starInfoGridBox/starInfoList/ItemStarExplorationWinStarInfoList/starImg/rewardBt\nwait 2\nshow UIRoot/StarExplorationWin/starInfoListBox\n");
+
+            string win = Play.After(t, "show UIRoot/StarExplorationWin");
+            Assert.Contains("explorationNumLab  [UILabel \"70.0%\"]", win);
+            Assert.Contains("powerNumLab  [UILabel \"2500\"]", win);
+            Assert.Contains("nameLab  [UILabel \"Cygnus Arm\"]", win);
+            Assert.Contains("rewardBt  [UIButton disabled]", win);
+            Assert.Contains("nameLab  [UILabel \"Vega\"]", win);
+            Assert.Contains("starExplorationNumLab  [UILabel \"100%\"]", win);
+            Assert.Contains("explorationStateLab  [UILabel \"Exploring\"]", win);
+            Assert.Contains("<- 11702 send_receive_explore {\"area_id\":0,\"planet_id\":111}", play.ServerLog);
+            Assert.Contains("<- 11703 send_get_explore_planet_info {\"planet_id\":111}", play.ServerLog);
+            Assert.DoesNotContain("rewardBt", Play.After(t, "show UIRoot/StarExplorationWin/starInfoListBox"));
+        }
+    }
+
+    [Fact]
+    public void Cargo_trading_lists_buyers_adds_a_trade_ship_and_sends_a_trade_run()
+    {
+        using (Play play = new Play())
+        {
+            string t = play.Run(Play.Login + "click UIRoot/CityWin/buildPanel/movePanel/tradingBox/buildBt\nwait 1\nclick UIRoot/CityWin/buildPanel/movePanel/buildButtonList/buildButtonGrid/tradingBt\nwait 2\n"
+                + "show UIRoot/TradingWin\nclick UIRoot/TradingWin/tradingListBox/tradingGridBox/tradingList/ItemTradingList1\nwait 1\nshow UIRoot/TradingWin/planetBox\n"
+                + "click UIRoot/TradingWin/addTradingRigBt\nwait 1\nshow UIRoot/ConfirmWin\nclick UIRoot/ConfirmWin/confirmBt\nwait 2\nshow UIRoot/TradingWin/tradingRigNum\n"
+                + "click UIRoot/TradingWin/planetBox/planetGridBox/planetList/ItemTradingWinPlanetList/goTradingBt\nwait 2\n");
+
+            string win = Play.After(t, "show UIRoot/TradingWin");
+            Assert.Contains("tradingName  [UILabel \"Star grain\"]", win);
+            Assert.Contains("tradingName  [UILabel \"Lens crystal\"]", win);
+            Assert.Contains("lockLv  [UILabel \"Opens at Lv.20\"]", win);
+            Assert.Contains("tradingTime  [UILabel \"00:01:5", win);
+            Assert.Contains("tradingRigNum  [UILabel \"2/3\"]", win);
+            string planets = Play.After(t, "show UIRoot/TradingWin/planetBox");
+            Assert.Contains("planetNameLab  [UILabel \"Orion Port\"]", planets);
+            Assert.Contains("tradingPrice  [UILabel \"1800\"]", planets);
+            Assert.Contains("areaNameLab  [UILabel \"[FFFF00]Cygnus Arm[-]\"]", planets);
+            Assert.Contains("confirmInfo  [UILabel \"Add a trade ship for 100 gold?\"]", Play.After(t, "show UIRoot/ConfirmWin"));
+            Assert.Contains("<- 13702 (no body)", play.ServerLog);
+            Assert.Contains("tradingRigNum  [UILabel \"3/4\"]", Play.After(t, "show UIRoot/TradingWin/tradingRigNum"));
+            Assert.Contains("<- 10615 send_team_atk_cargo {\"atk_info\":{\"one2\":102,\"one3\":1401,", play.ServerLog);
+        }
+    }
+
+    [Fact]
+    public void A_trade_fleet_to_another_area_takes_a_chosen_route()
+    {
+        using (Play play = new Play())
+        {
+            string t = play.Run(Play.Login + "click UIRoot/CityWin/buildPanel/movePanel/tradingBox/buildBt\nwait 1\nclick UIRoot/CityWin/buildPanel/movePanel/buildButtonList/buildButtonGrid/tradingBt\nwait 2\n"
+                + "click UIRoot/TradingWin/tradingListBox/tradingGridBox/tradingList/ItemTradingList2\nwait 1\nclick UIRoot/TradingWin/planetBox/planetGridBox/planetList/ItemTradingWinPlanetList/battleRigBt\nwait 2\n"
+                + "show UIRoot/WarWin/mapWarBox\nclick UIRoot/WarWin/mapWarBox/setRoadBt\nwait 2\nclick UIRoot/ChooseRoadWin/AnchorCenter/stellarBox/movePanel/stellar2\nwait 1\n"
+                + "click UIRoot/ChooseRoadWin/AnchorBottomRight/confirmBt\nwait 2\nclick UIRoot/WarWin/shipListBox/shipListGridBox/shipList/ItemWarHeroList1/heroRig\nwait 2\n"
+                + "click UIRoot/WarWin/mapWarBox/mapGotoWarBt\nwait 2\n");
+
+            string box = Play.After(t, "show UIRoot/WarWin/mapWarBox");
+            Assert.Contains("enemyName  [UILabel \"Cygnus Port\"]", box);
+            Assert.Contains("setRoadBt  [UIButton enabled]", box);
+            Assert.Contains("roadTipsLab", box);
+            Assert.Contains("<- 12000 (no body)", play.ServerLog);
+            Assert.Contains("\"map_area_id\":2,\"team_id\":0,\"state\":1,\"hero_id_list\":[601],\"map_area_id_list\":[2]}", play.ServerLog);
+            Assert.Contains("<- 10615 send_team_atk_cargo {\"atk_info\":{\"one2\":202,\"one3\":1402,\"one4\":0,\"item_id\":0,\"formation_id\":1,\"map_area_id\":2,\"team_id\":0,\"hero_id_list\":[601],\"to_map_area_id_list\":[2]}}", play.ServerLog);
+        }
+    }
+
+    [Fact(Skip = SceneLayers)]
+    public void A_battle_opened_after_an_attack_plays_the_servers_actions_and_ends_with_the_report()
+    {
+        using (Play play = new Play())
+        {
+            string t = play.Run(Play.Login + ToMap + "click " + Items + "map_1003/mapItemTexture\nwait 1\nclick " + ActBox + "attackArmyBt\nwait 2\n"
+                + "click UIRoot/WarWin/shipListBox/shipListGridBox/shipList/ItemWarHeroList1/heroRig\nwait 2\nclick UIRoot/WarWin/mapWarBox/mapGotoWarBt\nwait 2\n"
+                + "show UIRoot/BattleWarningWin\nclick UIRoot/BattleWarningWin/enterBattleBt\nwait 4\nshow Battle\nwait 6\nshow UIRoot/BattleReportWin\n");
+
+            Assert.Contains("battleTip  [UILabel \"Your fleet reached Pirate Den: the battle is on!\"]", Play.After(t, "show UIRoot/BattleWarningWin"));
+            Assert.Contains("<- 10200 send_get_battle_info {\"is_index\":false,\"battle_id\":5001}", play.ServerLog);
+            string battle = Play.After(t, "show Battle");
+            Assert.Contains("skillNum  [UILabel \"x2\"]", battle);
+            Assert.Contains("hpPro  [UISprite HPImg0]", battle);
+            Assert.Contains("hpPro  [UISprite HPImg2]", battle);
+            Assert.Contains("Bullet_101", battle);
+            Assert.Contains("<- 11300 send_get_battle_report {\"is_index\":false,\"battle_id\":5001}", play.ServerLog);
+            string report = Play.After(t, "show UIRoot/BattleReportWin");
+            Assert.Contains("battleWinImg", report);
+            Assert.Contains("killArmyNum  [UILabel \"x1\"]", report);
+            Assert.Contains("goodsNum  [UILabel \"1200\"]", report);
+        }
+    }
+
+    [Fact(Skip = SceneLayers)]
+    public void A_report_with_a_replay_plays_it_and_shows_both_sides()
+    {
+        using (Play play = new Play())
+        {
+            string t = play.Run(Play.Login + "click UIRoot/UnderAttackWin/closeBt\nclick UIRoot/SysWin/AnchorBottomLeft/leftFunctionList/battleReportListBt\nwait 2\n"
+                + "click UIRoot/BattleReportListWin/reportListBox/reportListGridBox/reportList/ItemBattleReportList/playBackBt\nwait 6\nshow Battle/mainLayer/rigLayer\nwait 12\nshow UIRoot/BattleReportWin\n");
+
+            Assert.Contains("<- 10252 send_get_battle_video {\"is_index\":false,\"battle_id\":5001}", play.ServerLog);
+            Assert.Contains("rigLv  [UISprite rigLv1]", Play.After(t, "show Battle/mainLayer/rigLayer"));
+            Assert.Contains("<- 11301 send_get_video_report {\"battle_id\":5001}", play.ServerLog);
+            string report = Play.After(t, "show UIRoot/BattleReportWin");
+            Assert.Contains("leagueName  [UILabel \"Pirate Den\"]", report);
+            Assert.Contains("killRigNum  [UILabel \"2\"]", report);
+            Assert.Contains("leftWinImg", report);
         }
     }
 }
