@@ -150,7 +150,7 @@ public class MapTests
             string ships = "UIRoot/WarWin/shipListBox/shipListGridBox/shipList/";
             string t = play.Run(Play.Login + ToMap + "click " + Items + "map_1003/mapItemTexture\nwait 1\nclick " + ActBox + "attackArmyBt\nwait 2\nshow UIRoot/WarWin/shipListBox\n"
                 + "click " + ships + "ItemWarHeroList1/heroRig\nwait 2\nclick " + ships + "ItemWarHeroList2/heroRig\nwait 2\nshow UIRoot/WarWin/mapWarBox\n"
-                + "click UIRoot/WarWin/mapWarBox/mapGotoWarBt\nwait 3\nshow " + Items + "map_2004\n");
+                + "click UIRoot/WarWin/mapWarBox/mapGotoWarBt\nwait 3\nshow " + Items + "map_2004\nshow UIRoot/BattleTipWin\n");
 
             string list = Play.After(t, "show UIRoot/WarWin/shipListBox");
             Assert.Contains("heroImg  [UISprite hero1]", list);
@@ -163,6 +163,7 @@ public class MapTests
             Assert.Contains("\"hero_id_list\":[601,602]", play.ServerLog);
             Assert.Contains("<- 10602 send_team_atk_map_goods {\"atk_info\":{\"one2\":1003,\"one3\":0,\"one4\":0,\"item_id\":0,\"formation_id\":1,\"map_area_id\":1,\"team_id\":0,\"hero_id_list\":[601,602]", play.ServerLog);
             Assert.Contains("mapItemState  [UILabel \"Attacking [00:01:", Play.After(t, "show " + Items + "map_2004"));
+            Assert.Contains("tipInfo  [UILabel \"Pilot's fleet is on its way to Pirate Den\"]", Play.After(t, "show UIRoot/BattleTipWin"));
         }
     }
 
