@@ -20,7 +20,7 @@ public class MapTests
             string t = play.Run(Play.Login + ToMap + "show Map/mainLayer/rigLayer\nshow UIRoot/SysWin/AnchorTopRight\n"
                 + "click UIRoot/SysWin/AnchorBottomRight/nearMapBt\nwait 1\nclick UIRoot/NearMapWin/nearSortBt2\nwait 1\nshow UIRoot/NearMapWin/nearListBox\nclick UIRoot/NearMapWin/closeBt\n"
                 + "click UIRoot/SysWin/AnchorTopRight/worldMapBt\nwait 2\nclick UIRoot/WorldMapWin/AnchorCenter/stellarBox/movePanel/stellar2\nwait 1\n"
-                + "show UIRoot/WorldMapWin/AnchorCenter/stellarInfoBox\nclick UIRoot/WorldMapWin/AnchorCenter/stellarInfoBox/enterBt\nwait 3\nshow UIRoot/SysWin/AnchorTopRight\n");
+                + "show UIRoot/WorldMapWin/AnchorCenter/stellarInfoBox\nclick UIRoot/WorldMapWin/AnchorCenter/stellarInfoBox/enterBt\nwait 2.5\nshow UIRoot/MapTipWin\nshow UIRoot/SysWin/AnchorTopRight\n");
 
             string map = Play.After(t, "show Map/mainLayer/rigLayer");
             Assert.Contains("mapItemLvBg  [UISprite MapTipIcon11]", map);
@@ -41,6 +41,11 @@ public class MapTests
             Assert.Contains("<- 12001 send_get_area_detailed_info {\"map_area_id\":2}", play.ServerLog);
             Assert.Contains("<- 20007 send_map_ui_get_city_list {\"map_area_id\":2}", play.ServerLog);
             Assert.Contains("Cygnus Arm[-]", Play.After(t, "show UIRoot/SysWin/AnchorTopRight", 1));
+            // the banner names the area of the map data the server sent, which the script keeps in area 1
+            string tip = Play.After(t, "show UIRoot/MapTipWin");
+            Assert.Contains("nameLab  [UILabel \"Orion Arm area\"]", tip);
+            Assert.Contains("areaTipLab  [UILabel \"Safe area\"]", tip);
+            Assert.Contains("occupyLab  [UILabel \"No league holds this area\"]", tip);
         }
     }
 
@@ -160,8 +165,8 @@ public class MapTests
             Assert.Contains("enemyPlace  [UILabel \"Orion Arm(7,4)\"]", box);
             Assert.Contains("costParticle  [UILabel \"800\"]", box);
             Assert.Contains("warTime  [UILabel \"00:01:35\"]", box);
-            Assert.Contains("\"hero_id_list\":[601,602]", play.ServerLog);
-            Assert.Contains("<- 10602 send_team_atk_map_goods {\"atk_info\":{\"one2\":1003,\"one3\":0,\"one4\":0,\"item_id\":0,\"formation_id\":1,\"map_area_id\":1,\"team_id\":0,\"hero_id_list\":[601,602]", play.ServerLog);
+            Assert.Contains("\"hero_id_list\":[9001,9002]", play.ServerLog);
+            Assert.Contains("<- 10602 send_team_atk_map_goods {\"atk_info\":{\"one2\":1003,\"one3\":0,\"one4\":0,\"item_id\":0,\"formation_id\":1,\"map_area_id\":1,\"team_id\":0,\"hero_id_list\":[9001,9002]", play.ServerLog);
             Assert.Contains("mapItemState  [UILabel \"Attacking [00:01:", Play.After(t, "show " + Items + "map_2004"));
             Assert.Contains("tipInfo  [UILabel \"Pilot's fleet is on its way to Pirate Den\"]", Play.After(t, "show UIRoot/BattleTipWin"));
         }
@@ -350,8 +355,8 @@ public class MapTests
             Assert.Contains("setRoadBt  [UIButton enabled]", box);
             Assert.Contains("roadTipsLab", box);
             Assert.Contains("<- 12000 (no body)", play.ServerLog);
-            Assert.Contains("\"map_area_id\":2,\"team_id\":0,\"state\":1,\"hero_id_list\":[601],\"map_area_id_list\":[2]}", play.ServerLog);
-            Assert.Contains("<- 10615 send_team_atk_cargo {\"atk_info\":{\"one2\":202,\"one3\":1402,\"one4\":0,\"item_id\":0,\"formation_id\":1,\"map_area_id\":2,\"team_id\":0,\"hero_id_list\":[601],\"to_map_area_id_list\":[2]}}", play.ServerLog);
+            Assert.Contains("\"map_area_id\":2,\"team_id\":0,\"state\":1,\"hero_id_list\":[9001],\"map_area_id_list\":[2]}", play.ServerLog);
+            Assert.Contains("<- 10615 send_team_atk_cargo {\"atk_info\":{\"one2\":202,\"one3\":1402,\"one4\":0,\"item_id\":0,\"formation_id\":1,\"map_area_id\":2,\"team_id\":0,\"hero_id_list\":[9001],\"to_map_area_id_list\":[2]}}", play.ServerLog);
         }
     }
 
