@@ -33,15 +33,17 @@ public static class Program
         MainScene();
     }
 
-    // the start scene: its root carries Main, which wakes up in it
+    // the start scene: its root carries Main, which wakes up in it; the root holds only the objects the
+    // scene gives it, as the game tests for windows under it by name
     static void MainScene()
     {
-        GameObject root = blank("UIRoot", null);
+        GameObject root = new GameObject("UIRoot");
         root.AddComponent<UIRoot>();
         root.AddComponent<AudioSource>();
         root.AddComponent<IncClass>();
         root.AddComponent<SoundAction>();
         blank("movieLayer", root.transform);
+        blank("webView", root.transform);
         blank("UIMainCamera", root.transform).AddComponent<UICamera>().gameObject.AddComponent<Camera>();
         blank("PolygonUICamera", root.transform).AddComponent<UICamera>();
         blank("SkyBoxCamera", root.transform).AddComponent<Camera>().gameObject.AddComponent<Skybox>().material = new Material(Shader.Find("Skybox"));

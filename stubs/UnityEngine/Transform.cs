@@ -49,7 +49,7 @@ namespace UnityEngine
                 Transform next = null;
                 foreach (Transform c in t.__children)
                     if (c.name == part && !c.__destroyed) { next = c; break; }
-                if (next == null && t.gameObject.__placeholder && !__windowOfUiRoot(t, part))
+                if (next == null && t.gameObject.__placeholder)
                 {
                     // a child the prefab would have held: made blank
                     GameObject go = new GameObject(part, false);
@@ -64,14 +64,6 @@ namespace UnityEngine
         }
         public Transform FindChild(string path) { return Find(path); }
 
-        // The UI root is a scene object, not a prefab: a window under it (named after the game's
-        // class that Main.OpenWindow adds) is there only once code has opened it.
-        static bool __windowOfUiRoot(Transform t, string name)
-        {
-            if (t.__parent != null || !t.gameObject.__components.Exists(c => c.GetType().Name == "UIRoot")) return false;
-            Type window = Type.GetType(name + ", Assembly-CSharp");
-            return window != null && typeof(MonoBehaviour).IsAssignableFrom(window);
-        }
         public bool IsChildOf(Transform p)
         {
             for (Transform t = this; t != null; t = t.__parent) if (t == p) return true;
