@@ -362,7 +362,7 @@ public class LeagueTests
 
             string gates = Shown(t, "UIRoot/LeagueGateWin");
             Assert.Matches("areaNameLab  \\[UILabel \"Sagittarius Reach\"\\]\\s+gateNameLab  \\[UILabel \"Sagittarius Gate\"\\]\\s+leagueNameLab  \\[UILabel \"Star Guard\"\\]\\s+leagueIconImg  \\[UISprite league2\\]\\s+rateNumLab  \\[UILabel \"8%\"\\]", gates);
-            Assert.Contains("gateNameLab  [UILabel \"Perseus Gate East\"]", gates);
+            Assert.Contains("gateNameLab  [UILabel \"Perseus Gate\"]", gates);
             Assert.DoesNotContain("Iron Comets", gates);
             Assert.Contains("<- 16402 send_update_planet_pro {\"plant_id\":411,\"pro\":9}", play.ServerLog);
             string changed = Shown(t, gate);
