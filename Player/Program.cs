@@ -28,9 +28,21 @@ public static class Program
     {
         SceneManager.scenes["City"] = () => blank("City", null).AddComponent<CityModule>();
         SceneManager.scenes["Map"] = () => blank("Map", null).AddComponent<Map>();
-        SceneManager.scenes["Battle"] = () => blank("Battle", null).AddComponent<Battle>();
+        SceneManager.scenes["Battle"] = BattleScene;
         SceneManager.scenes["Main"] = MainScene;
         MainScene();
+    }
+
+    // the battle scene: its layers are set on Battle by the scene
+    static void BattleScene()
+    {
+        Battle battle = blank("Battle", null).AddComponent<Battle>();
+        Transform t = battle.transform;
+        battle.eventLayer = t.Find("eventLayer").GetComponent<UIPanel>();
+        battle.mainLayer = t.Find("mainLayer").GetComponent<UIPanel>();
+        battle.bgLayer = t.Find("mainLayer/bgLayer").GetComponent<UIPanel>();
+        battle.rigLayer = t.Find("mainLayer/rigLayer").GetComponent<UIPanel>();
+        battle.effectLayer = t.Find("mainLayer/effectLayer").GetComponent<UIPanel>();
     }
 
     // the start scene: its root carries Main, which wakes up in it; the root holds only the objects the

@@ -8,9 +8,6 @@ public class MapTests
     const string ToMap = "click UIRoot/SysWin/AnchorTopRight/mapBt\nwait 6\n";
     const string Items = "Map/mainLayer/rigLayer/";
     const string ActBox = "Map/mainLayer/mapItemActBox/";
-    // Battle's eventLayer, mainLayer, bgLayer, rigLayer and effectLayer are set from the Battle scene,
-    // which the Player builds: until its Battle root sets them, Battle.Start stops on eventLayer
-    const string SceneLayers = "the Player's Battle scene does not set Battle's layers yet";
 
     [Fact]
     public void The_map_shows_its_items_the_near_list_and_the_world_map_jumps_to_another_area()
@@ -360,7 +357,7 @@ public class MapTests
         }
     }
 
-    [Fact(Skip = SceneLayers)]
+    [Fact]
     public void A_battle_opened_after_an_attack_plays_the_servers_actions_and_ends_with_the_report()
     {
         using (Play play = new Play())
@@ -384,7 +381,7 @@ public class MapTests
         }
     }
 
-    [Fact(Skip = SceneLayers)]
+    [Fact]
     public void A_report_with_a_replay_plays_it_and_shows_both_sides()
     {
         using (Play play = new Play())
