@@ -363,6 +363,9 @@ namespace UnityEngine
         {
             GameObject go = Find(path);
             Type camera = Type.GetType("UICamera, NGUI");
+            // a tap is a press, a release and then the click, as the touch input sends them
+            camera.GetMethod("Notify").Invoke(null, new object[] { go, "OnPress", true });
+            camera.GetMethod("Notify").Invoke(null, new object[] { go, "OnPress", false });
             camera.GetMethod("Notify").Invoke(null, new object[] { go, "OnClick", null });
         }
 
