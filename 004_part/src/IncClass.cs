@@ -2395,6 +2395,11 @@ public class IncClass : MonoBehaviour {
 	//在线购买资源
 	public static void showBuyRmbWin () {
 		SDKInit.pay();
+		if(BuyRmbWin.Instance) {
+			BuyRmbWin.Instance.showPaying();
+		} else {
+			Main.Instance.OpenWindow("BuyRmbWin");
+		}
 	}
 	
 	//加载粒子动画

@@ -1,5 +1,5 @@
 // Stand-in for Unity's Application, Screen, Time, Debug, Input, SystemInfo and their enums, as a desktop
-// player on this machine sees them.
+// player on this machine sees them, or as the device that GAME_PLATFORM names.
 using System;
 using System.IO;
 
@@ -21,7 +21,15 @@ namespace UnityEngine
     {
         static string __data;
 
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+        /// <summary>This desktop player, or the device named by GAME_PLATFORM (IPhonePlayer, Android) that it stands for.</summary>
+        public static RuntimePlatform platform
+        {
+            get
+            {
+                string p = Environment.GetEnvironmentVariable("GAME_PLATFORM");
+                return string.IsNullOrEmpty(p) ? RuntimePlatform.LinuxPlayer : (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), p);
+            }
+        }
         public static SystemLanguage systemLanguage { get { return SystemLanguage.ChineseTraditional; } }
         public static int targetFrameRate = -1;
         public static bool isPlaying { get { return true; } }

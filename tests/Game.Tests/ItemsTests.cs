@@ -1,3 +1,7 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.Purchasing;
 using Xunit;
 
 // J21 bag, J22 gold shop, J23 lotteries, J24 special shop, J25 pay, J26 pay offers, J27 VIP and daily
@@ -41,6 +45,101 @@ public class ItemsTests
             // the outpost's place is asked of the server, and the map opens on it
             Assert.Contains("<- 20092 send_get_goods_x_y {\"guild_id\":1}", play.ServerLog);
             Assert.Contains("mainLayer", Play.After(t, "show Map"));
+        }
+    }
+
+    const string Shop = "click UIRoot/SysWin/AnchorTopLeft/payActiveList/shopBt\nwait 2\n";
+
+    [Fact]
+    public void The_gold_shop_lists_gold_and_items_and_buys_with_gold()
+    {
+        using (Play play = new Play())
+        {
+            string t = play.Run(Play.Login + Shop + "show UIRoot/ShopWin/shopListBox\nclick UIRoot/ShopWin/buyMoneyWinBt\nshow UIRoot/ShopWin/shopListBox\n"
+                + "click UIRoot/ShopWin/shopListBox/shopGridBox/shopList/ItemShopList/moneyBuyBt\nclick UIRoot/ShopWin/buyInfoBox/addBt\nshow UIRoot/ShopWin/buyInfoBox\n"
+                + "click UIRoot/ShopWin/buyInfoBox/buyMoneyBt\nwait 2\nshow UIRoot/SysWin/AnchorTop\nclick UIRoot/ShopWin/buyHonorWinBt\nshow UIRoot/ShopWin/shopListBox\n");
+
+            // the gold tab: each pack's gold, free gold and price from pay_game_config
+            string pay = Play.After(t, "show UIRoot/ShopWin/shopListBox");
+            Assert.Contains("moneyNumLab  [UILabel \"60\"]", pay);
+            Assert.Contains("freeMoneyNumLab  [UILabel \"+30 free\"]", pay);
+            Assert.Contains("costMoney  [UILabel \"30 RMB\"]", pay);
+            Assert.Contains("medalNameLab  [UILabel \"Monthly card\"]", pay);
+            string items = Play.After(t, "show UIRoot/ShopWin/shopListBox", 1);
+            Assert.Contains("goodsName  [UILabel \"[5FC3F8]Supply crate[-]\"]", items);
+            Assert.DoesNotContain("Relocation pass", items);
+            string buy = Play.After(t, "show UIRoot/ShopWin/buyInfoBox");
+            Assert.Contains("goodsExplain  [UILabel \"You have 5\"]", buy);
+            Assert.Contains("costMoney  [UILabel \"40\"]", buy);
+            Assert.Contains("<- 11901 send_buy_shop {\"id\":1,\"num\":2}", play.ServerLog);
+            Assert.Contains("moneyNumLab  [UILabel \"840\"]", Play.After(t, "show UIRoot/SysWin/AnchorTop"));
+            // the honor tab holds the items priced in honor
+            Assert.Contains("goodsName  [UILabel \"[2CFF72]Relocation pass[-]\"]", Play.After(t, "show UIRoot/ShopWin/shopListBox", 2));
+        }
+    }
+}
+
+// J25 on a phone: the billing stand-in answers unpaid in the Player; a paid receipt is followed in-process.
+// These change the process (its environment, the engine's scene), so they run apart from the other tests.
+[CollectionDefinition("Pay", DisableParallelization = true)]
+public class PayCollection { }
+
+[Collection("Pay")]
+public class PayTests
+{
+    [Fact]
+    public void Buying_gold_orders_it_and_the_store_answers_unpaid()
+    {
+        // the Player stands for an iPhone: SysWin.createOrder places orders on phones only
+        Environment.SetEnvironmentVariable("GAME_PLATFORM", "IPhonePlayer");
+        try
+        {
+            using (Play play = new Play())
+            {
+                string t = play.Run(Play.Login + "click UIRoot/SysWin/AnchorTopLeft/payActiveList/shopBt\nwait 2\n"
+                    + "click UIRoot/ShopWin/shopListBox/shopGridBox/payList/ItemShopRmbList/rmbBuyBt\nwait 3\nshow UIRoot/WordTipWin\n");
+
+                Assert.Contains("<- 13103 send_pay_moeny {\"pay_game_id\":1}", play.ServerLog);
+                Assert.Contains("tipInfo  [UILabel \"The payment did not go through.\"]", Play.After(t, "show UIRoot/WordTipWin"));
+                Assert.DoesNotContain("20025", play.ServerLog);
+            }
+        }
+        finally { Environment.SetEnvironmentVariable("GAME_PLATFORM", null); }
+    }
+
+    [Fact]
+    public void A_paid_receipt_waits_in_PlayerPrefs_until_the_server_confirms_it()
+    {
+        using (Play server = new Play())
+        {
+            Environment.SetEnvironmentVariable("GAME_DATA_PATH", Path.Combine(Path.GetTempPath(), "game-pay-" + Guid.NewGuid().ToString("N")));
+            Program.StartScene();
+            EngineLoop.Run(1f);
+            // logged in as LoginWin.enterGame leaves it: LoginWin gone, the receipts of this server and user kept
+            UnityEngine.Object.Destroy(LoginWin.Instance.gameObject);
+            string receipts = "PayReceipt_1_1001";
+            Common.serverId = 1;
+            Common.userId = 1001;
+            PlayerPrefs.SetString(receipts, "{}");
+            Common.productIdList.Add(new ProductVo { payGameId = 1, productId = "gold60" });
+            Common.productId = "gold60";
+            Common.orderId = 7001;
+
+            // the store pays this once; the connection is down, so the receipt stays in PlayerPrefs
+            UnityPurchasing.approveNextPurchase = "{\"TransactionID\":\"T7001\",\"Payload\":\"paid-7001\"}";
+            IncClass.showBuyRmbWin();
+            EngineLoop.Run(1f);
+            Assert.Contains("\"7001\"", PlayerPrefs.GetString(receipts));
+
+            // connected again, the game resends it and the server's 20025 clears it
+            Common.serverIp = "127.0.0.1";
+            Common.serverPort = (int)server.Script["game_port"];
+            new Net();
+            Main.Instance.payTimer();
+            // the server answers over the socket: run the engine until its reply is handled
+            for (int i = 0; i < 50 && PlayerPrefs.GetString(receipts) != "{}"; i++) { System.Threading.Thread.Sleep(100); EngineLoop.Run(0.1f); }
+            Assert.Contains("<- 20025 send_client_result {\"user_pay_id\":7001,\"payload\":\"paid-7001\",\"transaction_id\":\"T7001\"}", server.ServerLog);
+            Assert.Equal("{}", PlayerPrefs.GetString(receipts));
         }
     }
 }
