@@ -87,6 +87,12 @@ public class PayCollection { }
 [Collection("Pay")]
 public class PayTests
 {
+    // what reads files or the socket completes on other threads: run the engine until it has
+    static void RunUntil(Func<bool> done)
+    {
+        for (int i = 0; i < 100 && !done(); i++) { System.Threading.Thread.Sleep(50); EngineLoop.Run(0.05f); }
+    }
+
     [Fact]
     public void Buying_gold_orders_it_and_the_store_answers_unpaid()
     {
@@ -114,7 +120,7 @@ public class PayTests
         {
             Environment.SetEnvironmentVariable("GAME_DATA_PATH", Path.Combine(Path.GetTempPath(), "game-pay-" + Guid.NewGuid().ToString("N")));
             Program.StartScene();
-            EngineLoop.Run(1f);
+            RunUntil(() => LoginWin.Instance);
             // logged in as LoginWin.enterGame leaves it: LoginWin gone, the receipts of this server and user kept
             UnityEngine.Object.Destroy(LoginWin.Instance.gameObject);
             string receipts = "PayReceipt_1_1001";
@@ -136,8 +142,7 @@ public class PayTests
             Common.serverPort = (int)server.Script["game_port"];
             new Net();
             Main.Instance.payTimer();
-            // the server answers over the socket: run the engine until its reply is handled
-            for (int i = 0; i < 50 && PlayerPrefs.GetString(receipts) != "{}"; i++) { System.Threading.Thread.Sleep(100); EngineLoop.Run(0.1f); }
+            RunUntil(() => PlayerPrefs.GetString(receipts) == "{}");
             Assert.Contains("<- 20025 send_client_result {\"user_pay_id\":7001,\"payload\":\"paid-7001\",\"transaction_id\":\"T7001\"}", server.ServerLog);
             Assert.Equal("{}", PlayerPrefs.GetString(receipts));
         }
