@@ -36,6 +36,7 @@ public class SpecialShopWin : BaseUI
 	public override void Start()
 	{
 		base.Start();
+		UIEventListener.Get(base.transform.Find("refreshBt").gameObject).onClick = this.askRefreshShop;
 		Net.send(13600);
 	}
 

@@ -77,6 +77,69 @@ public class ItemsTests
             Assert.Contains("goodsName  [UILabel \"[2CFF72]Relocation pass[-]\"]", Play.After(t, "show UIRoot/ShopWin/shopListBox", 2));
         }
     }
+
+    [Fact]
+    public void The_card_box_draws_free_and_its_score_shop_converts_and_the_credit_wheel_spins()
+    {
+        using (Play play = new Play())
+        {
+            string t = play.Run(Play.Login + "click UIRoot/SysWin/AnchorBottomRight/functionBox/functionListBox/functionList/cardBt\nwait 2\nshow UIRoot/BoxWin\n"
+                + "click UIRoot/BoxWin/onceBt\nwait 2\nshow UIRoot/BoxWin\nclick UIRoot/BoxWin/cardBox/pickCardBt\nclick UIRoot/BoxWin/cardShopBt\nwait 1\nshow UIRoot/BoxWin/cardShopBox\n"
+                + "click UIRoot/BoxWin/cardShopBox/cardShopListBox/cardShopGridBox/cardShopList/ItemCardShopList/buyBt\nshow UIRoot/BoxWin/cardShopBox/buyInfoBox\n"
+                + "click UIRoot/BoxWin/cardShopBox/buyInfoBox/buyBt\nwait 2\nshow UIRoot/BoxWin/scoreNumLab\nclick UIRoot/BoxWin/closeBt\nwait 1\n"
+                + "click UIRoot/CityWin/buildPanel/movePanel/specialShopBt\nwait 1\nclick UIRoot/CityWin/buildPanel/movePanel/buildButtonList/buildButtonGrid/autoShopBt\nwait 2\n"
+                + "show UIRoot/AutoShopWin\nclick UIRoot/AutoShopWin/freeGotoBt\nwait 5\nshow UIRoot/AutoShopWin\n");
+
+            // three card packs in the bag and a free draw ready
+            string box = Play.After(t, "show UIRoot/BoxWin");
+            Assert.Contains("boxNumLab  [UILabel \"3\"]", box);
+            Assert.Contains("freeTipsImg", box);
+            Assert.Contains("<- 10900 send_lottery_prize {\"is_free\":true,\"num\":1}", play.ServerLog);
+            string drawn = Play.After(t, "show UIRoot/BoxWin", 1);
+            Assert.Contains("goodsImg  [UISprite item2]", drawn);
+            Assert.Contains("countTime  [UILabel \"Free in 00:09:59\"]", drawn);
+            string shop = Play.After(t, "show UIRoot/BoxWin/cardShopBox");
+            Assert.Contains("costScore  [UILabel \"250\"]", shop);
+            Assert.Contains("cardScore  [UILabel \"310\"]", shop);
+            Assert.Contains("costScore  [UILabel \"100/310\"]", Play.After(t, "show UIRoot/BoxWin/cardShopBox/buyInfoBox"));
+            Assert.Contains("<- 10903 send_convert_goods {\"id\":11,\"num\":1}", play.ServerLog);
+            Assert.Contains("scoreNumLab  [UILabel \"200\"]", Play.After(t, "show UIRoot/BoxWin/scoreNumLab"));
+            // the credit wheel: four prizes, one free spin that lands on the supply crate
+            string wheel = Play.After(t, "show UIRoot/AutoShopWin");
+            Assert.Contains("goodsImg  [UISprite goods8]", wheel);
+            Assert.Contains("nowNum  [UILabel \"4/5\"]", wheel);
+            Assert.Contains("<- 10904 send_lottery_prize_game_money {\"is_free\":true}", play.ServerLog);
+            string spun = Play.After(t, "show UIRoot/AutoShopWin", 1);
+            Assert.Contains("costGameMoney  [UILabel \"2000\"]", spun);
+            Assert.Contains("nowNum  [UILabel \"3/5\"]", spun);
+        }
+    }
+
+    [Fact]
+    public void The_special_shop_sells_its_six_offers_and_refreshes_for_gold()
+    {
+        using (Play play = new Play())
+        {
+            string shop = "UIRoot/SpecialShopWin/specialShopListBox/";
+            string t = play.Run(Play.Login + "click UIRoot/CityWin/buildPanel/movePanel/specialShopBt\nwait 1\nclick UIRoot/CityWin/buildPanel/movePanel/buildButtonList/buildButtonGrid/specialShopBt\nwait 3\n"
+                + "show UIRoot/SpecialShopWin\nclick " + shop + "itemSpecialShopList1/moneyBuyBt\nwait 2\nshow " + shop + "itemSpecialShopList1\n"
+                + "click UIRoot/SpecialShopWin/refreshBt\nwait 1\nshow UIRoot/ConfirmWin\nclick UIRoot/ConfirmWin/confirmBt\nwait 2\nshow " + shop + "itemSpecialShopList1\nshow UIRoot/SysWin/AnchorTop\n");
+
+            string offers = Play.After(t, "show UIRoot/SpecialShopWin");
+            Assert.Contains("discountNum  [UILabel \"80\"]", offers);
+            Assert.Contains("costMoney  [UILabel \"20000\"]", offers);
+            Assert.Contains("unusualBg", offers);
+            Assert.Contains("haveBuyImg", offers);
+            Assert.Contains("<- 13601 send_mystery_buy_shop {\"shop_id\":31}", play.ServerLog);
+            string bought = Play.After(t, "show " + shop + "itemSpecialShopList1");
+            Assert.Contains("haveBuyImg", bought);
+            Assert.DoesNotContain("moneyBuyBt", bought);
+            Assert.Contains("confirmInfo  [UILabel \"Refresh the shop for 20 gold?\"]", Play.After(t, "show UIRoot/ConfirmWin"));
+            Assert.Contains("<- 13602", play.ServerLog);
+            Assert.Contains("goodsName  [UILabel \"Rename card\"]", Play.After(t, "show " + shop + "itemSpecialShopList1", 1));
+            Assert.Contains("moneyNumLab  [UILabel \"830\"]", Play.After(t, "show UIRoot/SysWin/AnchorTop"));
+        }
+    }
 }
 
 // J25 on a phone: the billing stand-in answers unpaid in the Player; a paid receipt is followed in-process.
