@@ -64,7 +64,7 @@ public class ItemsTests
             Assert.Contains("moneyNumLab  [UILabel \"60\"]", pay);
             Assert.Contains("freeMoneyNumLab  [UILabel \"+30 free\"]", pay);
             Assert.Contains("costMoney  [UILabel \"30 RMB\"]", pay);
-            Assert.Contains("medalNameLab  [UILabel \"Monthly card\"]", pay);
+            Assert.Contains("medalNameLab  [UILabel \"Bronze medal\"]", pay);
             string items = Play.After(t, "show UIRoot/ShopWin/shopListBox", 1);
             Assert.Contains("goodsName  [UILabel \"[5FC3F8]Supply crate[-]\"]", items);
             Assert.DoesNotContain("Relocation pass", items);
@@ -138,6 +138,45 @@ public class ItemsTests
             Assert.Contains("<- 13602", play.ServerLog);
             Assert.Contains("goodsName  [UILabel \"Rename card\"]", Play.After(t, "show " + shop + "itemSpecialShopList1", 1));
             Assert.Contains("moneyNumLab  [UILabel \"830\"]", Play.After(t, "show UIRoot/SysWin/AnchorTop"));
+        }
+    }
+
+    [Fact]
+    public void Pay_offers_show_their_goods_claim_what_was_paid_and_order_the_rest()
+    {
+        using (Play play = new Play())
+        {
+            string pay = "UIRoot/SysWin/AnchorTopLeft/payActiveList/";
+            // the medal window opens by itself on the day's first login
+            string t = play.Run(Play.Login + "show UIRoot/MedalWin\nclick UIRoot/MedalWin/pickBt1\nwait 2\nshow UIRoot/MedalWin/pickBt1\nclick UIRoot/MedalWin/buyMedalBt2\nwait 1\nclick UIRoot/MedalWin/closeBt\nwait 1\n"
+                + "click " + pay + "saleBt\nwait 2\nshow UIRoot/PromotionWin\nclick UIRoot/PromotionWin/giftListBox/giftGridBox/giftList/ItemPromotionWinPromotionBox1/buyBt\nwait 1\nclick UIRoot/PromotionWin/closeBt\nwait 1\n"
+                + "click " + pay + "firstPayBt\nwait 2\nshow UIRoot/FirstPayWin\nclick UIRoot/FirstPayWin/pickBt\nwait 2\nshow " + pay.TrimEnd('/') + "\n"
+                + "click " + pay + "limitPayBt\nwait 2\nshow UIRoot/PushGiftWin\nclick UIRoot/PushGiftWin/payBt\nwait 1\n");
+
+            string medals = Play.After(t, "show UIRoot/MedalWin");
+            Assert.Contains("dayNum1  [UILabel \"12 days left\"]", medals);
+            Assert.Contains("label  [UILabel \"Claim\"]", medals);
+            Assert.Contains("price  [UILabel \"68 RMB\"]", medals);
+            Assert.Contains("<- 15401 send_receive_month_goods {\"shop_id\":37}", play.ServerLog);
+            Assert.Contains("pickBt1  [UIButton disabled]", Play.After(t, "show UIRoot/MedalWin/pickBt1"));
+            Assert.Contains("<- 13103 send_pay_moeny {\"pay_game_id\":38}", play.ServerLog);
+            string packs = Play.After(t, "show UIRoot/PromotionWin");
+            Assert.Contains("priceLab  [UILabel \"12 RMB\"]", packs);
+            Assert.Contains("priceLab  [UILabel \"Bought\"]", packs);
+            Assert.Contains("goodsImg  [UISprite item3]", packs);
+            Assert.Contains("<- 13103 send_pay_moeny {\"pay_game_id\":4}", play.ServerLog);
+            string first = Play.After(t, "show UIRoot/FirstPayWin");
+            Assert.Contains("infoLab  [UILabel \"Top up once to get the Swift and more!\"]", first);
+            Assert.Contains("itemGoods2", first);
+            Assert.Contains("<- 11907", play.ServerLog);
+            // claimed: the first-pay button goes, the day's offer pushed after it comes
+            string bar = Play.After(t, "show " + pay.TrimEnd('/'));
+            Assert.DoesNotContain("firstPayBt", bar);
+            Assert.Contains("limitTime  [UILabel \"01:59:59\"]", bar);
+            string offer = Play.After(t, "show UIRoot/PushGiftWin");
+            Assert.Contains("nowPriceLab  [UILabel \"6 RMB\"]", offer);
+            Assert.Contains("goodsImg  [UISprite item4]", offer);
+            Assert.Contains("<- 13103 send_pay_moeny {\"pay_game_id\":6}", play.ServerLog);
         }
     }
 }
