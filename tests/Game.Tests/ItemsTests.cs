@@ -172,11 +172,45 @@ public class ItemsTests
             // claimed: the first-pay button goes, the day's offer pushed after it comes
             string bar = Play.After(t, "show " + pay.TrimEnd('/'));
             Assert.DoesNotContain("firstPayBt", bar);
-            Assert.Contains("limitTime  [UILabel \"01:59:59\"]", bar);
+            Assert.Contains("limitPayBt  [UIButton enabled]", bar);
             string offer = Play.After(t, "show UIRoot/PushGiftWin");
             Assert.Contains("nowPriceLab  [UILabel \"6 RMB\"]", offer);
             Assert.Contains("goodsImg  [UISprite item4]", offer);
             Assert.Contains("<- 13103 send_pay_moeny {\"pay_game_id\":6}", play.ServerLog);
+        }
+    }
+
+    [Fact]
+    public void Vip_levels_show_privileges_and_gifts_and_city_entry_brings_the_days_vip_exp_and_login_gift()
+    {
+        // the server shows the day's VIP exp and the seven-day gift on entering the city
+        using (Play play = new Play(s => { s["tcp"]["10309"][0]["body"]["is_show"] = true; s["tcp"]["10310"][0]["body"]["is_show"] = true; }))
+        {
+            string t = play.Run(Play.Login + "show UIRoot/VipExpWin\nshow UIRoot/WeekGiftWin\nclick UIRoot/WeekGiftWin/day3\nwait 2\nshow UIRoot/WeekGiftWin/day3\n"
+                + "click UIRoot/WeekGiftWin/closeBt\nclick UIRoot/VipExpWin/closeBt\nclick UIRoot/SysWin/AnchorTopLeft/vipBt\nwait 2\nshow UIRoot/VipWin\n"
+                + "click UIRoot/VipWin/pickBt\nwait 2\nshow UIRoot/VipWin/pickBt\nclick UIRoot/VipWin/nextVipBt\nshow UIRoot/VipWin\n");
+
+            string exp = Play.After(t, "show UIRoot/VipExpWin");
+            Assert.Contains("todayVipExp  [UILabel \"Today: +20 VIP exp\"]", exp);
+            Assert.Contains("nextVipExpBar  [UISprite  fill 0.33]", exp);
+            string week = Play.After(t, "show UIRoot/WeekGiftWin");
+            Assert.Contains("goodsName  [UILabel \"Relocation pass\"]", week);
+            Assert.Contains("numLab  [UILabel \"X8000\"]", week);
+            Assert.Contains("<- 12604", play.ServerLog);
+            string day3 = Play.After(t, "show UIRoot/WeekGiftWin/day3");
+            Assert.Contains("tipsImg1", day3);
+            Assert.DoesNotContain("tipsImg0", day3);
+            string vip = Play.After(t, "show UIRoot/VipWin");
+            Assert.Contains("vipNum  [UILabel \"Privileges of VIP2\"]", vip);
+            Assert.Contains("vipExp  [UILabel \"300/1000\"]", vip);
+            Assert.Contains("Build queues +1\nResource output +5%", vip.Replace("\r", ""));
+            Assert.Contains("<- 13001 send_re_vip_goods {\"vip_lv\":2}", play.ServerLog);
+            Assert.Contains("label  [UILabel \"Claimed\"]", Play.After(t, "show UIRoot/VipWin/pickBt"));
+            // a level above the player's: privileges greyed, its gift locked
+            string next = Play.After(t, "show UIRoot/VipWin", 1);
+            Assert.Contains("vipNum  [UILabel \"Privileges of VIP3\"]", next);
+            Assert.Contains("label  [UILabel \"Locked\"]", next);
+            Assert.Contains("[999999]Build queues +1", next);
         }
     }
 }
