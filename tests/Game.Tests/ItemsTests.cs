@@ -213,6 +213,45 @@ public class ItemsTests
             Assert.Contains("[999999]Build queues +1", next);
         }
     }
+
+    [Fact]
+    public void Activities_sign_in_and_claim_and_the_event_calendar_leads_to_the_running_event()
+    {
+        using (Play play = new Play())
+        {
+            string act = "UIRoot/ActivityWin/";
+            string top = "UIRoot/SysWin/AnchorTopRight/";
+            string t = play.Run(Play.Login + "click UIRoot/SysWin/AnchorTopLeft/payActiveList/activityBt\nwait 3\nshow " + act + "signBox\n"
+                + "click " + act + "signBox/day3\nwait 2\nclick " + act + "signBox/day2\nwait 1\nshow UIRoot/ConfirmWin\nclick UIRoot/ConfirmWin/confirmBt\nwait 2\nshow " + act + "signBox/day2\n"
+                + "click " + act + "activityBtBox/activityBtGridBox/activityBtList/ItemActivityBt/activityBt\nwait 2\nshow " + act + "activityListBox\n"
+                + "click " + act + "activityListBox/activityGridBox/activityList/ItemActivityList/rewardBt\nwait 2\nclick " + act + "closeBt\nwait 1\n"
+                + "click " + top + "activeOpenBt\nwait 2\nshow " + top + "activeOpenBox\nclick " + top + "activeOpenBox/activeOpenBt\nwait 2\nshow UIRoot/ActiveCenterWin\n"
+                + "click UIRoot/ActiveCenterWin/activeCenterListBox/activeCenterGridBox/activeCenterList/ItemActiveCenterList/gotoBt\nwait 2\nshow UIRoot/ActiveEscapeTipWin\n");
+
+            // the sign-in calendar: today marked, Monday taken, Tuesday missed
+            string sign = Play.After(t, "show " + act + "signBox");
+            Assert.Contains("goodsName  [UILabel \"Wednesday: a supply crate\"]", sign);
+            Assert.Contains("boxBg  [UISprite ListState1]", sign);
+            Assert.Contains("supplementLab", sign);
+            Assert.Contains("<- 14405", play.ServerLog);
+            Assert.Contains("confirmInfo  [UILabel \"Sign in for the missed day for 10 gold?\"]", Play.After(t, "show UIRoot/ConfirmWin"));
+            Assert.Contains("<- 14406 send_repair_rec {\"week_day\":2}", play.ServerLog);
+            Assert.Contains("pickImg", Play.After(t, "show " + act + "signBox/day2"));
+            string rows = Play.After(t, "show " + act + "activityListBox");
+            Assert.Contains("needActivityNum  [UILabel \"Reach level 15\"]", rows);
+            Assert.Contains("activityNum  [UILabel \"12/15\"]", rows);
+            Assert.Contains("finishImg", rows);
+            Assert.Contains("<- 14402 send_activity_data_receive_goods {\"activity_type_id\":201,\"activity_list_id\":1}", play.ServerLog);
+            // the events of 20086: the running ones and the one to come in the bar, then the calendar
+            string bar = Play.After(t, "show " + top + "activeOpenBox");
+            Assert.Contains("titleLab  [UILabel \"Escape run\"]", bar);
+            Assert.Contains("titleLab  [UILabel \"World boss\"]", bar);
+            string calendar = Play.After(t, "show UIRoot/ActiveCenterWin");
+            Assert.Contains("lockTip  [UILabel \"Opens at level 20\"]", calendar);
+            Assert.Contains("gotoBt  [UIButton disabled]", calendar);
+            Assert.Contains("areaTipBox", Play.After(t, "show UIRoot/ActiveEscapeTipWin"));
+        }
+    }
 }
 
 // J25 on a phone: the billing stand-in answers unpaid in the Player; a paid receipt is followed in-process.
