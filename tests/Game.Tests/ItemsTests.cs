@@ -207,7 +207,7 @@ public class ItemsTests
             Assert.Contains("<- 13001 send_re_vip_goods {\"vip_lv\":2}", play.ServerLog);
             Assert.Contains("label  [UILabel \"Claimed\"]", Play.After(t, "show UIRoot/VipWin/pickBt"));
             // a level above the player's: privileges greyed, its gift locked
-            string next = Play.After(t, "show UIRoot/VipWin", 1);
+            string next = Play.After(t, "show UIRoot/VipWin", 2);
             Assert.Contains("vipNum  [UILabel \"Privileges of VIP3\"]", next);
             Assert.Contains("label  [UILabel \"Locked\"]", next);
             Assert.Contains("[999999]Build queues +1", next);
@@ -250,6 +250,50 @@ public class ItemsTests
             Assert.Contains("lockTip  [UILabel \"Opens at level 20\"]", calendar);
             Assert.Contains("gotoBt  [UIButton disabled]", calendar);
             Assert.Contains("areaTipBox", Play.After(t, "show UIRoot/ActiveEscapeTipWin"));
+        }
+    }
+
+    [Fact]
+    public void Tasks_are_claimed_from_the_task_bar_and_window_and_world_tasks_rank_commanders()
+    {
+        // the league-join gift is due at login: special task 4000 finished
+        using (Play play = new Play(s => s["tcp"]["10000"][0]["body"]["user_info"]["special_task_list"] = LitJson.JsonMapper.ToObject("[{\"task_id\": 4000, \"task_type_id\": 5, \"is_finish\": true}]")))
+        {
+            string bar = "UIRoot/SysWin/AnchorBottom/taskListBox";
+            string daily = "UIRoot/TaskWin/taskBox/";
+            string t = play.Run(Play.Login + "show UIRoot/LeagueGiftWin\nclick UIRoot/LeagueGiftWin/closeBt\nwait 1\n"
+                + "show " + bar + "\nclick " + bar + "/taskList/ItemSysWinTaskList1/pickBt\nwait 2\n"
+                + "click UIRoot/SysWin/AnchorBottomRight/functionBox/functionListBox/functionList/taskBt\nwait 2\nshow " + daily + "dailyTaskListBox\n"
+                + "click " + daily + "dailyTaskListBox/dailyTaskGridBox/dailyTaskList/ItemTaskWinDailyTaskList1/receiveBt\nwait 2\nshow " + daily + "dailyBg\n"
+                + "click " + daily + "dailyBg/dailyGoodsBt1\nwait 2\nclick UIRoot/TaskWin/mainTaskBt\nwait 2\nshow UIRoot/TaskWin/achieveTaskListBox\nclick UIRoot/TaskWin/closeBt\nwait 1\n"
+                + "click UIRoot/SysWin/AnchorBottomRight/functionBox/functionListBox/functionList/worldTaskBt\nwait 2\nshow UIRoot/WorldTaskWin\n"
+                + "click UIRoot/WorldTaskWin/taskRankBox/taskRankBt\nwait 2\nshow UIRoot/WorldTaskWin/taskRankBox/rankBox\nclick UIRoot/WorldTaskWin/closeBt\nwait 1\n"
+                + "click " + bar + "/taskList/ItemSysWinTaskList1/gotoBt\nwait 2\nshow UIRoot/BagWin\n");
+
+            Assert.Contains("<- 10501 send_task_receive {\"task_id\":4000}", play.ServerLog);
+            string tasks = Play.After(t, "show " + bar);
+            Assert.Contains("taskInfo  [UILabel \"Open 1 card packs(1/1)\"]", tasks);
+            Assert.Contains("taskInfo  [UILabel \"Use Supply crate x3(1/3)\"]", tasks);
+            Assert.Contains("<- 10501 send_task_receive {\"task_id\":3001}", play.ServerLog);
+            string list = Play.After(t, "show " + daily + "dailyTaskListBox");
+            Assert.Contains("taskDesLab  [UILabel \"Repair ships 2 times\"]", list);
+            Assert.Contains("gameMoneyNumLab  [UILabel \"1500\"]", list);
+            // claiming a daily task adds its activity and opens the second chest
+            Assert.Contains("<- 10501 send_task_receive {\"task_id\":1001}", play.ServerLog);
+            string chests = Play.After(t, "show " + daily + "dailyBg");
+            Assert.Contains("activeNum  [UILabel \"50\"]", chests);
+            Assert.Contains("dailyGoodsBt2  [UIButton enabled]", chests);
+            Assert.Contains("<- 10503 send_receive_active {\"active_num\":20}", play.ServerLog);
+            Assert.Contains("taskDesLab  [UILabel \"Raise the Core to level 15\"]", Play.After(t, "show UIRoot/TaskWin/achieveTaskListBox"));
+            string world = Play.After(t, "show UIRoot/WorldTaskWin");
+            Assert.Contains("nameLab  [UILabel \"Build the relay\"]", world);
+            Assert.Contains("numLab  [UILabel \"3200/5000\"]", world);
+            string rank = Play.After(t, "show UIRoot/WorldTaskWin/taskRankBox/rankBox");
+            Assert.Contains("<- 16901 send_get_word_task_rank_list {\"task_id\":5001}", play.ServerLog);
+            Assert.Contains("rankNumLab  [UILabel \"4\"]", rank);
+            Assert.Contains("[UISprite ListBg1]", rank);
+            // the supplies task leads to the bag
+            Assert.Contains("bagListBox", Play.After(t, "show UIRoot/BagWin"));
         }
     }
 }
