@@ -296,6 +296,36 @@ public class ItemsTests
             Assert.Contains("bagListBox", Play.After(t, "show UIRoot/BagWin"));
         }
     }
+
+    [Fact]
+    public void Refusals_show_the_games_tips_too_little_gold_or_score_and_refused_sales_and_orders()
+    {
+        using (Play play = new Play(s =>
+        {
+            s["tcp"]["12703"][0]["body"]["result"] = 1701;
+            s["tcp"]["13103"][0]["body"]["result"] = 1702;
+        }))
+        {
+            string t = play.Run(Play.Login + Bag + FirstBagRow + "click UIRoot/BagWin/goodsInfoBox/sellBt\nclick UIRoot/BagWin/sellBox/sellBt\nwait 2\nshow UIRoot/WordTipWin\nclick UIRoot/BagWin/closeBt\nwait 1\n"
+                + "click UIRoot/SysWin/AnchorBottomRight/functionBox/functionListBox/functionList/cardBt\nwait 2\nclick UIRoot/BoxWin/cardShopBt\nwait 1\n"
+                + "click UIRoot/BoxWin/cardShopBox/cardShopListBox/cardShopGridBox/cardShopList/ItemCardShopList/buyBt\ntype UIRoot/BoxWin/cardShopBox/buyInfoBox/inputNum 4\n"
+                + "click UIRoot/BoxWin/cardShopBox/buyInfoBox/buyBt\nwait 1\nshow UIRoot/WordTipWin\nclick UIRoot/BoxWin/closeBt\nwait 1\n"
+                + Shop + "click UIRoot/ShopWin/buyMoneyWinBt\nclick UIRoot/ShopWin/shopListBox/shopGridBox/shopList/ItemShopList/moneyBuyBt\n"
+                + "type UIRoot/ShopWin/buyInfoBox/inputNum 50\nclick UIRoot/ShopWin/buyInfoBox/buyMoneyBt\nwait 1\nshow UIRoot/GoBuyRmbWin\n"
+                + "click UIRoot/GoBuyRmbWin/closeBt\nclick UIRoot/ShopWin/buyRmbWinBt\nclick UIRoot/ShopWin/shopListBox/shopGridBox/payList/ItemShopRmbList/rmbBuyBt\nwait 2\nshow UIRoot/WordTipWin\n");
+
+            // the server refuses the sale with its text id
+            Assert.Contains("tipInfo  [UILabel \"This item cannot be sold.\"]", Play.After(t, "show UIRoot/WordTipWin"));
+            // four exchanges of 100 score need more than the 300 the player has: nothing is sent
+            Assert.Contains("tipInfo  [UILabel \"Not enough score\"]", Play.After(t, "show UIRoot/WordTipWin", 1));
+            Assert.DoesNotContain("<- 10903", play.ServerLog);
+            // fifty speed-ups cost 1000 gold of the 880: the top-up prompt; an order the server refuses
+            Assert.Contains("info  [UILabel \"You need 120 more gold. Buy gold?\"]", Play.After(t, "show UIRoot/GoBuyRmbWin"));
+            Assert.DoesNotContain("<- 11901", play.ServerLog);
+            Assert.Contains("<- 13103 send_pay_moeny {\"pay_game_id\":1}", play.ServerLog);
+            Assert.Contains("tipInfo  [UILabel \"Top-ups are closed for now.\"]", Play.After(t, "show UIRoot/WordTipWin", 2));
+        }
+    }
 }
 
 // J25 on a phone: the billing stand-in answers unpaid in the Player; a paid receipt is followed in-process.
