@@ -352,7 +352,7 @@ public class PayTests
             using (Play play = new Play())
             {
                 string t = play.Run(Play.Login + "click UIRoot/SysWin/AnchorTopLeft/payActiveList/shopBt\nwait 2\n"
-                    + "click UIRoot/ShopWin/shopListBox/shopGridBox/payList/ItemShopRmbList/rmbBuyBt\nwait 3\nshow UIRoot/WordTipWin\n");
+                    + "click UIRoot/ShopWin/shopListBox/shopGridBox/payList/ItemShopRmbList/rmbBuyBt\nwait 2\nshow UIRoot/WordTipWin\n");
 
                 Assert.Contains("<- 13103 send_pay_moeny {\"pay_game_id\":1}", play.ServerLog);
                 Assert.Contains("tipInfo  [UILabel \"The payment did not go through.\"]", Play.After(t, "show UIRoot/WordTipWin"));
@@ -368,10 +368,11 @@ public class PayTests
         using (Play server = new Play())
         {
             Environment.SetEnvironmentVariable("GAME_DATA_PATH", Path.Combine(Path.GetTempPath(), "game-pay-" + Guid.NewGuid().ToString("N")));
+            LoginWin before = LoginWin.Instance;
             Program.StartScene();
-            RunUntil(() => LoginWin.Instance);
-            // logged in as LoginWin.enterGame leaves it: LoginWin gone, the receipts of this server and user kept
-            UnityEngine.Object.Destroy(LoginWin.Instance.gameObject);
+            RunUntil(() => LoginWin.Instance && LoginWin.Instance != before);
+            // logged in as LoginWin.enterGame leaves it (no LoginWin, even one an earlier start left), with the receipts of this server and user
+            for (LoginWin w; w = UnityEngine.Object.FindObjectOfType<LoginWin>();) UnityEngine.Object.DestroyImmediate(w.gameObject);
             string receipts = "PayReceipt_1_1001";
             Common.serverId = 1;
             Common.userId = 1001;
