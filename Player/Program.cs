@@ -23,19 +23,27 @@ public static class Program
         EngineLoop.Run(Console.In);
     }
 
-    /// <summary>Builds the start scene and the scene table; Main wakes up in it.</summary>
+    /// <summary>Fills the scene table and builds the start scene.</summary>
     public static void StartScene()
     {
         SceneManager.scenes["City"] = () => blank("City", null).AddComponent<CityModule>();
         SceneManager.scenes["Map"] = () => blank("Map", null).AddComponent<Map>();
         SceneManager.scenes["Battle"] = () => blank("Battle", null).AddComponent<Battle>();
+        SceneManager.scenes["Main"] = MainScene;
+        MainScene();
+    }
 
-        GameObject root = blank("UIRoot", null);
+    // the start scene: its root carries Main, which wakes up in it; the root holds only the objects the
+    // scene gives it, as the game tests for windows under it by name
+    static void MainScene()
+    {
+        GameObject root = new GameObject("UIRoot");
         root.AddComponent<UIRoot>();
         root.AddComponent<AudioSource>();
         root.AddComponent<IncClass>();
         root.AddComponent<SoundAction>();
         blank("movieLayer", root.transform);
+        blank("webView", root.transform);
         blank("UIMainCamera", root.transform).AddComponent<UICamera>().gameObject.AddComponent<Camera>();
         blank("PolygonUICamera", root.transform).AddComponent<UICamera>();
         blank("SkyBoxCamera", root.transform).AddComponent<Camera>().gameObject.AddComponent<Skybox>().material = new Material(Shader.Find("Skybox"));

@@ -63,6 +63,7 @@ namespace UnityEngine
             return t;
         }
         public Transform FindChild(string path) { return Find(path); }
+
         public bool IsChildOf(Transform p)
         {
             for (Transform t = this; t != null; t = t.__parent) if (t == p) return true;

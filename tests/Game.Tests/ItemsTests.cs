@@ -32,10 +32,10 @@ public class ItemsTests
             Assert.Contains("<- 12703 send_sell_goods {\"user_bag_id\":501,\"num\":5}", play.ServerLog);
             // the sold stack is gone from the list, the money it gave is on the bar
             string afterSell = Play.After(t, "show UIRoot/BagWin/bagListBox");
-            Assert.DoesNotContain("item1", afterSell);
+            Assert.DoesNotContain("[UISprite item1]", afterSell);
             Assert.Contains("goodsImg  [UISprite item2]", afterSell);
             Assert.Contains("<- 12704 send_use_goods {\"user_bag_id\":502,\"num\":1}", play.ServerLog);
-            Assert.Contains("goodsNum  [UILabel \"2\"]", Play.After(t, "show UIRoot/BagWin/bagListBox", 1));
+            Assert.Contains("goodsImg  [UISprite item2]\n          goodsNum  [UILabel \"2\"]", Play.After(t, "show UIRoot/BagWin/bagListBox", 1));
             Assert.Contains("metalNumLab  [UILabel \"35500\"]", Play.After(t, "show UIRoot/SysWin/AnchorTop"));
             Assert.Contains("rigName  [UILabel \"Swift\"]", Play.After(t, "show UIRoot/NewItemWin"));
             string where = Play.After(t, "show UIRoot/ItemGoodsWin");
@@ -69,7 +69,7 @@ public class ItemsTests
             Assert.Contains("goodsName  [UILabel \"[5FC3F8]Supply crate[-]\"]", items);
             Assert.DoesNotContain("Relocation pass", items);
             string buy = Play.After(t, "show UIRoot/ShopWin/buyInfoBox");
-            Assert.Contains("goodsExplain  [UILabel \"You have 5\"]", buy);
+            Assert.Contains("goodsExplain  [UILabel \"5 left in stock\"]", buy);
             Assert.Contains("costMoney  [UILabel \"40\"]", buy);
             Assert.Contains("<- 11901 send_buy_shop {\"id\":1,\"num\":2}", play.ServerLog);
             Assert.Contains("moneyNumLab  [UILabel \"840\"]", Play.After(t, "show UIRoot/SysWin/AnchorTop"));
@@ -205,7 +205,7 @@ public class ItemsTests
             Assert.Contains("vipExp  [UILabel \"300/1000\"]", vip);
             Assert.Contains("Build queues +1\nResource output +5%", vip.Replace("\r", ""));
             Assert.Contains("<- 13001 send_re_vip_goods {\"vip_lv\":2}", play.ServerLog);
-            Assert.Contains("label  [UILabel \"Claimed\"]", Play.After(t, "show UIRoot/VipWin/pickBt"));
+            Assert.Contains("label  [UILabel \"The chest has been claimed\"]", Play.After(t, "show UIRoot/VipWin/pickBt"));
             // a level above the player's: privileges greyed, its gift locked
             string next = Play.After(t, "show UIRoot/VipWin", 2);
             Assert.Contains("vipNum  [UILabel \"Privileges of VIP3\"]", next);
@@ -217,7 +217,12 @@ public class ItemsTests
     [Fact]
     public void Activities_sign_in_and_claim_and_the_event_calendar_leads_to_the_running_event()
     {
-        using (Play play = new Play())
+        // of the events of 20086 only the escape run is on (the others begin later)
+        using (Play play = new Play(s =>
+        {
+            foreach (LitJson.JsonData e in s["tcp"]["20086"][0]["body"]["type_list"])
+                if ((int)e["type"] != 8 && (int)e["begin_time"] < 1765700000) e["begin_time"] = 1765720000;
+        }))
         {
             string act = "UIRoot/ActivityWin/";
             string top = "UIRoot/SysWin/AnchorTopRight/";
@@ -256,8 +261,12 @@ public class ItemsTests
     [Fact]
     public void Tasks_are_claimed_from_the_task_bar_and_window_and_world_tasks_rank_commanders()
     {
-        // the league-join gift is due at login: special task 4000 finished
-        using (Play play = new Play(s => s["tcp"]["10000"][0]["body"]["user_info"]["special_task_list"] = LitJson.JsonMapper.ToObject("[{\"task_id\": 4000, \"task_type_id\": 5, \"is_finish\": true}]")))
+        // the league-join gift is due at login (special task 4000 finished); the repair task of the fleet's job leads the task bar; these are the two after it
+        using (Play play = new Play(s =>
+        {
+            s["tcp"]["10000"][0]["body"]["user_info"]["special_task_list"] = LitJson.JsonMapper.ToObject("[{\"task_id\": 4000, \"task_type_id\": 5, \"is_finish\": true}]");
+            ((System.Collections.IList)s["tcp"]["13100"][0]["body"]["task_list"]).RemoveAt(0);
+        }))
         {
             string bar = "UIRoot/SysWin/AnchorBottom/taskListBox";
             string daily = "UIRoot/TaskWin/taskBox/";
