@@ -261,7 +261,8 @@ public class ItemsTests
     [Fact]
     public void Tasks_are_claimed_from_the_task_bar_and_window_and_world_tasks_rank_commanders()
     {
-        // the league-join gift is due at login (special task 4000 finished); the repair task of the fleet's job leads the task bar; these are the two after it
+        // the league-join gift is due at login (special task 4000 finished); the fleet's repair task,
+        // first in the task bar, is left out so that the bar starts with these
         using (Play play = new Play(s =>
         {
             s["tcp"]["10000"][0]["body"]["user_info"]["special_task_list"] = LitJson.JsonMapper.ToObject("[{\"task_id\": 4000, \"task_type_id\": 5, \"is_finish\": true}]");
