@@ -92,7 +92,7 @@ public class LeagueTests
         using (Play play = new Play(s =>
         {
             s["tcp"]["12201"][0]["body"]["need_game_money"] = 60000;
-            s["tcp"]["12203"] = JsonMapper.ToObject("[{\"code\":12203,\"type\":\"recv_app_join_guild\",\"body\":{\"result\":1650}}]");
+            s["tcp"]["12203"] = JsonMapper.ToObject("[{\"code\":12203,\"type\":\"recv_app_join_guild\",\"body\":{\"result\":1900}}]");
         }))
         {
             string create = "UIRoot/LeagueWin/joinLeaguePanel/createLeagueBox";
