@@ -318,7 +318,7 @@ namespace UnityEngine
             return 0;
         }
 
-        /// <summary>The active object at a path of hierarchy names joined by '/'.</summary>
+        /// <summary>The active object at a path of hierarchy names joined by '/' (name#n: the n-th of that name).</summary>
         public static GameObject Find(string path)
         {
             string[] parts = path.Split(new[] { '/' }, 2);
@@ -327,11 +327,15 @@ namespace UnityEngine
                 if (root.name != parts[0] || !root.activeInHierarchy) continue;
                 if (parts.Length == 1) return root;
                 Transform t = root.transform;
-                foreach (string name in parts[1].Split('/'))
+                foreach (string part in parts[1].Split('/'))
                 {
+                    // rows of a list share a name: "name#2" is the second active one
+                    string[] nth = part.Split('#');
+                    string name = nth[0];
+                    int skip = nth.Length > 1 ? int.Parse(nth[1]) - 1 : 0;
                     Transform next = null;
                     foreach (Transform c in t.__children)
-                        if (c.name == name && c.gameObject.activeInHierarchy && !c.__destroyed) { next = c; break; }
+                        if (c.name == name && c.gameObject.activeInHierarchy && !c.__destroyed && skip-- == 0) { next = c; break; }
                     t = next;
                     if (t == null) break;
                 }

@@ -401,10 +401,23 @@ public class PayTests
             Common.serverIp = "127.0.0.1";
             Common.serverPort = (int)server.Script["game_port"];
             new Net();
-            Main.Instance.payTimer();
-            RunUntil(() => PlayerPrefs.GetString(receipts) == "{}");
-            Assert.Contains("<- 20025 send_client_result {\"user_pay_id\":7001,\"payload\":\"paid-7001\",\"transaction_id\":\"T7001\"}", server.ServerLog);
-            Assert.Equal("{}", PlayerPrefs.GetString(receipts));
+            try
+            {
+                Main.Instance.payTimer();
+                RunUntil(() => PlayerPrefs.GetString(receipts) == "{}");
+                Assert.Contains("<- 20025 send_client_result {\"user_pay_id\":7001,\"payload\":\"paid-7001\",\"transaction_id\":\"T7001\"}", server.ServerLog);
+                Assert.Equal("{}", PlayerPrefs.GetString(receipts));
+            }
+            finally
+            {
+                // SocketComply's events are the process's own: once this connection's close has gone
+                // through them, the other socket tests get them back
+                Common.socketVo.socket.Close();
+                System.Threading.Thread.Sleep(500);
+                SocketComply._serverAcceptEvent -= Net.SocketControlCenter;
+                SocketComply._socketCloseEvent -= Net.CloseSocket;
+                Net.isFirst = true;
+            }
         }
     }
 }
