@@ -9,7 +9,7 @@ using System.Threading;
 using LitJson;
 
 // a played game mostly waits on its clock: several run side by side
-[assembly: Xunit.CollectionBehavior(MaxParallelThreads = 4)]
+[assembly: Xunit.CollectionBehavior(MaxParallelThreads = 6)]
 
 /// <summary>
 /// A game played as a person plays it, from the README's commands: the server stand-in with a copy
