@@ -9,7 +9,7 @@ using System.Threading;
 using LitJson;
 
 // a played game mostly waits on its clock: several run side by side
-[assembly: Xunit.CollectionBehavior(MaxParallelThreads = 6)]
+[assembly: Xunit.CollectionBehavior(MaxParallelThreads = 4)]
 
 /// <summary>
 /// A game played as a person plays it, from the README's commands: the server stand-in with a copy
@@ -23,7 +23,7 @@ public sealed class Play : IDisposable
 
     /// <summary>Typed commands that log in as pilot01, up to the server list.</summary>
     public const string ToServerList = @"
-wait 5
+wait 6
 click UIRoot/LoginWin/agreementBox/chooseBox/confirmBt
 click UIRoot/LoginWin/noteBox/confirmBt
 wait 1
@@ -32,13 +32,13 @@ click UIRoot/LoginWin/loginBox/accountBox/inputNumBox/accountLoginBt
 type UIRoot/LoginWin/loginBox/accountBox/inputAccountBox/inputid pilot01
 type UIRoot/LoginWin/loginBox/accountBox/inputAccountBox/inputpw secret
 click UIRoot/LoginWin/loginBox/accountBox/inputAccountBox/loginBt
-wait 2
+wait 3
 ";
 
     /// <summary>Typed commands that enter the chosen server and wait for the city.</summary>
     public const string EnterGame = @"
 click UIRoot/LoginWin/enterGameBox/enterGameBt
-wait 6
+wait 8
 ";
 
     static readonly string bin = AppDomain.CurrentDomain.BaseDirectory;
