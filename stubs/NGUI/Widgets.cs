@@ -80,8 +80,6 @@ public class UILabel : UIWidget
     public override string ToString() { return "UILabel \"" + __text + "\""; }
 }
 
-public enum UIDrawCallClipping { None }
-
 public class UIDrawCall : MonoBehaviour
 {
     public enum Clipping { None, TextureMask, SoftClip, ConstrainButDontClip }

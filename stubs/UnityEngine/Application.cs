@@ -126,14 +126,11 @@ namespace UnityEngine
         public static Touch GetTouch(int i) { return new Touch(); }
         public static Vector3 mousePosition { get { return Vector3.zero; } }
         public static bool GetMouseButtonUp(int button) { return false; }
-        public static bool GetMouseButtonDown(int button) { return false; }
-        public static bool GetMouseButton(int button) { return false; }
         public static bool GetKeyDown(KeyCode key) { return false; }
     }
 
     public static class SystemInfo
     {
         public static string deviceModel { get { return "PC"; } }
-        public static string deviceUniqueIdentifier { get { return Environment.MachineName; } }
     }
 }

@@ -70,15 +70,12 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = clip != null; }
         public void Stop() { isPlaying = false; }
-        public void PlayOneShot(AudioClip c) { }
     }
 
     public class Animator : Behaviour
     {
         public float speed = 1;
         public void Play(string state) { }
-        public void SetTrigger(string name) { }
-        public void SetBool(string name, bool value) { }
     }
 
     public class ParticleSystem : Component

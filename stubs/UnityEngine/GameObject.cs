@@ -165,13 +165,6 @@ namespace UnityEngine
             foreach (Component c in __components.ToArray())
                 if (c is MonoBehaviour && !c.__destroyed) EngineLoop.call(c, method, value);
         }
-        public void BroadcastMessage(string method) { BroadcastMessage(method, null); }
-        public void BroadcastMessage(string method, object value)
-        {
-            SendMessage(method, value);
-            foreach (Transform t in __transform.__children.ToArray())
-                if (t.gameObject.activeInHierarchy) t.gameObject.BroadcastMessage(method, value);
-        }
 
         public static GameObject Find(string path)
         {

@@ -24,7 +24,6 @@ namespace UnityEngine
     public class Texture2D : Texture
     {
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
-        public bool LoadImage(byte[] data) { return data != null && data.Length > 0; }
     }
     public enum TextureWrapMode { Repeat, Clamp }
     public class Shader : Object
