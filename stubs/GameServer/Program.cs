@@ -8,6 +8,8 @@
 // Script: { "web_port": N, "game_port": N,
 //           "http": { "/path": <JSON body, or a string sent as plain text>, ... },
 //           "tcp": { "<request code>": [ { "code": N, "type": "recv_...", "body": {...} }, ... ], ... },
+//                    (or, to answer by the value of a request field: "<request code>": { "by": "<field>",
+//                     "<value>": [ replies ], ... }; a value with no entry gets no reply)
 //           "close_after": [ <request code>, ... ] }
 // Both ports are bound to 127.0.0.1 only. Frames are built with SocketVo.GetObjBety and read in the
 // layout SocketComply reads; requests are decoded with proto_config.get_send_obj, replies encoded
@@ -33,6 +35,12 @@ static class Program
             return 2;
         }
         script = JsonMapper.ToObject(File.ReadAllText(args[0]));
+        string unknown = UnknownType();
+        if (unknown != null)
+        {
+            Console.Error.WriteLine("the script names " + unknown + ", which the game has no class for");
+            return 2;
+        }
         var web = new TcpListener(IPAddress.Loopback, (int)script["web_port"]);
         var game = new TcpListener(IPAddress.Loopback, (int)script["game_port"]);
         web.Start();
@@ -130,10 +138,9 @@ static class Program
                 body[0] = body[body.Length - 1];
                 body[body.Length - 1] = first;
             }
-            LogRequest(code, body);
+            object request = LogRequest(code, body);
 
-            JsonData replies = Entry("tcp", code.ToString());
-            if (replies == null) Log("   no reply scripted for " + code);
+            JsonData replies = Replies(code, request);
             for (int i = 0; replies != null && i < replies.Count; i++)
             {
                 JsonData reply = replies[i];
@@ -157,7 +164,7 @@ static class Program
         Log("game: connection closed");
     }
 
-    static void LogRequest(ushort code, byte[] body)
+    static object LogRequest(ushort code, byte[] body)
     {
         try
         {
@@ -167,11 +174,46 @@ static class Program
                 Log("<- " + code + " " + request.GetType().Name + " " + JsonMapper.ToJson(request));
             else
                 Log("<- " + code + (body.Length == 0 ? " (no body)" : " (" + body.Length + " bytes, not decoded)"));
+            return request;
         }
         catch (Exception e)
         {
             Log("<- " + code + " (" + body.Length + " bytes, decoding failed: " + e.Message + ")");
+            return null;
         }
+    }
+
+    // the replies to a request: the code's list, or the list for the value of the request field named by "by"
+    static JsonData Replies(ushort code, object request)
+    {
+        JsonData entry = Entry("tcp", code.ToString());
+        if (entry != null && entry.IsObject)
+        {
+            string by = (string)entry["by"];
+            object value = request == null ? null : request.GetType().GetProperty(by).GetValue(request, null);
+            string key = Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
+            entry = entry.ContainsKey(key) ? entry[key] : null;
+            if (entry == null) Log("   no reply scripted for " + code + " with " + by + " " + key);
+        }
+        else if (entry == null) Log("   no reply scripted for " + code);
+        return entry;
+    }
+
+    // a reply type the codec has no class for would drop the player: the script is refused at load
+    static string UnknownType()
+    {
+        JsonData tcp = script["tcp"];
+        foreach (string code in tcp.Keys)
+        {
+            var lists = new List<JsonData>();
+            if (tcp[code].IsArray) lists.Add(tcp[code]);
+            else foreach (string key in tcp[code].Keys) if (key != "by") lists.Add(tcp[code][key]);
+            foreach (JsonData list in lists)
+                for (int i = 0; i < list.Count; i++)
+                    if (typeof(proto_config).Assembly.GetType((string)list[i]["type"]) == null)
+                        return code + ": " + list[i]["type"];
+        }
+        return null;
     }
 
     static bool CloseAfter(ushort code)
