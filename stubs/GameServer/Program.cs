@@ -9,7 +9,8 @@
 //           "http": { "/path": <JSON body, or a string sent as plain text>, ... },
 //           "tcp": { "<request code>": [ { "code": N, "type": "recv_...", "body": {...} }, ... ], ... },
 //                    (or, to answer by the value of a request field: "<request code>": { "by": "<field>",
-//                     "<value>": [ replies ], ... }; a value with no entry gets no reply)
+//                     "<value>": [ replies ], ... }; "a.b" names field b of field a; a value with no
+//                     entry gets no reply)
 //           "close_after": [ <request code>, ... ] }
 // Both ports are bound to 127.0.0.1 only. Frames are built with SocketVo.GetObjBety and read in the
 // layout SocketComply reads; requests are decoded with proto_config.get_send_obj, replies encoded
@@ -190,7 +191,9 @@ static class Program
         if (entry != null && entry.IsObject)
         {
             string by = (string)entry["by"];
-            object value = request == null ? null : request.GetType().GetProperty(by).GetValue(request, null);
+            object value = request;
+            foreach (string name in by.Split('.'))
+                value = value == null ? null : value.GetType().GetProperty(name).GetValue(value, null);
             string key = Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
             entry = entry.ContainsKey(key) ? entry[key] : null;
             if (entry == null) Log("   no reply scripted for " + code + " with " + by + " " + key);

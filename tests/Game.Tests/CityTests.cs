@@ -33,6 +33,11 @@ public class CityTests
             string city = Play.After(t, "show " + City + "\n");
             Assert.DoesNotContain("wreckage1", city);
             Assert.Contains("wreckage3", city);
+            // every slot the city shows has its building; the fortress slots not built stay hidden
+            Assert.Contains("buildName  [UILabel \"Exploration Bay [Lv.5]\"]", city);
+            Assert.Contains("buildName  [UILabel \"Special Store [Lv.4]\"]", city);
+            Assert.Contains("fortress2", city);
+            Assert.DoesNotContain("fortress3", city);
             string bar = Play.After(t, "show UIRoot/SysWin/AnchorTop");
             Assert.Contains("metalNumLab  [UILabel \"35600\"]", bar);
             Assert.Contains("gameMoneyNumLab  [UILabel \"52500\"]", bar);
@@ -79,29 +84,25 @@ public class CityTests
     [Fact]
     public void Fitting_fortress_equipment_then_upgrading_the_fortress()
     {
-        using (Play play = new Play(s =>
-        {
-            JsonData up = s["tcp"]["10303"][0]["body"];
-            up["user_build_id"] = 8;
-            up["time"] = 180;
-        }))
+        using (Play play = new Play())
         {
             const string Fort = "UIRoot/FortressWin/";
-            string t = play.Run(Play.Login + "click " + Move + "fortress1/buildBt\nwait 2\nshow " + Fort + "chooseBox\n"
+            string t = play.Run(Play.Login + "click " + Move + "fortress2/buildBt\nwait 2\nshow " + Fort + "chooseBox\n"
                 + "click " + Fort + "chooseBox/chooseListBox/chooseGridBox/chooseList/ItemFortressWinChooseList1/chooseBt\nwait 2\nshow " + Fort + "buildInfoBox\n"
-                + "click " + Fort + "buildInfoBox/buildLvUpBt\nwait 2\nshow " + Move + "fortress1\n");
+                + "click " + Fort + "buildInfoBox/buildLvUpBt\nwait 2\nshow " + Move + "fortress2\n");
 
             string choose = Play.After(t, "show " + Fort + "chooseBox");
             Assert.Contains("nameLab  [UILabel \"Laser Turret\"]", choose);
             Assert.Contains("nameLab  [UILabel \"Missile Tower\"]", choose);
             Assert.Contains("numLab  [UILabel \"60.0/s\"]", choose);
-            Assert.Contains("<- 10401 send_lock_fort_equip {\"user_build_id\":8,\"equip_id\":301}", play.ServerLog);
+            Assert.Contains("<- 10401 send_lock_fort_equip {\"user_build_id\":15,\"equip_id\":301}", play.ServerLog);
             string info = Play.After(t, "show " + Fort + "buildInfoBox");
             Assert.Contains("equipNameLab  [UILabel \"Laser Turret\"]", info);
             Assert.Contains("qualityNumAfter  [UILabel \"100.0/s\"]", info);
             Assert.Contains("changeEquipBt", info);
-            Assert.Contains("<- 10303 send_build_up {\"build_id\":19}", play.ServerLog);
-            Assert.Contains("lvUpTime  [UILabel \"00:02:5", Play.After(t, "show " + Move + "fortress1"));
+            Assert.Contains("buildLv  [UILabel \"Lv.1\"]", info);
+            Assert.Contains("<- 10303 send_build_up {\"build_id\":20}", play.ServerLog);
+            Assert.Contains("lvUpTime  [UILabel \"00:00:5", Play.After(t, "show " + Move + "fortress2"));
         }
     }
 
@@ -111,7 +112,7 @@ public class CityTests
         using (Play play = new Play(s =>
         {
             s["tcp"]["10000"][0]["body"]["user_info"]["game_money"] = 3000;
-            s["tcp"]["10303"][0]["body"]["result"] = 1207;
+            s["tcp"]["10303"]["10"][0]["body"]["result"] = 1207;
         }))
         {
             string t = play.Run(Play.Login + "click " + Move + "scienceBox/buildBt\nclick " + Buttons + "lvUpBt\nwait 1\nshow UIRoot/BuildInfoWin/lvUpBox\n"
@@ -162,7 +163,7 @@ public class CityTests
     {
         using (Play play = new Play(s =>
         {
-            s["tcp"]["10303"][0]["body"]["time"] = 200;
+            s["tcp"]["10303"]["8"][0]["body"]["time"] = 200;
             s["tcp"]["10307"].Add(s["tcp"]["10304"][0]);
         }))
         {

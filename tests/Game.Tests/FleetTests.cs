@@ -156,6 +156,7 @@ wait 1
         s["tcp"]["10600"] = JsonMapper.ToObject("[{\"code\": 10600, \"type\": \"recv_team_hero_list\", \"body\": {}}]");
         s["tcp"]["10600"][0]["body"]["hero_list"] = list;
         s["tcp"]["10604"] = JsonMapper.ToObject("[{\"code\": 10604, \"type\": \"recv_team_get_battle_res\", \"body\": {\"need_game_money\": 600, \"time\": 60}}]");
+        s["tcp"]["10612"]["7001"] = JsonMapper.ToObject("[{\"code\": 10612, \"type\": \"recv_team_over_repair_rig\", \"body\": {\"result\": 0, \"user_rig_id\": 7001}}]");
     }
 
     [Fact]

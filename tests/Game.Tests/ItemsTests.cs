@@ -122,7 +122,7 @@ public class ItemsTests
         {
             string shop = "UIRoot/SpecialShopWin/specialShopListBox/";
             string t = play.Run(Play.Login + "click UIRoot/CityWin/buildPanel/movePanel/specialShopBt\nwait 1\nclick UIRoot/CityWin/buildPanel/movePanel/buildButtonList/buildButtonGrid/specialShopBt\nwait 3\n"
-                + "show UIRoot/SpecialShopWin\nclick " + shop + "itemSpecialShopList1/moneyBuyBt\nwait 2\nshow " + shop + "itemSpecialShopList1\n"
+                + "show UIRoot/SpecialShopWin\nclick " + shop + "itemSpecialShopList2/moneyBuyBt\nwait 2\nshow " + shop + "itemSpecialShopList2\n"
                 + "click UIRoot/SpecialShopWin/refreshBt\nwait 1\nshow UIRoot/ConfirmWin\nclick UIRoot/ConfirmWin/confirmBt\nwait 2\nshow " + shop + "itemSpecialShopList1\nshow UIRoot/SysWin/AnchorTop\n");
 
             string offers = Play.After(t, "show UIRoot/SpecialShopWin");
@@ -130,14 +130,16 @@ public class ItemsTests
             Assert.Contains("costMoney  [UILabel \"20000\"]", offers);
             Assert.Contains("unusualBg", offers);
             Assert.Contains("haveBuyImg", offers);
-            Assert.Contains("<- 13601 send_mystery_buy_shop {\"shop_id\":31}", play.ServerLog);
-            string bought = Play.After(t, "show " + shop + "itemSpecialShopList1");
+            Assert.Contains("<- 13601 send_mystery_buy_shop {\"shop_id\":32}", play.ServerLog);
+            string bought = Play.After(t, "show " + shop + "itemSpecialShopList2");
             Assert.Contains("haveBuyImg", bought);
             Assert.DoesNotContain("moneyBuyBt", bought);
             Assert.Contains("confirmInfo  [UILabel \"Refresh the shop for 20 gold?\"]", Play.After(t, "show UIRoot/ConfirmWin"));
             Assert.Contains("<- 13602", play.ServerLog);
-            Assert.Contains("goodsName  [UILabel \"Rename card\"]", Play.After(t, "show " + shop + "itemSpecialShopList1", 1));
-            Assert.Contains("moneyNumLab  [UILabel \"830\"]", Play.After(t, "show UIRoot/SysWin/AnchorTop"));
+            Assert.Contains("goodsName  [UILabel \"Rename card\"]", Play.After(t, "show " + shop + "itemSpecialShopList1"));
+            string bar = Play.After(t, "show UIRoot/SysWin/AnchorTop");
+            Assert.Contains("moneyNumLab  [UILabel \"830\"]", bar);
+            Assert.Contains("gameMoneyNumLab  [UILabel \"44000\"]", bar);
         }
     }
 
@@ -272,7 +274,7 @@ public class ItemsTests
             string bar = "UIRoot/SysWin/AnchorBottom/taskListBox";
             string daily = "UIRoot/TaskWin/taskBox/";
             string t = play.Run(Play.Login + "show UIRoot/LeagueGiftWin\nclick UIRoot/LeagueGiftWin/closeBt\nwait 1\n"
-                + "show " + bar + "\nclick " + bar + "/taskList/ItemSysWinTaskList1/pickBt\nwait 2\n"
+                + "show " + bar + "\nclick " + bar + "/taskList/ItemSysWinTaskList1/pickBt\nwait 2\nshow UIRoot/SysWin/AnchorTop/moneyNumLab\n"
                 + "click UIRoot/SysWin/AnchorBottomRight/functionBox/functionListBox/functionList/taskBt\nwait 2\nshow " + daily + "dailyTaskListBox\n"
                 + "click " + daily + "dailyTaskListBox/dailyTaskGridBox/dailyTaskList/ItemTaskWinDailyTaskList1/receiveBt\nwait 2\nshow " + daily + "dailyBg\n"
                 + "click " + daily + "dailyBg/dailyGoodsBt1\nwait 2\nclick UIRoot/TaskWin/mainTaskBt\nwait 2\nshow UIRoot/TaskWin/achieveTaskListBox\nclick UIRoot/TaskWin/closeBt\nwait 1\n"
@@ -285,6 +287,7 @@ public class ItemsTests
             Assert.Contains("taskInfo  [UILabel \"Open 1 card packs(1/1)\"]", tasks);
             Assert.Contains("taskInfo  [UILabel \"Use Supply crate x3(1/3)\"]", tasks);
             Assert.Contains("<- 10501 send_task_receive {\"task_id\":3001}", play.ServerLog);
+            Assert.Contains("moneyNumLab  [UILabel \"900\"]", Play.After(t, "show UIRoot/SysWin/AnchorTop/moneyNumLab"));
             string list = Play.After(t, "show " + daily + "dailyTaskListBox");
             Assert.Contains("taskDesLab  [UILabel \"Repair ships 2 times\"]", list);
             Assert.Contains("gameMoneyNumLab  [UILabel \"1500\"]", list);

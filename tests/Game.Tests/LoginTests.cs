@@ -1,7 +1,8 @@
 using Xunit;
 
-// J02, J03, J06: log in over HTTP, choose the server, enter it over TCP and reach the city; the
-// login form's own check; the reconnect window when the server closes the connection.
+// J02, J03, J06: log in over HTTP (with an account, as a guest, by phone), choose the server, enter
+// it over TCP and reach the city; the login form's own check; the reconnect window when the server
+// closes the connection.
 public class LoginTests
 {
     [Fact]
@@ -9,9 +10,14 @@ public class LoginTests
     {
         using (Play play = new Play())
         {
-            string t = play.Run(Play.ToServerList + "show UIRoot/LoginWin/enterGameBox\n" + Play.EnterGame + "show UIRoot/SysWin\nshow UIRoot/CityWin\n");
+            string t = play.Run(Play.ToServerList + "show UIRoot/LoginWin/enterGameBox\nclick UIRoot/LoginWin/enterGameBox/changeServerBt\nwait 1\n"
+                + "show UIRoot/LoginWin/chooseServerBox\nclick UIRoot/LoginWin/chooseServerBox/serverListBox/serverListGridBox/serverList/ItemLoginWinServerList\n"
+                + Play.EnterGame + "show UIRoot/SysWin\nshow UIRoot/CityWin\n");
 
             Assert.Contains("serverNameLab  [UILabel \"Local Server\"]", Play.After(t, "show UIRoot/LoginWin/enterGameBox"));
+            string servers = Play.After(t, "show UIRoot/LoginWin/chooseServerBox");
+            Assert.Contains("ItemLoginWinServerList  [UIButton enabled]", servers);
+            Assert.Contains("serverStateImg  [UISprite state1]", servers);
             Assert.Contains("<- 10000 send_login {\"open_id\":\"pilot01\",\"pwd\":\"secret\"", play.ServerLog);
             string sys = Play.After(t, "show UIRoot/SysWin");
             Assert.Contains("userNameLab  [UILabel \"Pilot\"]", sys);
@@ -20,6 +26,26 @@ public class LoginTests
             Assert.Contains("gameMoneyNumLab  [UILabel \"52000\"]", sys);
             Assert.Contains("metalNumLab  [UILabel \"35000\"]", sys);
             Assert.Contains("buildName  [UILabel \"Metal Mine [Lv.10]\"]", Play.After(t, "show UIRoot/CityWin"));
+        }
+    }
+
+    [Fact]
+    public void A_guest_and_a_phone_number_log_in_to_the_server_list()
+    {
+        using (Play play = new Play())
+        {
+            const string Phone = "UIRoot/LoginWin/loginBox/accountBox/inputNumBox/";
+            string t = play.Run("wait 6\nclick UIRoot/LoginWin/agreementBox/chooseBox/confirmBt\nclick UIRoot/LoginWin/noteBox/confirmBt\nwait 1\nclick UIRoot/LoginWin/sdkLoginBt\n"
+                + "click " + Phone + "quickLoginBt\nwait 1\nclick UIRoot/ConfirmWin/confirmBt\nwait 3\nshow UIRoot/LoginWin/enterGameBox\nclick UIRoot/LoginWin/enterGameBox/backLoginBt\n"
+                + "click UIRoot/LoginWin/sdkLoginBt\ntype " + Phone + "inputid 13800138000\nclick " + Phone + "loginBt\nwait 1\ntype " + Phone + "inputpw 123456\nclick " + Phone + "loginBt\nwait 3\n"
+                + "show UIRoot/LoginWin/enterGameBox\n");
+
+            Assert.Matches("/Home/ServerData/register_account\\?plat=1888&sid=\\w{18}&pwd=\\w{18}&is_user=0 -> 200 OK", play.ServerLog);
+            Assert.Contains("/Home/Login/login?sid=CQ%23guest01&pwd=guest01&", play.ServerLog);
+            Assert.Contains("enterGameBt  [UIButton enabled]", Play.After(t, "show UIRoot/LoginWin/enterGameBox"));
+            Assert.Contains("/Home/ServerData/get_account?tel=13800138000&code=123456&plat=1888 -> 200 OK", play.ServerLog);
+            Assert.Contains("/Home/Login/login?sid=CQ%23pilot01&pwd=secret&", play.ServerLog);
+            Assert.Contains("enterGameBt  [UIButton enabled]", Play.After(t, "show UIRoot/LoginWin/enterGameBox", 1));
         }
     }
 

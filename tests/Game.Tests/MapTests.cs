@@ -17,7 +17,8 @@ public class MapTests
             string t = play.Run(Play.Login + ToMap + "show Map/mainLayer/rigLayer\nshow UIRoot/SysWin/AnchorTopRight\n"
                 + "click UIRoot/SysWin/AnchorBottomRight/nearMapBt\nwait 1\nclick UIRoot/NearMapWin/nearSortBt2\nwait 1\nshow UIRoot/NearMapWin/nearListBox\nclick UIRoot/NearMapWin/closeBt\n"
                 + "click UIRoot/SysWin/AnchorTopRight/worldMapBt\nwait 2\nclick UIRoot/WorldMapWin/AnchorCenter/stellarBox/movePanel/stellar2\nwait 1\n"
-                + "show UIRoot/WorldMapWin/AnchorCenter/stellarInfoBox\nclick UIRoot/WorldMapWin/AnchorCenter/stellarInfoBox/enterBt\nwait 2.5\nshow UIRoot/MapTipWin\nshow UIRoot/SysWin/AnchorTopRight\n");
+                + "show UIRoot/WorldMapWin/AnchorCenter/stellarInfoBox\nclick UIRoot/WorldMapWin/AnchorCenter/stellarInfoBox/enterBt\nwait 2.5\nshow UIRoot/MapTipWin\nshow UIRoot/SysWin/AnchorTopRight\n"
+                + "show Map/mainLayer/rigLayer\n");
 
             string map = Play.After(t, "show Map/mainLayer/rigLayer");
             Assert.Contains("mapItemLvBg  [UISprite MapTipIcon11]", map);
@@ -34,15 +35,18 @@ public class MapTests
             Assert.Contains("stellarNameLab  [UILabel \"Cygnus Arm\"]", info);
             Assert.Contains("taxRateNumLab  [UILabel \"8%\"]", info);
             Assert.Contains("ascriptionStarGateLab  [UILabel \"Star Wolves\"]", info);
-            Assert.Contains("exploreNumLab  [UILabel \"25.0%\"]", info);
+            Assert.Contains("exploreNumLab  [UILabel \"10.0%\"]", info);
             Assert.Contains("<- 12001 send_get_area_detailed_info {\"map_area_id\":2}", play.ServerLog);
             Assert.Contains("<- 20007 send_map_ui_get_city_list {\"map_area_id\":2}", play.ServerLog);
             Assert.Contains("Cygnus Arm[-]", Play.After(t, "show UIRoot/SysWin/AnchorTopRight", 1));
-            // the banner names the area of the map data the server sent, which the script keeps in area 1
             string tip = Play.After(t, "show UIRoot/MapTipWin");
-            Assert.Contains("nameLab  [UILabel \"Orion Arm area\"]", tip);
+            Assert.Contains("nameLab  [UILabel \"Cygnus Arm area\"]", tip);
             Assert.Contains("areaTipLab  [UILabel \"Safe area\"]", tip);
             Assert.Contains("occupyLab  [UILabel \"No league holds this area\"]", tip);
+            string area2 = Play.After(t, "show Map/mainLayer/rigLayer", 1);
+            Assert.Contains("mapItemName  [UILabel \"Cygnus Gate\"]", area2);
+            Assert.Contains("mapItemName  [UILabel \"Cygnus Raiders\"]", area2);
+            Assert.DoesNotContain("Pirate Den", area2);
         }
     }
 
@@ -118,9 +122,11 @@ public class MapTests
     {
         using (Play play = new Play())
         {
+            const string Team = "UIRoot/MineWin/mineListBox/mineListGridBox/mine1/itemMineTeamList/";
             string t = play.Run(Play.Login + ToMap + "click " + Items + "map_1006/mapItemTexture\nwait 1\nclick " + ActBox + "eventBt\nwait 2\nshow UIRoot/EventWin\nclick UIRoot/EventWin/closeBt\n"
                 + "click " + Items + "map_1007/mapItemTexture\nwait 1\nclick " + ActBox + "attackArmyBt\nwait 2\nshow UIRoot/BossWin\nclick UIRoot/BossWin/closeBt\n"
-                + "click " + Items + "map_1004/mapItemTexture\nwait 1\nclick " + ActBox + "lookArmyBt\nwait 2\nshow UIRoot/MineWin\nclick UIRoot/MineWin/closeBt\nwait 1\n"
+                + "click " + Items + "map_1004/mapItemTexture\nwait 1\nclick " + ActBox + "lookArmyBt\nwait 2\nshow UIRoot/MineWin\nclick " + Team + "heroImg\nclick " + Team + "actBox/infoBt\nwait 2\n"
+                + "show UIRoot/MineWin/mineListBox/rigListBox\nclick UIRoot/MineWin/closeBt\nwait 1\n"
                 + "click UIRoot/SysWin/AnchorBottomLeft/leftFunctionList/messageBt\nwait 1\nshow UIRoot/InformationWin\n");
 
             string ev = Play.After(t, "show UIRoot/EventWin");
@@ -138,6 +144,12 @@ public class MapTests
             Assert.Contains("battleLabel  [UILabel \"Held\"]", mine);
             Assert.Contains("pickBt  [UIButton enabled]", mine);
             Assert.Contains("<- 13200 send_map_res_data_get_mine_info {\"map_id\":1004}", play.ServerLog);
+            // the ships of the team holding the belt
+            Assert.Contains("<- 13202 send_map_res_data_get_team_list {\"mission_id\":3001}", play.ServerLog);
+            string team = Play.After(t, "show UIRoot/MineWin/mineListBox/rigListBox");
+            Assert.Contains("armyName  [UILabel \"Swift\"]", team);
+            Assert.Contains("hpNum  [UILabel \"2400/3000\"]", team);
+            Assert.Contains("armyName  [UILabel \"Lancer\"]", team);
             string ships = Play.After(t, "show UIRoot/InformationWin");
             Assert.Contains("shipInfoLab  [UILabel \"Raider-Cargo Run\"]", ships);
             Assert.Contains("shipInfoLab  [UILabel \"Raider-Salvage Haul\"]", ships);
@@ -151,12 +163,16 @@ public class MapTests
         {
             string ships = "UIRoot/WarWin/shipListBox/shipListGridBox/shipList/";
             string t = play.Run(Play.Login + ToMap + "click " + Items + "map_1003/mapItemTexture\nwait 1\nclick " + ActBox + "attackArmyBt\nwait 2\nshow UIRoot/WarWin/shipListBox\n"
-                + "click " + ships + "ItemWarHeroList1/heroRig\nwait 2\nclick " + ships + "ItemWarHeroList2/heroRig\nwait 2\nshow UIRoot/WarWin/mapWarBox\n"
+                + "click " + ships + "ItemWarHeroList1/heroRig\nwait 2\nclick " + ships + "ItemWarHeroList2/heroRig\nwait 1\nshow UIRoot/ConfirmWin\nclick UIRoot/ConfirmWin/confirmBt\nwait 2\nshow UIRoot/WarWin/mapWarBox\n"
                 + "click UIRoot/WarWin/mapWarBox/mapGotoWarBt\nwait 3\nshow " + Items + "map_2004\nshow UIRoot/BattleTipWin\n");
 
             string list = Play.After(t, "show UIRoot/WarWin/shipListBox");
             Assert.Contains("heroImg  [UISprite hero1]", list);
             Assert.Contains("battlePoint  [UILabel \"4100\"]", list);
+            Assert.Contains("repairTip", list);
+            // the ship under repair is repaired at once with a kit, and then joins the fleet
+            Assert.Contains("Use 1 repair kits to finish the repair now?", Play.After(t, "show UIRoot/ConfirmWin"));
+            Assert.Contains("<- 10612 send_team_over_repair_rig {\"user_rig_id\":8002,\"is_money\":false}", play.ServerLog);
             string box = Play.After(t, "show UIRoot/WarWin/mapWarBox");
             Assert.Contains("enemyName  [UILabel \"Pirate Den\"]", box);
             Assert.Contains("enemyPlace  [UILabel \"Orion Arm(7,4)\"]", box);
@@ -271,17 +287,17 @@ public class MapTests
         using (Play play = new Play())
         {
             string rows = "UIRoot/PositionListWin/positionBox/positionListBox/positionGridPanel/positionList/";
-            string t = play.Run(Play.Login + ToMap + "click " + Items + "map_1002/mapItemTexture\nwait 1\nclick " + ActBox + "positionBt\nwait 2\nshow UIRoot/PositionListWin\n"
-                + "type UIRoot/PositionListWin/editPositionBox/nameInput Raider home\nclick UIRoot/PositionListWin/editPositionBox/positionIconBt3\nclick UIRoot/PositionListWin/editPositionBox/confirmBt\nwait 1\n"
+            string t = play.Run(Play.Login + ToMap + "click " + Items + "map_1004/mapItemTexture\nwait 1\nclick " + ActBox + "positionBt\nwait 2\nshow UIRoot/PositionListWin\n"
+                + "type UIRoot/PositionListWin/editPositionBox/nameInput Belt home\nclick UIRoot/PositionListWin/editPositionBox/positionIconBt3\nclick UIRoot/PositionListWin/editPositionBox/confirmBt\nwait 1\n"
                 + "click " + rows + "ItemPositionListWinPositionList/delBt\nwait 1\nshow " + rows.TrimEnd('/') + "\n");
 
             string list = Play.After(t, "show UIRoot/PositionListWin");
             Assert.Contains("positionNameLab  [UILabel \"Pirate Den\"]", list);
             Assert.Contains("positionIcon  [UISprite PositionIcon3]", list);
-            Assert.Contains("positionNameLab  [UILabel \"Raider\"]", list);
-            Assert.Contains("nameInput  [UIInput \"Raider\"]", list);
-            Assert.Contains("<- 16501 send_edit_record_posi {\"record_posi_info\":{\"x\":0,\"y\":0,\"map_area_id\":1,\"info\":\"Raider\",\"icon\":1},\"is_edit\":false,\"is_del\":false}", play.ServerLog);
-            Assert.Contains("<- 16501 send_edit_record_posi {\"record_posi_info\":{\"x\":0,\"y\":0,\"map_area_id\":1,\"info\":\"Raider home\",\"icon\":3},\"is_edit\":true,\"is_del\":false}", play.ServerLog);
+            Assert.Contains("positionNameLab  [UILabel \"Metal Belt\"]", list);
+            Assert.Contains("nameInput  [UIInput \"Metal Belt\"]", list);
+            Assert.Contains("<- 16501 send_edit_record_posi {\"record_posi_info\":{\"x\":4,\"y\":3,\"map_area_id\":1,\"info\":\"Metal Belt\",\"icon\":1},\"is_edit\":false,\"is_del\":false}", play.ServerLog);
+            Assert.Contains("<- 16501 send_edit_record_posi {\"record_posi_info\":{\"x\":4,\"y\":3,\"map_area_id\":1,\"info\":\"Belt home\",\"icon\":3},\"is_edit\":true,\"is_del\":false}", play.ServerLog);
             Assert.Contains("<- 16501 send_edit_record_posi {\"record_posi_info\":{\"x\":7,\"y\":4,\"map_area_id\":1,\"info\":\"\",\"icon\":0},\"is_edit\":true,\"is_del\":true}", play.ServerLog);
             Assert.DoesNotContain("Pirate Den", Play.After(t, "show " + rows.TrimEnd('/')));
         }
@@ -292,8 +308,13 @@ public class MapTests
     {
         using (Play play = new Play())
         {
+            const string Planets = "UIRoot/StarExplorationWin/starInfoListBox/starInfoGridBox/starInfoList/ItemStarExplorationWinStarInfoList/";
             string t = play.Run(Play.Login + ToMap + "click UIRoot/SysWin/AnchorBottomRight/exploreBt\nwait 2\nshow UIRoot/StarExplorationWin\n"
-                + "click UIRoot/StarExplorationWin/starInfoListBox/starInfoGridBox/starInfoList/ItemStarExplorationWinStarInfoList/starImg/rewardBt\nwait 2\nshow UIRoot/StarExplorationWin/starInfoListBox\n");
+                + "click " + Planets + "starImg/rewardBt\nwait 2\nshow UIRoot/StarExplorationWin/starInfoListBox\n"
+                + "click UIRoot/StarExplorationWin/starListBox/starGridBox/starList/ItemStarExplorationWinStarList#2\nwait 1\nclick " + Planets + "battleBt\nwait 2\n"
+                + "click UIRoot/WarWin/mapWarBox/setRoadBt\nwait 2\nclick UIRoot/ChooseRoadWin/AnchorCenter/stellarBox/movePanel/stellar2\nwait 1\nclick UIRoot/ChooseRoadWin/AnchorBottomRight/confirmBt\nwait 2\n"
+                + "click UIRoot/WarWin/shipListBox/shipListGridBox/shipList/ItemWarHeroList1/heroRig\nwait 2\nclick UIRoot/WarWin/mapWarBox/mapGotoWarBt\nwait 2\n"
+                + "show " + Planets.TrimEnd('/') + "\n");
 
             string win = Play.After(t, "show UIRoot/StarExplorationWin");
             Assert.Contains("explorationNumLab  [UILabel \"70.0%\"]", win);
@@ -306,6 +327,12 @@ public class MapTests
             Assert.Contains("<- 11702 send_receive_explore {\"area_id\":0,\"planet_id\":111}", play.ServerLog);
             Assert.Contains("<- 11703 send_get_explore_planet_info {\"planet_id\":111}", play.ServerLog);
             Assert.DoesNotContain("rewardBt", Play.After(t, "show UIRoot/StarExplorationWin/starInfoListBox"));
+            // a fleet sent to explore Deneb in Cygnus Arm: the planet's row shows it scouting
+            Assert.Contains("<- 10621 send_team_begin_explore {\"atk_info\":{\"one2\":211,", play.ServerLog);
+            Assert.Contains("<- 11703 send_get_explore_planet_info {\"planet_id\":211}", play.ServerLog);
+            string deneb = Play.After(t, "show " + Planets.TrimEnd('/'));
+            Assert.Contains("nameLab  [UILabel \"Deneb\"]", deneb);
+            Assert.Contains("explorationStateLab  [UILabel \"Scouting\"]", deneb);
         }
     }
 
@@ -317,7 +344,7 @@ public class MapTests
             string t = play.Run(Play.Login + "click UIRoot/CityWin/buildPanel/movePanel/tradingBox/buildBt\nwait 1\nclick UIRoot/CityWin/buildPanel/movePanel/buildButtonList/buildButtonGrid/tradingBt\nwait 2\n"
                 + "show UIRoot/TradingWin\nclick UIRoot/TradingWin/tradingListBox/tradingGridBox/tradingList/ItemTradingList1\nwait 1\nshow UIRoot/TradingWin/planetBox\n"
                 + "click UIRoot/TradingWin/addTradingRigBt\nwait 1\nshow UIRoot/ConfirmWin\nclick UIRoot/ConfirmWin/confirmBt\nwait 2\nshow UIRoot/TradingWin/tradingRigNum\n"
-                + "click UIRoot/TradingWin/planetBox/planetGridBox/planetList/ItemTradingWinPlanetList/goTradingBt\nwait 2\n");
+                + "click UIRoot/TradingWin/planetBox/planetGridBox/planetList/ItemTradingWinPlanetList/goTradingBt\nwait 2\nclick UIRoot/SysWin/AnchorRight/battleListBt\nwait 2\n");
 
             string win = Play.After(t, "show UIRoot/TradingWin");
             Assert.Contains("tradingName  [UILabel \"Star grain\"]", win);
@@ -333,6 +360,10 @@ public class MapTests
             Assert.Contains("<- 13702 (no body)", play.ServerLog);
             Assert.Contains("tradingRigNum  [UILabel \"3/4\"]", Play.After(t, "show UIRoot/TradingWin/tradingRigNum"));
             Assert.Contains("<- 10615 send_team_atk_cargo {\"atk_info\":{\"one2\":102,\"one3\":1401,", play.ServerLog);
+            // the trade run shows on the map, and the session goes on
+            string after = play.ServerLog.Substring(play.ServerLog.IndexOf("<- 10615"));
+            Assert.Contains("-> 20007 recv_map_ui_get_city_list {\"map_area_id\":1,\"map_list\":[{\"id\":2008,", after);
+            Assert.Contains("-> 11200 recv_get_mission_list", after);
         }
     }
 
