@@ -119,13 +119,19 @@ namespace UnityEngine
         public int fingerId;
     }
 
-    /// <summary>No touch screen, no mouse: a person plays through the typed commands of EngineLoop.</summary>
+    /// <summary>
+    /// A touch screen whose first finger is also the mouse, as on a phone: the gestures typed to EngineLoop
+    /// (tap, drag, pinch) set what it reports for the frames they last.
+    /// </summary>
     public static class Input
     {
-        public static int touchCount { get { return 0; } }
-        public static Touch GetTouch(int i) { return new Touch(); }
-        public static Vector3 mousePosition { get { return Vector3.zero; } }
-        public static bool GetMouseButtonUp(int button) { return false; }
+        internal static Touch[] __touches = new Touch[0];
+        internal static bool __mouseUp;
+        internal static Vector3 __mouse;
+        public static int touchCount { get { return __touches.Length; } }
+        public static Touch GetTouch(int i) { return __touches[i]; }
+        public static Vector3 mousePosition { get { return __mouse; } }
+        public static bool GetMouseButtonUp(int button) { return button == 0 && __mouseUp; }
         public static bool GetKeyDown(KeyCode key) { return false; }
     }
 

@@ -14,6 +14,7 @@ namespace UnityEngine
         public static Camera main { get { return Object.FindObjectOfType<Camera>(); } }
         public Vector3 WorldToScreenPoint(Vector3 p) { return p; }
         public Vector3 ScreenToWorldPoint(Vector3 p) { return p; }
+        public override string ToString() { return "Camera size " + orthographicSize; }
     }
 
     public class Skybox : Behaviour

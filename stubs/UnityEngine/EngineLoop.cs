@@ -1,6 +1,7 @@
 // Stand-in for the Unity player loop, which the host (Player/) runs: Start, FixedUpdate, Update, coroutines,
 // Invoke, LateUpdate and end-of-frame destruction, each frame on the loop's clock; and the typed commands
-// a person plays with between frames: show [path], click path, type path text, wait seconds, quit.
+// a person plays with between frames: show [path], click path, press path, release path, tap path x y,
+// drag path x1 y1 x2 y2, pinch from to, type path text, focus off|on, wait seconds, quit.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -310,9 +311,18 @@ namespace UnityEngine
                     case "wait": return float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture);
                     case "show": show(parts.Length > 1 ? parts[1] : null); return 0;
                     case "click": click(parts[1]); return 0;
+                    case "press": notify(Find(parts[1]), "OnPress", true); return 0;
+                    case "release": release(Find(parts[1])); return 0;
+                    case "tap": tap(parts[1], numbers(parts[2], 2)); return 0;
+                    case "drag": drag(parts[1], numbers(parts[2], 4)); return 0;
+                    case "pinch": pinch(numbers(parts[1] + (parts.Length > 2 ? " " + parts[2] : ""), 2)); return 0;
                     case "type": type(parts[1], parts.Length > 2 ? parts[2] : string.Empty); return 0;
+                    case "focus":
+                        if (parts[1] != "on" && parts[1] != "off") break;
+                        focus(parts[1] == "on");
+                        return 0;
                 }
-                output.WriteLine("? commands: show [path], click path, type path text, wait seconds, quit");
+                output.WriteLine("? commands: show [path], click path, press path, release path, tap path x y, drag path x1 y1 x2 y2, pinch from to, type path text, focus off|on, wait seconds, quit");
             }
             catch (Exception ex) { output.WriteLine("! " + ex.Message); }
             return 0;
@@ -363,14 +373,88 @@ namespace UnityEngine
                 if (t.gameObject.activeSelf && !t.__destroyed) show(t.gameObject, depth + 1);
         }
 
+        static void notify(GameObject go, string message, object arg)
+        {
+            if (go != null) Type.GetType("UICamera, NGUI").GetMethod("Notify").Invoke(null, new object[] { go, message, arg });
+        }
+
         static void click(string path)
         {
-            GameObject go = Find(path);
-            MethodInfo notify = Type.GetType("UICamera, NGUI").GetMethod("Notify");
             // a touch presses, releases, then clicks
-            notify.Invoke(null, new object[] { go, "OnPress", true });
-            notify.Invoke(null, new object[] { go, "OnPress", false });
-            notify.Invoke(null, new object[] { go, "OnClick", null });
+            GameObject go = Find(path);
+            notify(go, "OnPress", true);
+            release(go);
+        }
+
+        // a finger lifted from the object it pressed clicks it
+        static void release(GameObject go)
+        {
+            notify(go, "OnPress", false);
+            notify(go, "OnClick", null);
+        }
+
+        // as Unity does when the game goes to the background: focus lost, then paused; on return: resumed, then focused
+        static void focus(bool on)
+        {
+            if (on) { Broadcast("OnApplicationPause", false); Broadcast("OnApplicationFocus", true); }
+            else { Broadcast("OnApplicationFocus", false); Broadcast("OnApplicationPause", true); }
+        }
+
+        static float[] numbers(string text, int count)
+        {
+            float[] n = text.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)
+                .Select(x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+            if (n.Length != count) throw new ArgumentException("give " + count + " numbers");
+            return n;
+        }
+
+        // screen points in pixels from the bottom left, as Input reports them
+        static void tap(string path, float[] n)
+        {
+            Vector2 p = new Vector2(n[0], n[1]);
+            gesture(Find(path), new[] { p }, new[] { p }, 0);
+        }
+
+        static void drag(string path, float[] n)
+        {
+            gesture(Find(path), new[] { new Vector2(n[0], n[1]) }, new[] { new Vector2(n[2], n[3]) }, 5);
+        }
+
+        // two fingers about the screen's centre, from one distance apart to another
+        static void pinch(float[] n)
+        {
+            Vector2 c = new Vector2(Screen.width / 2f, Screen.height / 2f);
+            Vector2 a = new Vector2(n[0] / 2, 0), b = new Vector2(n[1] / 2, 0);
+            gesture(null, new[] { c - a, c + a }, new[] { c - b, c + b }, 5);
+        }
+
+        /// <summary>
+        /// Fingers touch down at from, move to to over the given frames and lift, one frame each step; the first
+        /// finger is the mouse. The object touched gets OnPress, and OnClick when the fingers did not move.
+        /// </summary>
+        static void gesture(GameObject go, Vector2[] from, Vector2[] to, int moves)
+        {
+            touch(from, TouchPhase.Began);
+            notify(go, "OnPress", true);
+            paced();
+            for (int k = 1; k <= moves; k++)
+            {
+                touch(from.Select((f, i) => f + (to[i] - f) * k / moves).ToArray(), TouchPhase.Moved);
+                paced();
+            }
+            touch(to, TouchPhase.Ended);
+            Input.__mouseUp = true;
+            notify(go, "OnPress", false);
+            if (moves == 0) notify(go, "OnClick", null);
+            paced();
+            Input.__touches = new Touch[0];
+            Input.__mouseUp = false;
+        }
+
+        static void touch(Vector2[] at, TouchPhase phase)
+        {
+            Input.__touches = at.Select((p, i) => new Touch { position = p, phase = phase, fingerId = i }).ToArray();
+            Input.__mouse = at[0];
         }
 
         static void type(string path, string text)

@@ -19,6 +19,11 @@ public class FleetTests
         {
             string t = play.Run(Play.Login + string.Format(Function, "heroBt") + @"
 show UIRoot/HeroWin
+press UIRoot/HeroWin/heroInfoBox/skillPic
+wait 1
+show UIRoot/DesTipWin
+release UIRoot/HeroWin/heroInfoBox/skillPic
+show UIRoot/DesTipWin
 click UIRoot/HeroWin/heroListBox/heroGridBox/heroList/ItemHeroListFree1_1
 click UIRoot/HeroWin/heroInfoBox/boardRigBt
 wait 1
@@ -44,6 +49,8 @@ show UIRoot/HeroWin/heroWashBox/washBox1
             Assert.Contains("heroRigName  [UILabel \"[5CA6DE]Swift[-]\"]", win);
             Assert.Contains("stateLab  [UILabel \"On patrol\"]", win);
             Assert.Contains("nameLab  [UILabel \"Line\"]", win);
+            Assert.Contains("desLab", Play.After(t, "show UIRoot/DesTipWin"));
+            Assert.Contains("! no active object", Play.After(t, "show UIRoot/DesTipWin", 1));
             Assert.Contains("ItemRigHeroList2", Play.After(t, "show UIRoot/HeroWin/heroInfoBox/changeRigBox"));
             Assert.Contains("<- 11001 send_hero_update_rig {\"user_hero_id\":5003,\"user_rig_id\":7003}", play.ServerLog);
             Assert.Contains("battlePoint  [UILabel \"1200\"]", Play.After(t, "show UIRoot/HeroWin/heroInfoBox/rigBox"));

@@ -51,12 +51,18 @@ public class MapTests
     {
         using (Play play = new Play())
         {
-            string t = play.Run(Play.Login + ToMap + "click Map/dragLayer\nwait 1\nshow Map/mainLayer/mapItemActBox\nclick " + ActBox + "moveBt\nwait 2\nshow " + Items + "map_1001\n"
-                + "click Map/dragLayer\nwait 1\nclick " + ActBox + "moveBt\nwait 2\nshow " + Items + "map_1001\n");
+            string t = play.Run(Play.Login + ToMap + "tap Map/dragLayer 1000 600\nwait 1\nshow UIRoot/SysWin/AnchorTopRight/coordinateLab\n"
+                + "show Map/mainLayer/mapItemActBox\nclick " + ActBox + "moveBt\nwait 2\nshow " + Items + "map_1001\n"
+                + "click Map/dragLayer\nwait 1\nclick " + ActBox + "moveBt\nwait 2\nshow " + Items + "map_1001\n"
+                + "show UIRoot/UIMainCamera\npinch 400 300\nshow UIRoot/UIMainCamera\n");
 
+            // the view starts on the city at (120,80): a tap 360,240 pixels off the centre picks (480,320), cell (2,1)
+            Assert.Contains("coordinateLab  [UILabel \"[FFFF00]Orion Arm[-] (2,1)\"]", Play.After(t, "show UIRoot/SysWin/AnchorTopRight/coordinateLab"));
             Assert.Contains("costNum  [UILabel \"1200\"]", Play.After(t, "show Map/mainLayer/mapItemActBox"));
-            Assert.Contains("<- 10809 send_map_ui_move_user_city_res {\"map_area_id\":1,\"x\":1,\"y\":1}", play.ServerLog);
-            Assert.Contains("<- 10807 send_map_ui_move_user_city {\"x\":1,\"y\":1,\"map_area_id\":1}", play.ServerLog);
+            Assert.Contains("<- 10809 send_map_ui_move_user_city_res {\"map_area_id\":1,\"x\":480,\"y\":320}", play.ServerLog);
+            Assert.Contains("<- 10807 send_map_ui_move_user_city {\"x\":480,\"y\":320,\"map_area_id\":1}", play.ServerLog);
+            Assert.Contains("UIMainCamera  [Camera size 1]", Play.After(t, "show UIRoot/UIMainCamera"));
+            Assert.Contains("UIMainCamera  [Camera size 2.57", Play.After(t, "show UIRoot/UIMainCamera", 1));
             Assert.Contains("shieldTimeLab  [UILabel \"[46C714]Moving[-]\"]", Play.After(t, "show " + Items + "map_1001"));
             Assert.Contains("<- 10810 (no body)", play.ServerLog);
             Assert.DoesNotContain("Moving", Play.After(t, "show " + Items + "map_1001", 1));

@@ -1,7 +1,8 @@
 using LitJson;
 using Xunit;
 
-// J04, J05, J07: the config hot-update before entering the game; the commander's name and portrait
+// J04, J05, J06, J07: the config hot-update before entering the game, going to the background and
+// back (win_min, then the heartbeat); the commander's name and portrait
 // (create role from the task guide, rename, change portrait); the tutorial, the unlock notice after
 // the level-up window, and the server's pushes of a guide step and of the feature list.
 public class SessionTests
@@ -13,13 +14,18 @@ public class SessionTests
     {
         using (Play play = new Play(s => s["http"][LoginReply]["service_list"][0]["v"] = "1.0.1"))
         {
-            string t = play.Run(Play.Login + "show UIRoot/CityWin/buildPanel/movePanel/metalBox\n");
+            string t = play.Run(Play.Login + "show UIRoot/CityWin/buildPanel/movePanel/metalBox\n"
+                + "focus off\nwait 1\nfocus on\nwait 3\nshow UIRoot/WaitWin\n");
 
             string log = play.ServerLog;
             Assert.Contains("GET http://game-server.example/data/sw_rpg/1.0 -> 200", log);
             Assert.Contains("GET http://game-server.example/data/sw_rpg/1.0/1/build_sort_config.json -> 200", log);
             Assert.True(log.IndexOf("build_sort_config.json") < log.IndexOf("<- 10000 send_login"));
             Assert.Contains("buildName  [UILabel \"Ore Mine [Lv.10]\"]", Play.After(t, "show UIRoot/CityWin"));
+            int away = log.IndexOf("<- 20031 (no body)");
+            Assert.True(away > 0);
+            Assert.True(log.IndexOf("<- 20006", away) > 0 && log.IndexOf("<- 13100", away) > 0);
+            Assert.Contains("! no active object", Play.After(t, "show UIRoot/WaitWin"));
         }
     }
 
