@@ -2,7 +2,8 @@
 // code: a prefab loads as a blank placeholder GameObject with the resource's name. TextAssets are read from
 // Assets/Resources/<name>.json or .txt; other art (textures, sounds, materials) loads blank. An untyped load
 // cannot tell a picture from a prefab by its name, so the pictures loaded untyped are listed, one name a
-// line, in Assets/Resources/textures.txt (the engine's own asset types).
+// line, in Assets/Resources/textures.txt (the engine's own asset types). The children of a prefab that the
+// code looks up or iterates are listed in Assets/Resources/prefabs.txt, and the placeholder holds them.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -79,7 +80,7 @@ namespace UnityEngine
             if (o == null && type == typeof(Object) && textures().Contains(name))
                 o = new Texture2D(0, 0) { name = name };
             if (o == null && (type == typeof(Object) || type == typeof(GameObject)))
-                o = new GameObject(name, true) { __placeholder = true };
+                o = prefab(name);
             if (o == null && typeof(Component).IsAssignableFrom(type))
                 o = new GameObject(name, true) { __placeholder = true }.GetComponent(type);
             if (o == null)
@@ -100,6 +101,29 @@ namespace UnityEngine
                 textureNames = new HashSet<string>(File.Exists(file) ? File.ReadAllLines(file) : new string[0]);
             }
             return textureNames;
+        }
+
+        // prefabs.txt: one child a line, "<prefab>/<child path>", then "UISprite <sprite>" or
+        // "UIButton <sprite>" where the prefab gives that child its starting sprite
+        static string[] prefabLines;
+        static GameObject prefab(string name)
+        {
+            GameObject go = new GameObject(name, true) { __placeholder = true };
+            if (prefabLines == null)
+            {
+                string file = Path.Combine(Application.dataPath, "Resources", "prefabs.txt");
+                prefabLines = File.Exists(file) ? File.ReadAllLines(file) : new string[0];
+            }
+            foreach (string line in prefabLines)
+            {
+                string[] f = line.Split(' ');
+                if (!f[0].StartsWith(name + "/", StringComparison.Ordinal)) continue;
+                Transform child = go.transform.Find(f[0].Substring(name.Length + 1));
+                if (f.Length < 3) continue;
+                Component widget = child.gameObject.GetComponent(Type.GetType(f[1] + ", NGUI"));
+                widget.GetType().GetField(f[1] == "UIButton" ? "normalSprite" : "spriteName").SetValue(widget, f[2]);
+            }
+            return go;
         }
 
         public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }

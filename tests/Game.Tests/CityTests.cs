@@ -224,15 +224,26 @@ public class CityTests
     }
 
     [Fact]
-    public void Battle_science_shows_its_points_and_asks_before_a_paid_reset()
+    public void Battle_science_lists_its_techs_researches_one_and_asks_before_a_paid_reset()
     {
         using (Play play = new Play())
         {
-            string t = play.Run(Play.Login + open("scienceBox", "battleScienceBt") + "show UIRoot/BattleScienceWin/battleScienceNum\n"
-                + "click UIRoot/BattleScienceWin/refreshBt\nwait 1\nshow UIRoot/ConfirmWin\nclick UIRoot/ConfirmWin/confirmBt\nwait 1\n");
+            const string Win = "UIRoot/BattleScienceWin";
+            const string Techs = Win + "/scienceBox/cutBox/sciencePanel";
+            string t = play.Run(Play.Login + open("scienceBox", "battleScienceBt") + "show " + Win + "\n"
+                + "click " + Techs + "/scienceImg1/scienceBt\nclick " + Win + "/scienceUpBox/scienceLvUpBt\nwait 2\nshow " + Win + "\n"
+                + "click " + Win + "/refreshBt\nwait 1\nshow UIRoot/ConfirmWin\nclick UIRoot/ConfirmWin/confirmBt\nwait 1\n");
 
             Assert.Contains("<- 11100 send_science_science_list {\"type\":2}", play.ServerLog);
-            Assert.Contains("[UILabel \"5/5\"]", Play.After(t, "show UIRoot/BattleScienceWin/battleScienceNum"));
+            string list = Play.After(t, "show " + Win + "\n");
+            Assert.Matches("scienceImg1\\s+scienceBt  \\[UISprite bscience1\\]\\s+lockLine  \\[UISprite Arrow1\\]\\s+scienceLv  \\[UILabel \"2/5\"\\]\\s+scienceName  \\[UILabel \"Targeting Array\"\\]", list);
+            Assert.Matches("scienceLv  \\[UILabel \"0/3\"\\]\\s+scienceName  \\[UILabel \"Salvo Control\"\\]\\s+lockImg", list);
+            Assert.Contains("battleScienceNum  [UILabel \"4/7\"]", list);
+            Assert.Contains("<- 11101 send_science_up_science {\"science_id\":1001}", play.ServerLog);
+            string after = Play.After(t, "show " + Win + "\n", 1);
+            Assert.Contains("scienceLv  [UILabel \"3/5\"]", after);
+            Assert.Contains("lvNumNow  [UILabel \"Lv.3\"]", after);
+            Assert.Contains("battleScienceNum  [UILabel \"3/7\"]", after);
             Assert.Contains("<- 11103 send_reset_science {\"is_ask\":true}", play.ServerLog);
             Assert.Contains("Reset all battle science for 50 gold?", Play.After(t, "show UIRoot/ConfirmWin"));
             Assert.Contains("<- 11103 send_reset_science {\"is_ask\":false}", play.ServerLog);

@@ -10,7 +10,7 @@ using Xunit;
 // sent and their replies applied.
 public class ItemsTests
 {
-    const string Bag = "click UIRoot/SysWin/AnchorBottomRight/functionBox/functionListBox/functionList/bagBt\nwait 2\nclick UIRoot/BagWin/itemTypeBt\n";
+    const string Bag = "click UIRoot/SysWin/AnchorBottomRight/functionBox/functionListBox/functionList/bagBt\nwait 2\n";
     const string FirstBagRow = "click UIRoot/BagWin/bagListBox/bagListGridBox/bagList/ItemBagWinBagList\n";
 
     [Fact]

@@ -53,13 +53,16 @@ public class LeagueTests
     }
 
     [Fact]
-    public void A_player_without_a_league_browses_needs_a_name_to_found_one_joins_leaves_and_joins_again_by_invitation()
+    public void A_player_without_a_league_browses_founds_one_with_a_name_and_an_emblem_leaves_joins_leaves_and_joins_again_by_invitation()
     {
         using (Play play = new Play())
         {
+            const string Create = "UIRoot/LeagueWin/joinLeaguePanel/createLeagueBox/";
             string t = play.Run(Play.Login + OpenLeague + "show UIRoot/LeagueWin/leagueListBox\n"
-                + "click UIRoot/LeagueWin/joinLeaguePanel/createLeagueBt\nwait 2\nclick UIRoot/LeagueWin/joinLeaguePanel/createLeagueBox/createBt\nwait 1\n"
-                + "show UIRoot/WordTipWin\nclick UIRoot/LeagueWin/joinLeaguePanel/joinLeagueBt\n"
+                + "click UIRoot/LeagueWin/joinLeaguePanel/createLeagueBt\nwait 2\nclick " + Create + "createBt\nwait 1\n"
+                + "show UIRoot/WordTipWin\nclick " + Create + "leagueIcon\nwait 1\nshow UIRoot/LeagueWin/iconListBox\nclick UIRoot/LeagueWin/iconListBox/iconGridBox/iconList/league4\n"
+                + "type " + Create + "inputLeagueName New Dawn\nclick " + Create + "createBt\nwait 3\nshow " + Info + "/myLeagueName\n"
+                + "click " + Info + "/leaveLeagueBt\nwait 1\nclick UIRoot/ConfirmWin/confirmBt\nwait 3\nclick UIRoot/LeagueWin/joinLeaguePanel/joinLeagueBt\n"
                 + "click " + FirstLeague + "/joinBt\nwait 3\nshow " + Info + "/myLeagueName\n"
                 + "click " + Info + "/leaveLeagueBt\nwait 1\nshow UIRoot/ConfirmWin\nclick UIRoot/ConfirmWin/confirmBt\nwait 3\nshow UIRoot/LeagueWin\n"
                 + "click UIRoot/SysWin/AnchorBottom/pushMessageListBox/pushMessageList/pushJoinGuild3\nwait 1\nshow UIRoot/InviteLeagueWin\n"
@@ -71,8 +74,14 @@ public class LeagueTests
             Assert.Contains("leagueMember  [UILabel \"[FF2525](20/20)[-]\"]", list);
             Assert.Contains("joinCondition  [UILabel \"Approval needed\"]", list);
             Assert.Contains("tipInfo  [UILabel \"Enter a league name\"]", Shown(t, "UIRoot/WordTipWin"));
-            Assert.DoesNotContain("<- 12200", play.ServerLog);
-            Assert.Contains("myLeagueName  [UILabel \"Star Guard\"]", Shown(t, Info + "/myLeagueName"));
+            // the emblems in use (12236) are hidden from the picker; the founding sends the chosen one
+            string emblems = Shown(t, "UIRoot/LeagueWin/iconListBox");
+            Assert.Contains("league4  [UISprite league4]", emblems);
+            Assert.DoesNotContain("league2", emblems);
+            Assert.Equal(1, Count(play.ServerLog, "<- 12200"));
+            Assert.Contains("<- 12200 send_create_guild {\"guild_name\":\"New Dawn\",\"guild_icon\":4,", play.ServerLog);
+            Assert.Contains("myLeagueName  [UILabel \"New Dawn\"]", Shown(t, Info + "/myLeagueName"));
+            Assert.Contains("myLeagueName  [UILabel \"Star Guard\"]", Shown(t, Info + "/myLeagueName", 1));
             Assert.Contains("confirmInfo  [UILabel \"Leave the league?\"]", Shown(t, "UIRoot/ConfirmWin"));
             Assert.Contains("<- 12211", play.ServerLog);
             string back = Shown(t, "UIRoot/LeagueWin");
@@ -82,7 +91,7 @@ public class LeagueTests
             Assert.Contains("tipsInfoLab  [UILabel \"Lyra invites you to the league\"]", invite);
             Assert.Contains("leagueMember  [UILabel \"12/30\"]", invite);
             Assert.Equal(2, Count(play.ServerLog, "<- 12203 send_app_join_guild {\"user_guild_id\":3}"));
-            Assert.Contains("myLeagueName  [UILabel \"Star Guard\"]", Shown(t, Info + "/myLeagueName", 1));
+            Assert.Contains("myLeagueName  [UILabel \"Star Guard\"]", Shown(t, Info + "/myLeagueName", 2));
         }
     }
 
@@ -116,7 +125,7 @@ public class LeagueTests
             string members = Panel + "/leagueMemberBox";
             string t = play.Run(Play.Login + OpenLeague + "show " + Info + "\n"
                 + "click " + Info + "/giveLeagueMoneyBt\nclick " + Info + "/giveLeagueMoneyBox/confirmBt\nwait 2\nshow " + Info + "\n"
-                + "click " + Info + "/myLeagueCondition/conditionBt2\nwait 1\n"
+                + "click " + Info + "/myLeagueCondition/conditionBt2\nwait 1\nclick " + Info + "/myLeagueIcon\nwait 1\nclick UIRoot/LeagueWin/iconListBox/iconGridBox/iconList/league4\nwait 1\n"
                 + "click " + Panel + "/leagueMemberBt\nwait 1\nclick " + members + "/memberListBox/memberGridBox/memberList/ItemLeagueMemberList\n"
                 + "show " + members + "/memberListBox/powerBox\nclick " + members + "/memberListBox/powerBox/powerBt1\nwait 2\n"
                 + "click " + members + "/memberAddBt\nwait 2\nclick " + members + "/memberApplyListBox/memberApplyGridBox/memberApplyList/ItemLeagueApplyList/agreeBt\nwait 2\n"
@@ -135,6 +144,7 @@ public class LeagueTests
             Assert.Contains("myLeagueMoney  [UILabel \"50000/100000\"]", donated);
             Assert.Contains("giveInfo  [UILabel \"Each donation gives 100 league honor. Donations left today: 3/5\"]", donated);
             Assert.Contains("<- 12208 send_update_guild_info {\"info\":\"Hold the gate at Orion.\",\"condition\":1,\"limit_lv\":0,\"icon_id\":2}", play.ServerLog);
+            Assert.Contains("<- 12208 send_update_guild_info {\"info\":\"Hold the gate at Orion.\",\"condition\":1,\"limit_lv\":0,\"icon_id\":4}", play.ServerLog);
 
             string power = Shown(t, members + "/memberListBox/powerBox");
             Assert.Contains("powerBt1  [UIButton enabled]", power);

@@ -133,18 +133,33 @@ public class ModeTests
     }
 
     [Fact]
-    public void The_fort_war_shows_its_power_ships_and_league_ranks()
+    public void The_fort_war_shows_its_forts_power_ships_and_league_ranks_and_attacks_a_free_fort()
     {
         using (Play play = new Play(InLeague))
         {
+            const string Forts = "UIRoot/BaseBattleWin/AnchorCenter/positionBox/";
+            const string Ships = "UIRoot/WarWin/shipListBox/shipListGridBox/shipList/";
             string t = play.Run(Play.Login + Events + "wait 1\nshow UIRoot/BaseBattleWin\n" +
                 "click UIRoot/BaseBattleWin/AnchorBottomRight/leagueRankBt\nshow UIRoot/BaseBattleWin/AnchorCenter/leagueHonorListBox\n" +
+                "click UIRoot/BaseBattleWin/AnchorCenter/leagueHonorListBox/clickBox\nclick " + Forts + "position1\nwait 1\nshow UIRoot/MemberBoxWin\n" +
+                "click UIRoot/MemberBoxWin/closeBt\nwait 1\nclick " + Forts + "position2\nshow UIRoot/BaseBattleWin/AnchorCenter/enemyBox\n" +
+                "click UIRoot/BaseBattleWin/AnchorCenter/enemyBox/warBt\nwait 2\nclick " + Ships + "ItemWarHeroList1/heroRig\nwait 1\nclick " + Ships + "ItemWarHeroList3/heroRig\nwait 1\n" +
+                "click UIRoot/WarWin/cityWarBox/cityGotoWarBt\nwait 1\n" +
                 "click UIRoot/BaseBattleWin/AnchorTopRight/closeBt\nwait 1\n");
 
             string fort = Play.After(t, "show UIRoot/BaseBattleWin\n");
             Assert.Contains("powerNum  [UILabel \"9000/12000\"]", fort);
             Assert.Contains("shipNum  [UILabel \"3/5\"]", fort);
             Assert.Contains("endTime  [UILabel \"Ends in ", fort);
+            // the league's own fort, war declared on it, and the free fort linked to it
+            Assert.Matches("position1  \\[UIButton enabled\\]\\s+battleTime[^\n]*\\s+leagueImg  \\[UISprite league2\\]\\s+startTipImg  \\[UISprite DeclareWar2\\]\\s+position2  \\[UIButton enabled\\]", fort);
+            Assert.Contains("1_2  [UISprite line1]", fort);
+            Assert.Contains("leagueMoney  [UILabel \"300\"]", fort);
+            Assert.Contains("<- 15202 send_battle_fort_lib_get_user_list {\"is_index\":false,\"battle_fort_id\":1}", play.ServerLog);
+            string members = Play.After(t, "show UIRoot/MemberBoxWin");
+            Assert.Matches("leagueName  \\[UILabel \"\\[Local Server\\]Red Comet\"\\][\\s\\S]*userName  \\[UILabel \"Star Vex\"\\]", members);
+            Assert.Contains("leagueMoneyNum  [UILabel \"500\"]", Play.After(t, "show UIRoot/BaseBattleWin/AnchorCenter/enemyBox"));
+            Assert.Contains("<- 10623 send_team_atk_battle_fort {\"is_index\":false,\"atk_info\":{\"one2\":2,", play.ServerLog);
             string ranks = Play.After(t, "show UIRoot/BaseBattleWin/AnchorCenter");
             Assert.Equal(2, CountOf(ranks, "ItemLeagueHonorList"));
             Assert.Contains("name  [UILabel \"[Local Server]Red Comet\"]", ranks);
