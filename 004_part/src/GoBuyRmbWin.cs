@@ -21,7 +21,7 @@ public class GoBuyRmbWin : MonoBehaviour {
     }
 
     /// <summary>
-    /// Switches an open shop to the paid-currency tab, or opens the shop on type 1, then closes all
+    /// Switches an open shop to the paid-currency tab, or opens the shop on type 1 and closes all
     /// other windows.
     /// </summary>
     void openShopWin(GameObject go)
@@ -34,9 +34,8 @@ public class GoBuyRmbWin : MonoBehaviour {
         {
             Common.shopType = 1;
             Main.Instance.OpenWindow("ShopWin");
+            IncClass.closeAllWin();
         }
-
-        IncClass.closeAllWin();
 
         closeWin();
     }

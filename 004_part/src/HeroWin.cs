@@ -172,6 +172,10 @@ public class HeroWin : BaseUI
     {
         SoundAction.PlayUISound("buttonAll");
 
+        if (CityWin.Instance)
+        {
+            Common.nowBuild = CityWin.Instance.warBox;
+        }
         Main.Instance.OpenWindow("FormationWin");
         closeWin();
     }

@@ -626,13 +626,11 @@ public class IncClass : MonoBehaviour {
 			
 		    var __nextEquipConfigVo = equip_config.GetList(false).Find(new Predicate<equip_config>((equip_config n) => {
 			    	// The next level is the sibling with the same parent equipment and a level
-			    	// exactly one higher. At the top level _nextEffList stays unset.
+			    	// exactly one higher. At the top level _nextEffList holds the level's own effects.
 			    	return n.ParentEquipId == __equipConfigVo.ParentEquipId && n.Lv == __goodsVo._lv + 1;
 			    }));
 			
-			if(__nextEquipConfigVo != null) {
-				__goodsVo._nextEffList = getEquipInfo(__nextEquipConfigVo);
-			}
+			__goodsVo._nextEffList = getEquipInfo(__nextEquipConfigVo ?? __equipConfigVo);
 			
 		} else if(__goodsSortId == 11) {
 			rig_config __configVo = rig_config.GetObj(__goodsId);

@@ -68,6 +68,8 @@ public class LeagueGateWin : BaseUI
                 n.gameObject.SetActive (true);
             });
         }
+        // Rows are drawn again, as the passage toggle follows showType.
+        gateVos.ForEach (n => n.initData (n.dataVo));
         // Rows were only toggled, so the grid must relayout and the scroll view snap back to the
         // top.
         gateList.repositionNow = true;

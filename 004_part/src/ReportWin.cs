@@ -33,7 +33,7 @@ public class ReportWin : BaseUI
     {
         base.Start();
         UIEventListener.Get(transform.Find("confirmBt").gameObject).onClick = sendReport;
-        UIEventListener.Get(transform.Find("cancelBt").gameObject).onClick = sendReport;
+        UIEventListener.Get(transform.Find("cancelBt").gameObject).onClick = clickCloseWin;
         UIEventListener.Get(chooseBt1.gameObject).onClick = chooseType;
         UIEventListener.Get(chooseBt2.gameObject).onClick = chooseType;
         UIEventListener.Get(chooseBt3.gameObject).onClick = chooseType;

@@ -388,6 +388,8 @@ public class Net
 	{
 		ServerData _date = new ServerData ();
 		_date.HeadData = 20022;
+		_date._data = new byte[0];
+		sVo.socket.Close ();
 		Main.Instance.AddServerTask (Main.Instance.requestData, _date);
 	}
 	public static void send (ushort __seq, object __vo)

@@ -84,12 +84,15 @@ public class CityTests
             JsonData up = s["tcp"]["10303"][0]["body"];
             up["user_build_id"] = 8;
             up["time"] = 180;
+            // a second fortress fitted with the top level of the turret (311)
+            s["tcp"]["10302"][0]["body"]["build_list"].Add(JsonMapper.ToObject("{\"id\": 9, \"build_id\": 20, \"build_sort_id\": 19, \"lv\": 3, \"limit_lv\": 10, \"equip_id_list\": [311], \"front_list\": [{\"build_sort_id\": 1, \"need_lv\": 10}]}"));
         }))
         {
             const string Fort = "UIRoot/FortressWin/";
             string t = play.Run(Play.Login + "click " + Move + "fortress1/buildBt\nwait 2\nshow " + Fort + "chooseBox\n"
                 + "click " + Fort + "chooseBox/chooseListBox/chooseGridBox/chooseList/ItemFortressWinChooseList1/chooseBt\nwait 2\nshow " + Fort + "buildInfoBox\n"
-                + "click " + Fort + "buildInfoBox/buildLvUpBt\nwait 2\nshow " + Move + "fortress1\n");
+                + "click " + Fort + "buildInfoBox/buildLvUpBt\nwait 2\nshow " + Move + "fortress1\n"
+                + "click " + Move + "fortress2/buildBt\nwait 2\nshow " + Fort + "buildInfoBox\n");
 
             string choose = Play.After(t, "show " + Fort + "chooseBox");
             Assert.Contains("nameLab  [UILabel \"Laser Turret\"]", choose);
@@ -102,6 +105,11 @@ public class CityTests
             Assert.Contains("changeEquipBt", info);
             Assert.Contains("<- 10303 send_build_up {\"build_id\":19}", play.ServerLog);
             Assert.Contains("lvUpTime  [UILabel \"00:02:5", Play.After(t, "show " + Move + "fortress1"));
+            // at the top level the effects show without a next value, and the prerequisites follow
+            string top = Play.After(t, "show " + Fort + "buildInfoBox", 1);
+            Assert.Contains("qualityNumBefore  [UILabel \"100.0/s\"]", top);
+            Assert.DoesNotContain("qualityNumAfter", top);
+            Assert.Contains("nameLab  [UILabel \"Core\"]", top);
         }
     }
 

@@ -36,6 +36,10 @@ wait 1
 click UIRoot/HeroWin/heroWashBox/washBt
 wait 1
 show UIRoot/HeroWin/heroWashBox/washBox1
+click UIRoot/HeroWin/infoBt
+click UIRoot/HeroWin/heroInfoBox/formationBt
+wait 3
+show UIRoot/FormationWin/formationInfoBox
 ");
             string win = Play.After(t, "show UIRoot/HeroWin");
             Assert.Contains("heroNum  [UILabel \"3/8\"]", win);
@@ -52,6 +56,9 @@ show UIRoot/HeroWin/heroWashBox/washBox1
             string wash = Play.After(t, "show UIRoot/HeroWin/heroWashBox/washBox1");
             Assert.Contains("oldNumLab  [UILabel \"[5FC3F8]Precision  5.0%[-]  (max 10.0%)\"]", wash);
             Assert.Contains("newNumLab  [UILabel \"[E452FF]Precision  8.0%[-]  (max 10.0%)\"]", wash);
+            // the formation button opens the dock's formations
+            Assert.Contains("<- 15500", play.ServerLog);
+            Assert.Contains("formationName  [UILabel \"Line\"]", Play.After(t, "show UIRoot/FormationWin/formationInfoBox"));
         }
     }
 

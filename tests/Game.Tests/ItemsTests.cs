@@ -322,7 +322,7 @@ public class ItemsTests
                 + "click UIRoot/BoxWin/cardShopBox/buyInfoBox/buyBt\nwait 1\nshow UIRoot/WordTipWin\nclick UIRoot/BoxWin/closeBt\nwait 1\n"
                 + Shop + "click UIRoot/ShopWin/buyMoneyWinBt\nclick UIRoot/ShopWin/shopListBox/shopGridBox/shopList/ItemShopList/moneyBuyBt\n"
                 + "type UIRoot/ShopWin/buyInfoBox/inputNum 50\nclick UIRoot/ShopWin/buyInfoBox/buyMoneyBt\nwait 1\nshow UIRoot/GoBuyRmbWin\n"
-                + "click UIRoot/GoBuyRmbWin/closeBt\nclick UIRoot/ShopWin/buyRmbWinBt\nclick UIRoot/ShopWin/shopListBox/shopGridBox/payList/ItemShopRmbList/rmbBuyBt\nwait 2\nshow UIRoot/WordTipWin\n");
+                + "click UIRoot/GoBuyRmbWin/confirmBt\nshow UIRoot/ShopWin/shopListBox\nclick UIRoot/ShopWin/shopListBox/shopGridBox/payList/ItemShopRmbList/rmbBuyBt\nwait 2\nshow UIRoot/WordTipWin\n");
 
             // the server refuses the sale with its text id
             Assert.Contains("tipInfo  [UILabel \"This item cannot be sold.\"]", Play.After(t, "show UIRoot/WordTipWin"));
@@ -331,6 +331,9 @@ public class ItemsTests
             Assert.DoesNotContain("<- 10903", play.ServerLog);
             // fifty speed-ups cost 1000 gold of the 880: the top-up prompt; an order the server refuses
             Assert.Contains("info  [UILabel \"You need 120 more gold. Buy gold?\"]", Play.After(t, "show UIRoot/GoBuyRmbWin"));
+            // "Buy gold" turns the open shop to its gold tab
+            Assert.Contains("payList", Play.After(t, "show UIRoot/ShopWin/shopListBox"));
+            Assert.DoesNotContain("ItemShopList", Play.After(t, "show UIRoot/ShopWin/shopListBox"));
             Assert.DoesNotContain("<- 11901", play.ServerLog);
             Assert.Contains("<- 13103 send_pay_moeny {\"pay_game_id\":1}", play.ServerLog);
             Assert.Contains("tipInfo  [UILabel \"Top-ups are closed for now.\"]", Play.After(t, "show UIRoot/WordTipWin", 2));

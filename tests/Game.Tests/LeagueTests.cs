@@ -357,13 +357,15 @@ public class LeagueTests
             string gate = "UIRoot/LeagueGateWin/gateListBox/gateGridBox/gateList/ItemLeagueGateWinList";
             string fame = "UIRoot/LeagueGalaxyFameWin";
             string t = play.Run(Play.Login + OpenLeague + "click " + Info + "/leagueGateBt\nwait 3\nshow UIRoot/LeagueGateWin\n"
-                + "click " + gate + "/addBt\nwait 2\nshow " + gate + "\nclick " + gate + "/allowBt\nwait 2\nclick UIRoot/LeagueGateWin/closeBt\nwait 1\n"
+                + "click " + gate + "/allowBt\nwait 2\nclick " + gate + "/addBt\nwait 2\nshow " + gate + "\nclick UIRoot/LeagueGateWin/closeBt\nwait 1\n"
                 + "click " + Info + "/leaguePlanetBt\nwait 3\nshow " + fame + "\nclick " + fame + "/areaListBox/areaGridBox/areaList/ItemLeagueGalaxyFameWinList/pickBt\nwait 2\nshow " + fame + "/allowNumLab\n");
 
             string gates = Shown(t, "UIRoot/LeagueGateWin");
             Assert.Matches("areaNameLab  \\[UILabel \"Sagittarius Reach\"\\]\\s+gateNameLab  \\[UILabel \"Sagittarius Gate\"\\]\\s+leagueNameLab  \\[UILabel \"Star Guard\"\\]\\s+leagueIconImg  \\[UISprite league2\\]\\s+rateNumLab  \\[UILabel \"8%\"\\]", gates);
             Assert.Contains("gateNameLab  [UILabel \"Perseus Gate\"]", gates);
             Assert.DoesNotContain("Iron Comets", gates);
+            // the own gate's passage toggles on the first view
+            Assert.Contains("allowBt  [UIButton enabled]", gates);
             Assert.Contains("<- 16402 send_update_planet_pro {\"plant_id\":411,\"pro\":9}", play.ServerLog);
             string changed = Shown(t, gate);
             Assert.Contains("rateNumLab  [UILabel \"9%\"]", changed);

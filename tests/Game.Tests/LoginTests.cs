@@ -1,7 +1,7 @@
 using Xunit;
 
 // J02, J03, J06: log in over HTTP, choose the server, enter it over TCP and reach the city; the
-// login form's own check; the reconnect window when the server closes the connection.
+// login form's own check; the reconnect when the server closes the connection.
 public class LoginTests
 {
     [Fact]
@@ -36,15 +36,21 @@ public class LoginTests
     }
 
     [Fact]
-    public void The_server_closing_the_connection_opens_the_reconnect_window()
+    public void The_server_closing_the_connection_opens_the_reconnect_window_and_the_game_reconnects()
     {
-        using (Play play = new Play(s => s["close_after"].Add(20007)))
+        using (Play play = new Play(s => s["close_after"].Add(11000)))
         {
-            // the lost connection shows when the game next sends, here by opening the march list
-            string t = play.Run(Play.Login + "click UIRoot/SysWin/AnchorRight/battleListBt\nwait 4\nshow UIRoot/WaitWin\n");
+            // the server drops the connection after the hero list; the game sends nothing more
+            string t = play.Run(Play.Login + "click UIRoot/SysWin/AnchorBottomRight/functionBox/functionListBox/functionList/heroBt\n"
+                + "wait 1\nshow UIRoot/WaitWin\nwait 6\nshow UIRoot/WaitWin\n");
 
-            Assert.Contains("closing the connection after 20007", play.ServerLog);
+            Assert.Contains("closing the connection after 11000", play.ServerLog);
             Assert.DoesNotContain("! no active object", Play.After(t, "show UIRoot/WaitWin"));
+            string after = play.ServerLog.Substring(play.ServerLog.IndexOf("closing the connection after 11000"));
+            Assert.Contains("<- 20021 send_reconnection {\"user_id\":1001,\"time_rub\":0,\"map_area_id\":1}", after);
+            Assert.Contains("-> 20021 recv_reconnection {\"result\":0}", after);
+            Assert.Contains("-> 20030 recv_ref_special_task_list", after);
+            Assert.Contains("! no active object", Play.After(t, "show UIRoot/WaitWin", 1));
         }
     }
 }

@@ -121,7 +121,8 @@ public class SocialTests
         using (Play play = new Play())
         {
             string t = play.Run(Play.Login + OpenSocial + "click UIRoot/SocialWin/friendBt\nwait 1\nclick " + Players + "/functionBt\nwait 1\n" +
-                "click UIRoot/HeadFunctionWin/functionList/reportBt\nwait 1\nshow UIRoot/ReportWin\n" +
+                "click UIRoot/HeadFunctionWin/functionList/reportBt\nwait 1\nclick UIRoot/ReportWin/cancelBt\nwait 1\nshow UIRoot/ReportWin\n" +
+                "click " + Players + "/functionBt\nwait 1\nclick UIRoot/HeadFunctionWin/functionList/reportBt\nwait 1\nshow UIRoot/ReportWin\n" +
                 "click UIRoot/ReportWin/chooseB4\nclick UIRoot/ReportWin/confirmBt\nwait 1\nshow UIRoot/WordTipWin\n" +
                 "type UIRoot/ReportWin/inputTxt Sends insults in chat\nclick UIRoot/ReportWin/confirmBt\nwait 1\nshow UIRoot/TalkWin\n" +
                 "click UIRoot/SocialWin/questionBt\nwait 2\n" +
@@ -131,7 +132,10 @@ public class SocialTests
                 "type UIRoot/SocialWin/questionBox/addQuestionBox/inputInfoLab It ended early\n" +
                 "click UIRoot/SocialWin/questionBox/addQuestionBox/addQuestionBt\nwait 2\n");
 
-            Assert.Contains("nameLab  [UILabel \"Report Vega\"]", Play.After(t, "show UIRoot/ReportWin"));
+            // Cancel closes the report form and sends nothing
+            Assert.Contains("! no active object", Play.After(t, "show UIRoot/ReportWin"));
+            Assert.Equal(1, System.Text.RegularExpressions.Regex.Matches(play.ServerLog, "add_usesr_report").Count);
+            Assert.Contains("nameLab  [UILabel \"Report Vega\"]", Play.After(t, "show UIRoot/ReportWin", 1));
             Assert.Contains("Write what the player did", Play.After(t, "show UIRoot/WordTipWin"));
             Assert.Contains("add_usesr_report?report_player_id=1004&player_id=1001&server_id=1&message=Sends%20insults%20in%20chat&report_type=4", play.ServerLog);
             Assert.Contains("Thank you. Your report has been sent", Play.After(t, "show UIRoot/TalkWin"));
