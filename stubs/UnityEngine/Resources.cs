@@ -67,6 +67,7 @@ namespace UnityEngine
         public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
         public static Object Load(string path, Type type)
         {
+            if (string.IsNullOrEmpty(path)) return null;
             string key = type.Name + ":" + path;
             Object o;
             if (loaded.TryGetValue(key, out o)) return o;

@@ -32,7 +32,7 @@ public class ItemsTests
             Assert.Contains("<- 12703 send_sell_goods {\"user_bag_id\":501,\"num\":5}", play.ServerLog);
             // the sold stack is gone from the list, the money it gave is on the bar
             string afterSell = Play.After(t, "show UIRoot/BagWin/bagListBox");
-            Assert.DoesNotContain("[UISprite item1]", afterSell);
+            Assert.DoesNotContain("[UISprite item7]", afterSell);
             Assert.Contains("goodsImg  [UISprite item2]", afterSell);
             Assert.Contains("<- 12704 send_use_goods {\"user_bag_id\":502,\"num\":1}", play.ServerLog);
             Assert.Contains("goodsImg  [UISprite item2]\n          goodsNum  [UILabel \"2\"]", Play.After(t, "show UIRoot/BagWin/bagListBox", 1));
@@ -84,6 +84,7 @@ public class ItemsTests
         using (Play play = new Play())
         {
             string t = play.Run(Play.Login + "click UIRoot/SysWin/AnchorBottomRight/functionBox/functionListBox/functionList/cardBt\nwait 2\nshow UIRoot/BoxWin\n"
+                + "click UIRoot/BoxWin/tenBt\nwait 1\nshow UIRoot/ConfirmWin\nclick UIRoot/ConfirmWin/cancelBt\n"
                 + "click UIRoot/BoxWin/onceBt\nwait 2\nshow UIRoot/BoxWin\nclick UIRoot/BoxWin/cardBox/pickCardBt\nclick UIRoot/BoxWin/cardShopBt\nwait 1\nshow UIRoot/BoxWin/cardShopBox\n"
                 + "click UIRoot/BoxWin/cardShopBox/cardShopListBox/cardShopGridBox/cardShopList/ItemCardShopList/buyBt\nshow UIRoot/BoxWin/cardShopBox/buyInfoBox\n"
                 + "click UIRoot/BoxWin/cardShopBox/buyInfoBox/buyBt\nwait 2\nshow UIRoot/BoxWin/scoreNumLab\nclick UIRoot/BoxWin/closeBt\nwait 1\n"
@@ -94,6 +95,8 @@ public class ItemsTests
             string box = Play.After(t, "show UIRoot/BoxWin");
             Assert.Contains("boxNumLab  [UILabel \"3\"]", box);
             Assert.Contains("freeTipsImg", box);
+            // ten draws need seven more packs, offered at their gold price
+            Assert.Contains("confirmInfo  [UILabel \"Buy Star card pack for 350 gold?\"]", Play.After(t, "show UIRoot/ConfirmWin"));
             Assert.Contains("<- 10900 send_lottery_prize {\"is_free\":true,\"num\":1}", play.ServerLog);
             string drawn = Play.After(t, "show UIRoot/BoxWin", 1);
             Assert.Contains("goodsImg  [UISprite item2]", drawn);

@@ -385,9 +385,11 @@ public class LeagueTests
     {
         using (Play play = InLeague())
         {
-            string t = play.Run(Play.Login + OpenLeague + "click " + Info + "/leagueRankBt\nwait 3\nshow UIRoot/UserRankWin\n"
+            string t = play.Run(Play.Login + OpenLeague + "click UIRoot/LeagueWin/helpBt\nwait 1\nshow UIRoot/HelpWin\nclick UIRoot/HelpWin/closeBt\n"
+                + "click " + Info + "/leagueRankBt\nwait 3\nshow UIRoot/UserRankWin\n"
                 + "click UIRoot/UserRankWin/personalPowerBt\nwait 2\nshow UIRoot/UserRankWin/userRankBox\n");
 
+            Assert.Contains("infoLab  [UILabel \"Find a league and ask to join, or found your own.", Shown(t, "UIRoot/HelpWin"));
             string leagues = Shown(t, "UIRoot/UserRankWin");
             Assert.Matches("leagueRankImg  \\[UISprite rankImg1\\]\\s+leagueName  \\[UILabel \"Iron Comets\"\\]\\s+leagueLv  \\[UILabel \"Lv.6\"\\]\\s+leaguePower  \\[UILabel \"420000\"\\]\\s+leagueIcon  \\[UISprite league5\\]\\s+leagueMember  \\[UILabel \"20/20\"\\]", leagues);
             Assert.Matches("leagueRank  \\[UILabel \"5\"\\]\\s+leagueName  \\[UILabel \"Star Guard\"\\]", leagues);

@@ -1,3 +1,4 @@
+using LitJson;
 using Xunit;
 
 // J30-J40: the world map and its areas, moving the city, inspecting and scouting map items,
@@ -8,6 +9,7 @@ public class MapTests
     const string ToMap = "click UIRoot/SysWin/AnchorTopRight/mapBt\nwait 6\n";
     const string Items = "Map/mainLayer/rigLayer/";
     const string ActBox = "Map/mainLayer/mapItemActBox/";
+    const string Ships = "UIRoot/WarWin/shipListBox/shipListGridBox/shipList/";
 
     [Fact]
     public void The_map_shows_its_items_the_near_list_and_the_world_map_jumps_to_another_area()
@@ -52,7 +54,10 @@ public class MapTests
         using (Play play = new Play())
         {
             string t = play.Run(Play.Login + ToMap + "click Map/dragLayer\nwait 1\nshow Map/mainLayer/mapItemActBox\nclick " + ActBox + "moveBt\nwait 2\nshow " + Items + "map_1001\n"
-                + "click Map/dragLayer\nwait 1\nclick " + ActBox + "moveBt\nwait 2\nshow " + Items + "map_1001\n");
+                + "click Map/dragLayer\nwait 1\nclick " + ActBox + "moveBt\nwait 2\nshow " + Items + "map_1001\n"
+                + "click Map/dragLayer\nwait 1\nclick " + ActBox + "attackArmyBt\nwait 2\nshow UIRoot/WarWin/mapWarBox\n"
+                + "click " + Ships + "ItemWarHeroList1/shipInfoBt\nwait 1\nshow UIRoot/ShipInfoWin/rigInfoBox/rigBigImg\nclick UIRoot/ShipInfoWin/rigInfoCutBox/closeBt\nwait 1\n"
+                + "click " + Ships + "ItemWarHeroList2/shipInfoBt\nwait 1\nshow UIRoot/ShipInfoWin/rigInfoBox/rigBigImg\n");
 
             Assert.Contains("costNum  [UILabel \"1200\"]", Play.After(t, "show Map/mainLayer/mapItemActBox"));
             Assert.Contains("<- 10809 send_map_ui_move_user_city_res {\"map_area_id\":1,\"x\":1,\"y\":1}", play.ServerLog);
@@ -60,6 +65,11 @@ public class MapTests
             Assert.Contains("shieldTimeLab  [UILabel \"[46C714]Moving[-]\"]", Play.After(t, "show " + Items + "map_1001"));
             Assert.Contains("<- 10810 (no body)", play.ServerLog);
             Assert.DoesNotContain("Moving", Play.After(t, "show " + Items + "map_1001", 1));
+            // an empty spot is a target too: the fleet goes to empty space
+            Assert.Contains("enemyName  [UILabel \"Empty space\"]", Play.After(t, "show UIRoot/WarWin/mapWarBox"));
+            // the ship info of each ship type shows its picture
+            Assert.Contains("rigBigImg  [UITexture rig11_big]", Play.After(t, "show UIRoot/ShipInfoWin/rigInfoBox/rigBigImg"));
+            Assert.Contains("rigBigImg  [UITexture rig12_big]", Play.After(t, "show UIRoot/ShipInfoWin/rigInfoBox/rigBigImg", 1));
         }
     }
 
@@ -97,7 +107,8 @@ public class MapTests
         using (Play play = new Play())
         {
             string t = play.Run(Play.Login + ToMap + "click " + Items + "map_1002/mapItemTexture\nwait 1\nclick " + ActBox + "lookArmyBt\nwait 2\nshow UIRoot/UserInfoWin\n"
-                + "click UIRoot/UserInfoWin/spyBt\nwait 2\nshow UIRoot/UserInfoWin/spyBt\n");
+                + "click UIRoot/UserInfoWin/spyBt\nwait 2\nshow UIRoot/UserInfoWin/spyBt\nclick UIRoot/UserInfoWin/closeBt\nwait 1\n"
+                + "click " + Items + "map_101/mapItemTexture\nwait 1\nclick " + ActBox + "lookArmyBt\nwait 2\nshow UIRoot/UserInfoWin/userTitle\n");
 
             string info = Play.After(t, "show UIRoot/UserInfoWin");
             Assert.Contains("userTitle  [UILabel \"Base\"]", info);
@@ -110,6 +121,8 @@ public class MapTests
             Assert.Contains("<- 12802 send_map_ui_probe_map_info {\"id\":1002,\"map_sort_id\":1}", play.ServerLog);
             Assert.Contains("<- 12801 send_map_ui_probe {\"id\":1002,\"map_sort_id\":1,\"is_money\":false}", play.ServerLog);
             Assert.Contains("spyTime  [UILabel \"00:04:5", Play.After(t, "show UIRoot/UserInfoWin/spyBt"));
+            // the star gate has no picture of its own: the window opens without one
+            Assert.Contains("userTitle  [UILabel \"Star gate\"]", Play.After(t, "show UIRoot/UserInfoWin/userTitle"));
         }
     }
 
@@ -360,11 +373,12 @@ public class MapTests
     [Fact]
     public void A_battle_opened_after_an_attack_plays_the_servers_actions_and_ends_with_the_report()
     {
-        using (Play play = new Play())
+        // the battle also calls a story talk line
+        using (Play play = new Play(s => s["tcp"]["10200"].Add(JsonMapper.ToObject("{\"code\": 10260, \"type\": \"recv_battle_send_new_step\", \"body\": {\"new_step\": 1, \"sort_id\": 1}}"))))
         {
             string t = play.Run(Play.Login + ToMap + "click " + Items + "map_1003/mapItemTexture\nwait 1\nclick " + ActBox + "attackArmyBt\nwait 2\n"
                 + "click UIRoot/WarWin/shipListBox/shipListGridBox/shipList/ItemWarHeroList1/heroRig\nwait 2\nclick UIRoot/WarWin/mapWarBox/mapGotoWarBt\nwait 2\n"
-                + "show UIRoot/BattleWarningWin\nclick UIRoot/BattleWarningWin/enterBattleBt\nwait 4\nshow Battle\nwait 6\nshow UIRoot/BattleReportWin\n");
+                + "show UIRoot/BattleWarningWin\nclick UIRoot/BattleWarningWin/enterBattleBt\nwait 4\nshow UIRoot/TalkWin\nshow Battle\nwait 6\nshow UIRoot/BattleReportWin\n");
 
             Assert.Contains("battleTip  [UILabel \"Your fleet reached Pirate Den: the battle is on!\"]", Play.After(t, "show UIRoot/BattleWarningWin"));
             Assert.Contains("<- 10200 send_get_battle_info {\"is_index\":false,\"battle_id\":5001}", play.ServerLog);
@@ -373,6 +387,9 @@ public class MapTests
             Assert.Contains("hpPro  [UISprite HPImg0]", battle);
             Assert.Contains("hpPro  [UISprite HPImg2]", battle);
             Assert.Contains("Bullet_101", battle);
+            string talk = Play.After(t, "show UIRoot/TalkWin");
+            Assert.Contains("talkNpc  [UITexture npc1]", talk);
+            Assert.Contains("talkInfo  [UILabel \"Enemy scouts ahead. Hold the line!\"]", talk);
             Assert.Contains("<- 11300 send_get_battle_report {\"is_index\":false,\"battle_id\":5001}", play.ServerLog);
             string report = Play.After(t, "show UIRoot/BattleReportWin");
             Assert.Contains("battleWinImg", report);

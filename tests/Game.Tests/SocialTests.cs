@@ -149,7 +149,8 @@ public class SocialTests
     {
         using (Play play = new Play())
         {
-            string t = play.Run(Play.Login + OpenSettings + "click " + Operations + "operation3\nwait 1\n" +
+            string t = play.Run(Play.Login + "click UIRoot/MedalWin/closeBt\nwait 1\n" + OpenSettings + "show UIRoot/OperationWin/userInfoBox/medalBox\n" +
+                "click " + Operations + "operation3\nwait 1\n" +
                 "click UIRoot/OperationWin/pushBox/pushListBox/pushListGridBox/pushList/push4/chooseBt\nclick UIRoot/OperationWin/pushBox/closeBt\n" +
                 "click " + Operations + "operation6\ntype UIRoot/OperationWin/giftCodeBox/inputGiftCode STAR2025\n" +
                 "click UIRoot/OperationWin/giftCodeBox/pickBt\nwait 1\nshow UIRoot/SysWin/AnchorCenter\n" +
@@ -157,6 +158,10 @@ public class SocialTests
                 "click UIRoot/SysWin/AnchorBottomLeft/chatBt/setBt\nwait 2\nclick UIRoot/ChatFilterWin/worldChatBt\nclick UIRoot/ChatFilterWin/closeBt\nwait 1\n" +
                 OpenChat + "show UIRoot/ChatWin/chatListBox\nclick UIRoot/ChatWin/leagueChatBt\nshow UIRoot/ChatWin/chatListBox\n");
 
+            // the medals: one with days left, one not bought
+            string medals = Play.After(t, "show UIRoot/OperationWin/userInfoBox/medalBox");
+            Assert.Contains("medalDays1  [UILabel \"12 days left\"]", medals);
+            Assert.Contains("medalDays2  [UILabel \"Not active\"]", medals);
             Assert.Contains("<- 20028 send_user_set {\"set_info\":{\"push_city\":true,\"push_team\":true,\"push_building_completed\":true,\"push_guild_atk\":true,", play.ServerLog);
             Assert.Contains("<- 12624 send_use_code {\"code\":\"STAR2025\"}", play.ServerLog);
             Assert.Contains("goodsImg  [UISprite item3]", Play.After(t, "show UIRoot/SysWin/AnchorCenter"));
