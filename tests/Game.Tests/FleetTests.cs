@@ -53,7 +53,7 @@ show UIRoot/FormationWin/formationInfoBox
             Assert.Contains("heroRigName  [UILabel \"[5CA6DE]Swift[-]\"]", win);
             Assert.Contains("stateLab  [UILabel \"On patrol\"]", win);
             Assert.Contains("nameLab  [UILabel \"Line\"]", win);
-            Assert.Contains("desLab", Play.After(t, "show UIRoot/DesTipWin"));
+            Assert.Contains("Deals more damage with the first strike", Play.After(t, "show UIRoot/DesTipWin"));
             Assert.Contains("! no active object", Play.After(t, "show UIRoot/DesTipWin", 1));
             Assert.Contains("ItemRigHeroList2", Play.After(t, "show UIRoot/HeroWin/heroInfoBox/changeRigBox"));
             Assert.Contains("<- 11001 send_hero_update_rig {\"user_hero_id\":5003,\"user_rig_id\":7003}", play.ServerLog);
