@@ -84,12 +84,19 @@ public class CityTests
     [Fact]
     public void Fitting_fortress_equipment_then_upgrading_the_fortress()
     {
-        using (Play play = new Play())
+        using (Play play = new Play(s =>
+        {
+            // the first fortress fitted with the top level of the turret (311)
+            JsonData first = s["tcp"]["10302"][0]["body"]["build_list"][7];
+            first["equip_id_list"] = JsonMapper.ToObject("[311]");
+            first["front_list"] = JsonMapper.ToObject("[{\"build_sort_id\": 1, \"need_lv\": 10}]");
+        }))
         {
             const string Fort = "UIRoot/FortressWin/";
             string t = play.Run(Play.Login + "click " + Move + "fortress2/buildBt\nwait 2\nshow " + Fort + "chooseBox\n"
                 + "click " + Fort + "chooseBox/chooseListBox/chooseGridBox/chooseList/ItemFortressWinChooseList1/chooseBt\nwait 2\nshow " + Fort + "buildInfoBox\n"
-                + "click " + Fort + "buildInfoBox/buildLvUpBt\nwait 2\nshow " + Move + "fortress2\n");
+                + "click " + Fort + "buildInfoBox/buildLvUpBt\nwait 2\nshow " + Move + "fortress2\n"
+                + "click " + Move + "fortress1/buildBt\nwait 2\nshow " + Fort + "buildInfoBox\n");
 
             string choose = Play.After(t, "show " + Fort + "chooseBox");
             Assert.Contains("nameLab  [UILabel \"Laser Turret\"]", choose);
@@ -103,6 +110,11 @@ public class CityTests
             Assert.Contains("buildLv  [UILabel \"Lv.1\"]", info);
             Assert.Contains("<- 10303 send_build_up {\"build_id\":20}", play.ServerLog);
             Assert.Contains("lvUpTime  [UILabel \"00:00:5", Play.After(t, "show " + Move + "fortress2"));
+            // at the top level the effects show without a next value, and the prerequisites follow
+            string top = Play.After(t, "show " + Fort + "buildInfoBox", 1);
+            Assert.Contains("qualityNumBefore  [UILabel \"100.0/s\"]", top);
+            Assert.DoesNotContain("qualityNumAfter", top);
+            Assert.Contains("nameLab  [UILabel \"Core\"]", top);
         }
     }
 
@@ -225,15 +237,26 @@ public class CityTests
     }
 
     [Fact]
-    public void Battle_science_shows_its_points_and_asks_before_a_paid_reset()
+    public void Battle_science_lists_its_techs_researches_one_and_asks_before_a_paid_reset()
     {
         using (Play play = new Play())
         {
-            string t = play.Run(Play.Login + open("scienceBox", "battleScienceBt") + "show UIRoot/BattleScienceWin/battleScienceNum\n"
-                + "click UIRoot/BattleScienceWin/refreshBt\nwait 1\nshow UIRoot/ConfirmWin\nclick UIRoot/ConfirmWin/confirmBt\nwait 1\n");
+            const string Win = "UIRoot/BattleScienceWin";
+            const string Techs = Win + "/scienceBox/cutBox/sciencePanel";
+            string t = play.Run(Play.Login + open("scienceBox", "battleScienceBt") + "show " + Win + "\n"
+                + "click " + Techs + "/scienceImg1/scienceBt\nclick " + Win + "/scienceUpBox/scienceLvUpBt\nwait 2\nshow " + Win + "\n"
+                + "click " + Win + "/refreshBt\nwait 1\nshow UIRoot/ConfirmWin\nclick UIRoot/ConfirmWin/confirmBt\nwait 1\n");
 
             Assert.Contains("<- 11100 send_science_science_list {\"type\":2}", play.ServerLog);
-            Assert.Contains("[UILabel \"5/5\"]", Play.After(t, "show UIRoot/BattleScienceWin/battleScienceNum"));
+            string list = Play.After(t, "show " + Win + "\n");
+            Assert.Matches("scienceImg1\\s+scienceBt  \\[UISprite bscience1\\]\\s+lockLine  \\[UISprite Arrow1\\]\\s+scienceLv  \\[UILabel \"2/5\"\\]\\s+scienceName  \\[UILabel \"Targeting Array\"\\]", list);
+            Assert.Matches("scienceLv  \\[UILabel \"0/3\"\\]\\s+scienceName  \\[UILabel \"Salvo Control\"\\]\\s+lockImg", list);
+            Assert.Contains("battleScienceNum  [UILabel \"4/7\"]", list);
+            Assert.Contains("<- 11101 send_science_up_science {\"science_id\":1001}", play.ServerLog);
+            string after = Play.After(t, "show " + Win + "\n", 1);
+            Assert.Contains("scienceLv  [UILabel \"3/5\"]", after);
+            Assert.Contains("lvNumNow  [UILabel \"Lv.3\"]", after);
+            Assert.Contains("battleScienceNum  [UILabel \"3/7\"]", after);
             Assert.Contains("<- 11103 send_reset_science {\"is_ask\":true}", play.ServerLog);
             Assert.Contains("Reset all battle science for 50 gold?", Play.After(t, "show UIRoot/ConfirmWin"));
             Assert.Contains("<- 11103 send_reset_science {\"is_ask\":false}", play.ServerLog);

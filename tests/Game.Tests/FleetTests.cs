@@ -19,6 +19,11 @@ public class FleetTests
         {
             string t = play.Run(Play.Login + string.Format(Function, "heroBt") + @"
 show UIRoot/HeroWin
+press UIRoot/HeroWin/heroInfoBox/skillPic
+wait 1
+show UIRoot/DesTipWin
+release UIRoot/HeroWin/heroInfoBox/skillPic
+show UIRoot/DesTipWin
 click UIRoot/HeroWin/heroListBox/heroGridBox/heroList/ItemHeroListFree1_1
 click UIRoot/HeroWin/heroInfoBox/boardRigBt
 wait 1
@@ -36,6 +41,10 @@ wait 1
 click UIRoot/HeroWin/heroWashBox/washBt
 wait 1
 show UIRoot/HeroWin/heroWashBox/washBox1
+click UIRoot/HeroWin/infoBt
+click UIRoot/HeroWin/heroInfoBox/formationBt
+wait 3
+show UIRoot/FormationWin/formationInfoBox
 ");
             string win = Play.After(t, "show UIRoot/HeroWin");
             Assert.Contains("heroNum  [UILabel \"3/8\"]", win);
@@ -44,6 +53,8 @@ show UIRoot/HeroWin/heroWashBox/washBox1
             Assert.Contains("heroRigName  [UILabel \"[5CA6DE]Swift[-]\"]", win);
             Assert.Contains("stateLab  [UILabel \"On patrol\"]", win);
             Assert.Contains("nameLab  [UILabel \"Line\"]", win);
+            Assert.Contains("Deals more damage with the first strike", Play.After(t, "show UIRoot/DesTipWin"));
+            Assert.Contains("! no active object", Play.After(t, "show UIRoot/DesTipWin", 1));
             Assert.Contains("ItemRigHeroList2", Play.After(t, "show UIRoot/HeroWin/heroInfoBox/changeRigBox"));
             Assert.Contains("<- 11001 send_hero_update_rig {\"user_hero_id\":5003,\"user_rig_id\":7003}", play.ServerLog);
             Assert.Contains("battlePoint  [UILabel \"1200\"]", Play.After(t, "show UIRoot/HeroWin/heroInfoBox/rigBox"));
@@ -52,6 +63,9 @@ show UIRoot/HeroWin/heroWashBox/washBox1
             string wash = Play.After(t, "show UIRoot/HeroWin/heroWashBox/washBox1");
             Assert.Contains("oldNumLab  [UILabel \"[5FC3F8]Precision  5.0%[-]  (max 10.0%)\"]", wash);
             Assert.Contains("newNumLab  [UILabel \"[E452FF]Precision  8.0%[-]  (max 10.0%)\"]", wash);
+            // the formation button opens the dock's formations
+            Assert.Contains("<- 15500", play.ServerLog);
+            Assert.Contains("formationName  [UILabel \"Line\"]", Play.After(t, "show UIRoot/FormationWin/formationInfoBox"));
         }
     }
 

@@ -10,7 +10,7 @@ using Xunit;
 // sent and their replies applied.
 public class ItemsTests
 {
-    const string Bag = "click UIRoot/SysWin/AnchorBottomRight/functionBox/functionListBox/functionList/bagBt\nwait 2\nclick UIRoot/BagWin/itemTypeBt\n";
+    const string Bag = "click UIRoot/SysWin/AnchorBottomRight/functionBox/functionListBox/functionList/bagBt\nwait 2\n";
     const string FirstBagRow = "click UIRoot/BagWin/bagListBox/bagListGridBox/bagList/ItemBagWinBagList\n";
 
     [Fact]
@@ -32,7 +32,7 @@ public class ItemsTests
             Assert.Contains("<- 12703 send_sell_goods {\"user_bag_id\":501,\"num\":5}", play.ServerLog);
             // the sold stack is gone from the list, the money it gave is on the bar
             string afterSell = Play.After(t, "show UIRoot/BagWin/bagListBox");
-            Assert.DoesNotContain("[UISprite item1]", afterSell);
+            Assert.DoesNotContain("[UISprite item7]", afterSell);
             Assert.Contains("goodsImg  [UISprite item2]", afterSell);
             Assert.Contains("<- 12704 send_use_goods {\"user_bag_id\":502,\"num\":1}", play.ServerLog);
             Assert.Contains("goodsImg  [UISprite item2]\n          goodsNum  [UILabel \"2\"]", Play.After(t, "show UIRoot/BagWin/bagListBox", 1));
@@ -84,6 +84,7 @@ public class ItemsTests
         using (Play play = new Play())
         {
             string t = play.Run(Play.Login + "click UIRoot/SysWin/AnchorBottomRight/functionBox/functionListBox/functionList/cardBt\nwait 2\nshow UIRoot/BoxWin\n"
+                + "click UIRoot/BoxWin/tenBt\nwait 1\nshow UIRoot/ConfirmWin\nclick UIRoot/ConfirmWin/cancelBt\n"
                 + "click UIRoot/BoxWin/onceBt\nwait 2\nshow UIRoot/BoxWin\nclick UIRoot/BoxWin/cardBox/pickCardBt\nclick UIRoot/BoxWin/cardShopBt\nwait 1\nshow UIRoot/BoxWin/cardShopBox\n"
                 + "click UIRoot/BoxWin/cardShopBox/cardShopListBox/cardShopGridBox/cardShopList/ItemCardShopList/buyBt\nshow UIRoot/BoxWin/cardShopBox/buyInfoBox\n"
                 + "click UIRoot/BoxWin/cardShopBox/buyInfoBox/buyBt\nwait 2\nshow UIRoot/BoxWin/scoreNumLab\nclick UIRoot/BoxWin/closeBt\nwait 1\n"
@@ -94,6 +95,8 @@ public class ItemsTests
             string box = Play.After(t, "show UIRoot/BoxWin");
             Assert.Contains("boxNumLab  [UILabel \"3\"]", box);
             Assert.Contains("freeTipsImg", box);
+            // ten draws need seven more packs, offered at their gold price
+            Assert.Contains("confirmInfo  [UILabel \"Buy Star card pack for 350 gold?\"]", Play.After(t, "show UIRoot/ConfirmWin"));
             Assert.Contains("<- 10900 send_lottery_prize {\"is_free\":true,\"num\":1}", play.ServerLog);
             string drawn = Play.After(t, "show UIRoot/BoxWin", 1);
             Assert.Contains("goodsImg  [UISprite item2]", drawn);
@@ -325,7 +328,7 @@ public class ItemsTests
                 + "click UIRoot/BoxWin/cardShopBox/buyInfoBox/buyBt\nwait 1\nshow UIRoot/WordTipWin\nclick UIRoot/BoxWin/closeBt\nwait 1\n"
                 + Shop + "click UIRoot/ShopWin/buyMoneyWinBt\nclick UIRoot/ShopWin/shopListBox/shopGridBox/shopList/ItemShopList/moneyBuyBt\n"
                 + "type UIRoot/ShopWin/buyInfoBox/inputNum 50\nclick UIRoot/ShopWin/buyInfoBox/buyMoneyBt\nwait 1\nshow UIRoot/GoBuyRmbWin\n"
-                + "click UIRoot/GoBuyRmbWin/closeBt\nclick UIRoot/ShopWin/buyRmbWinBt\nclick UIRoot/ShopWin/shopListBox/shopGridBox/payList/ItemShopRmbList/rmbBuyBt\nwait 2\nshow UIRoot/WordTipWin\n");
+                + "click UIRoot/GoBuyRmbWin/confirmBt\nshow UIRoot/ShopWin/shopListBox\nclick UIRoot/ShopWin/shopListBox/shopGridBox/payList/ItemShopRmbList/rmbBuyBt\nwait 2\nshow UIRoot/WordTipWin\n");
 
             // the server refuses the sale with its text id
             Assert.Contains("tipInfo  [UILabel \"This item cannot be sold.\"]", Play.After(t, "show UIRoot/WordTipWin"));
@@ -334,6 +337,9 @@ public class ItemsTests
             Assert.DoesNotContain("<- 10903", play.ServerLog);
             // fifty speed-ups cost 1000 gold of the 880: the top-up prompt; an order the server refuses
             Assert.Contains("info  [UILabel \"You need 120 more gold. Buy gold?\"]", Play.After(t, "show UIRoot/GoBuyRmbWin"));
+            // "Buy gold" turns the open shop to its gold tab
+            Assert.Contains("payList", Play.After(t, "show UIRoot/ShopWin/shopListBox"));
+            Assert.DoesNotContain("ItemShopList", Play.After(t, "show UIRoot/ShopWin/shopListBox"));
             Assert.DoesNotContain("<- 11901", play.ServerLog);
             Assert.Contains("<- 13103 send_pay_moeny {\"pay_game_id\":1}", play.ServerLog);
             Assert.Contains("tipInfo  [UILabel \"Top-ups are closed for now.\"]", Play.After(t, "show UIRoot/WordTipWin", 2));

@@ -121,7 +121,8 @@ public class SocialTests
         using (Play play = new Play())
         {
             string t = play.Run(Play.Login + OpenSocial + "click UIRoot/SocialWin/friendBt\nwait 1\nclick " + Players + "/functionBt\nwait 1\n" +
-                "click UIRoot/HeadFunctionWin/functionList/reportBt\nwait 1\nshow UIRoot/ReportWin\n" +
+                "click UIRoot/HeadFunctionWin/functionList/reportBt\nwait 1\nclick UIRoot/ReportWin/cancelBt\nwait 1\nshow UIRoot/ReportWin\n" +
+                "click " + Players + "/functionBt\nwait 1\nclick UIRoot/HeadFunctionWin/functionList/reportBt\nwait 1\nshow UIRoot/ReportWin\n" +
                 "click UIRoot/ReportWin/chooseB4\nclick UIRoot/ReportWin/confirmBt\nwait 1\nshow UIRoot/WordTipWin\n" +
                 "type UIRoot/ReportWin/inputTxt Sends insults in chat\nclick UIRoot/ReportWin/confirmBt\nwait 1\nshow UIRoot/TalkWin\n" +
                 "click UIRoot/SocialWin/questionBt\nwait 2\n" +
@@ -131,7 +132,10 @@ public class SocialTests
                 "type UIRoot/SocialWin/questionBox/addQuestionBox/inputInfoLab It ended early\n" +
                 "click UIRoot/SocialWin/questionBox/addQuestionBox/addQuestionBt\nwait 2\n");
 
-            Assert.Contains("nameLab  [UILabel \"Report Vega\"]", Play.After(t, "show UIRoot/ReportWin"));
+            // Cancel closes the report form and sends nothing
+            Assert.Contains("! no active object", Play.After(t, "show UIRoot/ReportWin"));
+            Assert.Equal(1, System.Text.RegularExpressions.Regex.Matches(play.ServerLog, "add_usesr_report").Count);
+            Assert.Contains("nameLab  [UILabel \"Report Vega\"]", Play.After(t, "show UIRoot/ReportWin", 1));
             Assert.Contains("Write what the player did", Play.After(t, "show UIRoot/WordTipWin"));
             Assert.Contains("add_usesr_report?report_player_id=1004&player_id=1001&server_id=1&message=Sends%20insults%20in%20chat&report_type=4", play.ServerLog);
             Assert.Contains("Thank you. Your report has been sent", Play.After(t, "show UIRoot/TalkWin"));
@@ -149,7 +153,8 @@ public class SocialTests
     {
         using (Play play = new Play())
         {
-            string t = play.Run(Play.Login + OpenSettings + "click " + Operations + "operation3\nwait 1\n" +
+            string t = play.Run(Play.Login + "click UIRoot/MedalWin/closeBt\nwait 1\n" + OpenSettings + "show UIRoot/OperationWin/userInfoBox/medalBox\n" +
+                "click " + Operations + "operation3\nwait 1\n" +
                 "click UIRoot/OperationWin/pushBox/pushListBox/pushListGridBox/pushList/push4/chooseBt\nclick UIRoot/OperationWin/pushBox/closeBt\n" +
                 "click " + Operations + "operation6\ntype UIRoot/OperationWin/giftCodeBox/inputGiftCode STAR2025\n" +
                 "click UIRoot/OperationWin/giftCodeBox/pickBt\nwait 1\nshow UIRoot/SysWin/AnchorCenter\n" +
@@ -157,6 +162,10 @@ public class SocialTests
                 "click UIRoot/SysWin/AnchorBottomLeft/chatBt/setBt\nwait 2\nclick UIRoot/ChatFilterWin/worldChatBt\nclick UIRoot/ChatFilterWin/closeBt\nwait 1\n" +
                 OpenChat + "show UIRoot/ChatWin/chatListBox\nclick UIRoot/ChatWin/leagueChatBt\nshow UIRoot/ChatWin/chatListBox\n");
 
+            // the medals: one with days left, one not bought
+            string medals = Play.After(t, "show UIRoot/OperationWin/userInfoBox/medalBox");
+            Assert.Contains("medalDays1  [UILabel \"12 days left\"]", medals);
+            Assert.Contains("medalDays2  [UILabel \"Not active\"]", medals);
             Assert.Contains("<- 20028 send_user_set {\"set_info\":{\"push_city\":true,\"push_team\":true,\"push_building_completed\":true,\"push_guild_atk\":true,", play.ServerLog);
             Assert.Contains("<- 12624 send_use_code {\"code\":\"STAR2025\"}", play.ServerLog);
             Assert.Contains("goodsImg  [UISprite item3]", Play.After(t, "show UIRoot/SysWin/AnchorCenter"));
