@@ -865,11 +865,9 @@ public class SysWin : UnityEngine.MonoBehaviour
     {
         recv_task_navigate_list e = (recv_task_navigate_list)obj;
 
-        // The task list is not shown while the chat window exists.
-        if (ChatWin.Instance == null)
-        {
-            taskListBox.gameObject.SetActive(true);
-        }
+        // Rows are built in the shown list, so that each new row has run Awake before initData;
+        // the list is hidden again while the chat window exists.
+        taskListBox.gameObject.SetActive(true);
         for (int i = 0; i < e.task_list.Count; i++)
         {
             proto_task_info task_info = e.task_list[i];
@@ -904,6 +902,7 @@ public class SysWin : UnityEngine.MonoBehaviour
             item.initData(task_info);
             taskList.repositionNow = true;
         }
+        taskListBox.gameObject.SetActive(ChatWin.Instance == null);
     }
     public void clearTaskList()
     {

@@ -64,19 +64,25 @@ public class LoginTests
     [Fact]
     public void The_server_closing_the_connection_opens_the_reconnect_window_and_the_game_reconnects()
     {
-        using (Play play = new Play(s => s["close_after"].Add(11000)))
+        using (Play play = new Play(s => s["close_after"].Add(12300)))
         {
-            // the server drops the connection after the hero list; the game sends nothing more
-            string t = play.Run(Play.Login + "click UIRoot/SysWin/AnchorBottomRight/functionBox/functionListBox/functionList/heroBt\n"
-                + "wait 1\nshow UIRoot/WaitWin\nwait 6\nshow UIRoot/WaitWin\n");
+            // the server drops the connection after the chat list; the game sends nothing more
+            string t = play.Run(Play.Login + "click UIRoot/SysWin/AnchorBottomLeft/chatBt\n"
+                + "wait 1\nshow UIRoot/WaitWin\nwait 6\nshow UIRoot/WaitWin\nshow UIRoot/SysWin/AnchorBottom/taskListBox\n"
+                + "click UIRoot/ChatWin/closeBt\nwait 1\nshow UIRoot/SysWin/AnchorBottom/taskListBox/taskList\n");
 
-            Assert.Contains("closing the connection after 11000", play.ServerLog);
+            Assert.Contains("closing the connection after 12300", play.ServerLog);
             Assert.DoesNotContain("! no active object", Play.After(t, "show UIRoot/WaitWin"));
-            string after = play.ServerLog.Substring(play.ServerLog.IndexOf("closing the connection after 11000"));
+            string after = play.ServerLog.Substring(play.ServerLog.IndexOf("closing the connection after 12300"));
             Assert.Contains("<- 20021 send_reconnection {\"user_id\":1001,\"time_rub\":0,\"map_area_id\":1}", after);
             Assert.Contains("-> 20021 recv_reconnection {\"result\":0}", after);
             Assert.Contains("-> 20030 recv_ref_special_task_list", after);
             Assert.Contains("! no active object", Play.After(t, "show UIRoot/WaitWin", 1));
+            // the task rows sent again while the chat is open stay hidden, and show their tasks once it closes
+            Assert.Contains("! no active object", Play.After(t, "show UIRoot/SysWin/AnchorBottom/taskListBox"));
+            string tasks = Play.After(t, "show UIRoot/SysWin/AnchorBottom/taskListBox/taskList");
+            Assert.Contains("Repair 1 ship at the dock(0/1)", tasks);
+            Assert.Contains("Open 1 card packs(1/1)", tasks);
         }
     }
 }
