@@ -87,7 +87,7 @@ public class SocketComply
             while (true)
             {
 
-                if (socket通信.allLen < 7)
+                if (!socket通信.IsHead && socket通信.allLen < 7)
                 {
                     break;
                 }

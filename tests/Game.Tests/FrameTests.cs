@@ -107,6 +107,13 @@ public class FrameTests : IDisposable
         ServerData d = Next();
         Assert.Equal(20001, d.HeadData);
         Assert.Equal(Body(30), d._data);
+
+        // a head alone, then a body shorter than a head
+        byte[] small = SocketVo.GetObjBety(20006, Body(5).ToList());
+        server.Send(small.Take(7).ToArray());
+        Thread.Sleep(300);
+        server.Send(small.Skip(7).ToArray());
+        Assert.Equal(Body(5), Next()._data);
     }
 
     [Fact]
