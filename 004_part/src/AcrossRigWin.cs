@@ -167,10 +167,10 @@ public class AcrossRigWin : MonoBehaviour {
 	void sendQuickRepair(GameObject go){
 		SoundAction.PlayUISound("buttonAll");
 
-		// Short of items, the speed-up is paid in money; otherwise the items are used.
+		// Short of items, the server first quotes a money price for the player to confirm; otherwise the items are used.
 		if(_needItemNum > _haveItemNum){
 			send_index_fort_lib_over_repair_rig vo = new send_index_fort_lib_over_repair_rig ();
-			vo.is_money = true;
+			vo.is_money = false;
 			Net.send (15907,vo);
 		}else{
 			send_index_fort_lib_over_repair_rig vo = new send_index_fort_lib_over_repair_rig ();

@@ -240,6 +240,7 @@ public class ModeTests
             InLeague(s);
             s["tcp"]["20086"].Add(JsonMapper.ToObject("{\"code\":20085,\"type\":\"recv_ref_open_unlock\",\"body\":{\"fun_id\":22}}"));
             s["tcp"]["15900"][0]["body"]["sign_up"] = true;
+            s["tcp"]["15903"][0]["body"]["last_repair_time"] = 600;
         }))
         {
             const string B = "UIRoot/AcrossWin/acrossBattleWin/";
@@ -250,6 +251,8 @@ public class ModeTests
                 "click UIRoot/AcrossPositionWin/closeBt\nclick " + P + "Fort-13\nclick " + P + "acrossActBox/moveBt\nwait 1\nshow UIRoot/MemberBoxWin\n" +
                 "click UIRoot/MemberBoxWin/closeBt\nclick " + P + "ItemAcrossArmy/armyImg\nwait 1\nshow " + B + "armyInfoBox/allBattlePoint\n" +
                 "click " + P + "Fort-12\nclick " + P + "acrossActBox/moveBt\nwait 1\n" +
+                "click " + B + "myRigBt\nwait 1\nclick UIRoot/AcrossRigWin/myRigInfoBox/repairingBox/quickBt\nwait 1\nshow UIRoot/ConfirmWin\n" +
+                "click UIRoot/ConfirmWin/confirmBt\nwait 1\nclick UIRoot/AcrossRigWin/closeBt\nwait 1\n" +
                 "click " + B + "acrossShopBt\nwait 1\nclick UIRoot/AcrossShopWin/shopListBox/shopGridBox/shopList/ItemAcrossShopList/buyBt\n" +
                 "click UIRoot/AcrossShopWin/buyInfoBox/addBt\nclick UIRoot/AcrossShopWin/buyInfoBox/buyBt\nwait 1\nshow UIRoot/AcrossShopWin/acrossHonorNum\n" +
                 "click UIRoot/AcrossShopWin/closeBt\nclick " + B + "acrossLeagueBt\nwait 1\nshow UIRoot/AcrossLeagueWin\n");
@@ -268,6 +271,12 @@ public class ModeTests
             Assert.Contains("userName  [UILabel \"Mira\"]", members);
             Assert.Contains("[UILabel \"8500\"]", Play.After(t, "show " + B + "armyInfoBox"));
             Assert.Contains("<- 15911 send_index_fort_lib_atk_battle_fort {\"index_fort_id\":12", play.ServerLog);
+            // short of items, the speed-up asks the price first and pays only once it is confirmed
+            Assert.Contains("Finish the repair now for 30 gold?", Play.After(t, "show UIRoot/ConfirmWin"));
+            string quick = play.ServerLog.Substring(play.ServerLog.IndexOf("<- 15907 "));
+            Assert.StartsWith("<- 15907 send_index_fort_lib_over_repair_rig {\"is_money\":false}", quick);
+            Assert.Contains("<- 15907 send_index_fort_lib_over_repair_rig {\"is_money\":true}", quick);
+            Assert.Equal(2, CountOf(play.ServerLog, "<- 15903"));
             Assert.Contains("<- 15909 send_index_fort_lib_exchange_index_fort {\"shop_id\":1,\"num\":2}", play.ServerLog);
             Assert.Contains("[UILabel \"320\"]", Play.After(t, "show UIRoot/AcrossShopWin"));
             string league = Play.After(t, "show UIRoot/AcrossLeagueWin");
