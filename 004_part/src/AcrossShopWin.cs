@@ -89,11 +89,11 @@ public class AcrossShopWin : MonoBehaviour {
 		} else {
 			num--;
 		}
-		// The upper clamp is the player's own held count (_myHadNum), not the shop stock _num.
-		if (num > nowShopItem._myHadNum) {
-			num = nowShopItem._myHadNum;
+		// The upper clamp is the shop stock _num, not the player's own held count (_myHadNum).
+		if (num > nowShopItem._num) {
+			num = nowShopItem._num;
 		}
-		// Applied after the upper clamp, so the result never drops below 1, even when _myHadNum is
+		// Applied after the upper clamp, so the result never drops below 1, even when _num is
 		// 0.
 		if (num < 1) {
 			num = 1;
