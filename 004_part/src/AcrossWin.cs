@@ -485,9 +485,10 @@ public class AcrossWin : MonoBehaviour {
 							Destroy (__mapItem.gameObject);
 							//删除连线
 							PositionLine __line = allLineList.Find(n => n._fromId == __mapItem._id || n._endId == __mapItem._id);
-							if (__line) {
+							while (__line) {
 								Destroy (__line.gameObject);
 								allLineList.Remove (__line);
+								__line = allLineList.Find(n => n._fromId == __mapItem._id || n._endId == __mapItem._id);
 							}
 							// Steps back one index because Remove shifted the later items down.
 							i--;
