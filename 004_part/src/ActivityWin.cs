@@ -396,13 +396,15 @@ public class ActivityWin : MonoBehaviour
         }
         // Rows with state 2 are moved to the end; every row prefab must carry an IActivityItem
         // component or this loop throws.
-        for (int i = 0; i < activityList.transform.childCount; i++)
+        for (int i = 0, n = activityList.transform.childCount; i < n; i++)
         {
             GameObject child = activityList.transform.GetChild(i).gameObject;
             IActivityItem item = child.GetComponent<IActivityItem>();
             if (item._state == 2)
             {
                 child.transform.SetAsLastSibling();
+                i--;
+                n--;
             }
         }
         activityList.repositionNow = true;
