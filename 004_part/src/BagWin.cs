@@ -211,10 +211,10 @@ public class BagWin : BaseUI
             int tNum = Data.userBagGoodsVos.FindAll(n => n.goods_sort_id == _nowItem.goodsVo._goodsSortId && n.goods_id == _nowItem.goodsVo._goodsId).Sum(n => n.num);
             if (tNum > 0)
             {
-                // showItemInfo is handed the old entry's object, which may already have been
-                // passed to Destroy above; Unity removes it only at the end of the frame, so it is
-                // still usable here.
-                showItemInfo(_nowItem.gameObject);
+                // If the selected entry was removed above, a remaining entry of the same good is
+                // selected instead.
+                ItemBagWinBagList tSel = _allGoodsVos.Contains(_nowItem) ? _nowItem : _allGoodsVos.Find(n => n.goodsVo._goodsSortId == _nowItem.goodsVo._goodsSortId && n.goodsVo._goodsId == _nowItem.goodsVo._goodsId);
+                showItemInfo(tSel.gameObject);
             }
         }
     }
