@@ -637,6 +637,10 @@ public class Battle : MonoBehaviour
         for (int preI = 0; preI < __actionList.Count; preI++)
         {
             int __round = __actionList[preI].atk_round;
+            // The coroutine waits 0.5 s times the gap to the previous round, then runs all actions
+            // of the round at once.
+            yield return new WaitForSeconds(0.5f * (__round - __preRound));
+            __preRound = __round;
 
             for (int j = 0; j < __actionList[preI].action_list.Count; j++)
             {
@@ -658,10 +662,6 @@ public class Battle : MonoBehaviour
                     useSkill(aVo);
                 }
             }
-            // All actions of a round run at once, then the coroutine waits 0.5 s times the gap to
-            // the previous round before the next one.
-            yield return new WaitForSeconds(0.5f * (__round - __preRound));
-            __preRound = __round;
         }
     }
 
@@ -857,7 +857,7 @@ public class Battle : MonoBehaviour
     IEnumerator getBattleInfoList(List<proto_battle_army_info> __rVos)
     {
         GameObject miniIcon = LoadRes.loadRes("MiniIcon");
-        int heroHeadNum = 0;
+        int heroHeadNum = myRigList.Count(n => n != null && n._isHero && n.heroHead != null);
 
         for (int i = 0; i < __rVos.Count; i++)
         {
@@ -1106,7 +1106,10 @@ public class Battle : MonoBehaviour
                     }
                 }
 
-                allRigList.Add(rig);
+                if (!allRigList.Contains(rig))
+                {
+                    allRigList.Add(rig);
+                }
 
                 //战符召唤士兵
                 if (armyVo.is_copy)
@@ -1125,25 +1128,32 @@ public class Battle : MonoBehaviour
                 }
 
                 // Only the player's own non-copy, non-auto units are controllable, and at most
-                // five heroes get a head slot. heroHeadNum is local, so each call fills the slots
-                // again from heroHead_1.
-                if (rig._userId == Common.userId && !armyVo.is_copy && heroHeadNum < 5 && !armyVo.is_auto)
+                // five heroes get a head slot. heroHeadNum starts from the slots already filled,
+                // so later calls continue after them.
+                if (rig._userId == Common.userId && !armyVo.is_copy && (heroHeadNum < 5 || rig.heroHead) && !armyVo.is_auto)
                 {
                     if (Common.openBattleType == 1)
                     {
                         setIsLookViewBattle(false);
                     }
 
-                    myRigList.Add(rig);
+                    if (!myRigList.Contains(rig))
+                    {
+                        myRigList.Add(rig);
+                    }
                     if (isHero)
                     {
                         // A hero's team id is its own id, so head selection and move orders find
                         // it through _teamId.
                         rig._teamId = rig._id;
 
-                        heroHeadNum++;
                         ItemBattleHeroHead heroHead = null;
-                        if (heroHeadNum == 1)
+                        if (rig.heroHead)
+                        {
+                            // A hero sent again keeps the head slot it already has.
+                            heroHead = rig.heroHead;
+                        }
+                        else if (++heroHeadNum == 1)
                         {
                             heroHead = heroHead_1;
                         }
@@ -1974,7 +1984,7 @@ public class Battle : MonoBehaviour
         {
             // The target is looked up by targetId and updated only for the player's own rig.
             Rig tempRig = selectRig(targetId);
-            if (tempRig._userId == Common.userId)
+            if (tempRig && tempRig._userId == Common.userId && tempRig.heroHead)
             {
                 tempRig.heroHead.initSkillNum(__obj.hit_num);
             }
@@ -2007,6 +2017,7 @@ public class Battle : MonoBehaviour
                     if (doFireAction(__bVo) || __checkNum >= 5)
                     {
                         actionList.RemoveAt(0);
+                        __checkNum = 0;
                     }
                     else
                     {
@@ -2076,8 +2087,8 @@ public class Battle : MonoBehaviour
         //射击类型
         if (isGetPoint)
         {
-            // Every HitRig in the splash list points at the main target rig. Only the hp, kill
-            // flag and position come from each sub-entry.
+            // Each HitRig in the splash list points at the rig its sub-entry names, with that
+            // entry's hp, kill flag and position.
             Rig targetRig = selectRig(aVo.target_id);
             List<HitRig> _hitRigList = new List<HitRig>();
             if (aVo.target_list != null)
@@ -2087,7 +2098,7 @@ public class Battle : MonoBehaviour
                     proto_battle_action_info bVo = aVo.target_list[i];
                     Rig _targetHit = selectRig(bVo.target_id);
                     HitRig __targetHit = new HitRig();
-                    __targetHit._targetRig = targetRig;
+                    __targetHit._targetRig = _targetHit;
                     __targetHit._hitHp = bVo.hit_hp;
                     __targetHit._isKill = bVo.is_kill;
                     __targetHit._targetPosition = bVo.target_position;
@@ -3065,6 +3076,7 @@ public class Battle : MonoBehaviour
         }
 
         CancelInvoke("battleOverTimer");
+        CancelInvoke("videoBattleOverTimer");
         allRigList.Clear();
         stoneList.Clear();
 
