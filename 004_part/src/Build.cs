@@ -230,7 +230,11 @@ public class Build : MonoBehaviour
             {
                 // _effNum1 is output per hour. For example, 360 per hour over 600 seconds gives
                 // 60.
-                _nowRes = _effNum1 * __time / 3600;
+                _nowRes += _effNum1 * __time / 3600;
+                if (_nowRes > _storeNum)
+                {
+                    _nowRes = _storeNum;
+                }
                 if (_nowRes >= 10)
                 {
                     pickUpNum.text = ((int)_nowRes).ToString();

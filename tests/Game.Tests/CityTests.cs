@@ -26,7 +26,7 @@ public class CityTests
             string t = play.Run(Play.Login + "show " + Move + "metalBox\nclick " + Move + "metalBox/pickUpBox\nwait 3\n"
                 + "click " + Move + "wreckage1/wreckageImg\nwait 14\nshow " + City + "\nshow UIRoot/SysWin/AnchorTop\n");
 
-            Assert.Contains("pickUpNum  [UILabel \"60", Play.After(t, "show " + Move + "metalBox"));
+            Assert.Contains("pickUpNum  [UILabel \"240", Play.After(t, "show " + Move + "metalBox"));
             Assert.Contains("<- 10305 send_get_build_res {\"user_build_id\":2}", play.ServerLog);
             Assert.Contains("<- 20002 send_ref_user_info {\"goods_sort_id\":4}", play.ServerLog);
             Assert.Contains("<- 10317 send_pick_wreckage {\"posi\":1}", play.ServerLog);
