@@ -39,6 +39,12 @@ public class Cache
         {
             effect = bulletList[bulletName][0];
             bulletList[bulletName].Remove(effect);
+            if (effect == null)
+            {
+                GameObject obj2 = Resources.Load(bulletName) as GameObject;
+                effect = NGUITools.AddChild(Battle.Instance.effectLayer.gameObject, obj2).AddComponent<Bullet>();
+                effect._effectName = bulletName;
+            }
             effect.gameObject.SetActive(true);
         }
         effect.initData();
@@ -57,6 +63,12 @@ public class Cache
         {
             effect = missileList[missileName][0];
             missileList[missileName].Remove(effect);
+            if (effect == null)
+            {
+                GameObject obj2 = Resources.Load(missileName) as GameObject;
+                effect = NGUITools.AddChild(Battle.Instance.effectLayer.gameObject, obj2).AddComponent<Missile>();
+                effect._effectName = missileName;
+            }
         }
         effect.gameObject.SetActive(true);
         effect.initData();
@@ -146,7 +158,7 @@ public class Cache
 
 	/// <summary>
 	/// Unlike the other pools, a new BombFrame is not reactivated or initialised here. A pooled one
-	/// that has since been destroyed is still returned, as null.
+	/// that has since been destroyed is replaced by a fresh one.
 	/// </summary>
 	public static BombFrame addBombFrame(string bombName){
         BombFrame effect;
@@ -163,6 +175,12 @@ public class Cache
             if (effect)
             {
                 effect.gameObject.SetActive(true);
+            }
+            else
+            {
+                GameObject obj2 = Resources.Load(bombName) as GameObject;
+                effect = NGUITools.AddChild(Battle.Instance.effectLayer.gameObject, obj2).AddComponent<BombFrame>();
+                effect._effectName = bombName;
             }
         }
         return effect;
