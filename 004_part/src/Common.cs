@@ -556,6 +556,7 @@ public class Data
 		PlayerPrefs.SetString ("task_config", string.Empty);
 		PlayerPrefs.SetString ("task_type_config", string.Empty);
 		PlayerPrefs.SetString ("task_goods_config", string.Empty);
+		PlayerPrefs.SetString ("task_active_goods_config", string.Empty);
 		PlayerPrefs.SetString ("planet_config", string.Empty);
 		PlayerPrefs.SetString ("eff_config", string.Empty);
 		PlayerPrefs.SetString ("item_config", string.Empty);
