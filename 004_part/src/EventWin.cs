@@ -61,10 +61,12 @@ public class EventWin : MonoBehaviour {
 		}
 
 		eventTime.gameObject.SetActive (false);
-		send_get_map_event_info send = new send_get_map_event_info ();
-		// This line dereferences Common.nowMapItem without the null check used above it.
-		send.map_id = Common.nowMapItem._id;
-		Net.send (13400, send);
+		if (Common.nowMapItem != null) {
+			send_get_map_event_info send = new send_get_map_event_info ();
+			// The event info request is sent only when a map item is selected.
+			send.map_id = Common.nowMapItem._id;
+			Net.send (13400, send);
+		}
 	}
 
 	private void openUserInfoWin(GameObject go){
