@@ -54,6 +54,10 @@ public class FortressWin : BaseUI
     public override void Start()
     {
         base.Start();
+        if (Common.nowBuild == null)
+        {
+            return;
+        }
 
         UIEventListener.Get(chooseBox.transform.Find("closePanel/closeBt").gameObject).onClick = clickCloseWin;
         UIEventListener.Get(buildInfoBox.transform.Find("closeBt").gameObject).onClick = clickCloseWin;
