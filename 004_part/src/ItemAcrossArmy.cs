@@ -246,8 +246,8 @@ public class ItemAcrossArmy : MonoBehaviour
 
         _nowDistance = Vector2.Distance(transform.localPosition, DureVec);
         // Per-step distance: remaining distance spread over the remaining seconds, scaled by the
-        // frame time. Example: 300 units over 60 s at a 0.02 s step moves 0.1 per step.
-        _moveSpeed = _nowDistance / _moveNeedTime * Time.deltaTime;
+        // physics step time. Example: 300 units over 60 s at a 0.02 s step moves 0.1 per step.
+        _moveSpeed = _nowDistance / _moveNeedTime * Time.fixedDeltaTime;
         _xSpeed = _moveSpeed * Mathf.Cos(atan2);
         _ySpeed = _moveSpeed * Mathf.Sin(atan2);
         _isWalk = true;
@@ -300,7 +300,7 @@ public class ItemAcrossArmy : MonoBehaviour
         if (_target)  //有要寻找的目标
         {
             Vector2 targetPoint = _target.transform.localPosition;
-            Vector2 myPointVec = armyImg.transform.localPosition;
+            Vector2 myPointVec = transform.localPosition;
 
             float y = targetPoint.y - myPointVec.y;
             float x = targetPoint.x - myPointVec.x;
