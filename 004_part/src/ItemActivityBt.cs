@@ -69,7 +69,7 @@ public class ItemActivityBt : MonoBehaviour {
 			timeLab.gameObject.SetActive(!(this._state == 2));
 			if(this._state == 0){
 				DateTime bt = IncClass.LiunxTimeToDateTime(this._beginTime);
-				TimeSpan bts = Common.systemTime - bt;
+				TimeSpan bts = bt - Common.systemTime;
 				timeLab.text = string.Format(IncClass.Inter(1564), Mathf.CeilToInt((float)bts.TotalDays));
 			}else if(this._state == 1){
 				DateTime et = IncClass.LiunxTimeToDateTime(this._endTime);
