@@ -135,7 +135,10 @@ public class ItemGoods : MonoBehaviour {
 	
 	public void showNum() {
 		_isShowNum = true;
-		goodsNum.gameObject.SetActive(true);
+		if (goodsNum != null)
+		{
+			goodsNum.gameObject.SetActive(true);
+		}
 	}
 	
 	public void hideNum() {//不显示
