@@ -103,7 +103,7 @@ public class ItemGoodsWin : MonoBehaviour
         }
         else
         {
-            for (int i = 0; i < fixWayList.Count && i < (3 - tempList.Count); ++i)
+            for (int i = 0, free = 3 - tempList.Count; i < fixWayList.Count && i < free; ++i)
             {
                 tempList.Add(fixWayList[i]);
             }
@@ -144,9 +144,13 @@ public class ItemGoodsWin : MonoBehaviour
                 goodsPlaceBt.isEnabled = true;
             }
 
-            // Adds a new ItemData each call, so GetComponent in gotoGet reads the first one added
-            // to that button.
-            ItemData placeData = goodsPlaceBt.gameObject.AddComponent<ItemData>();
+            // Reuses the button's ItemData if present, so GetComponent in gotoGet reads the current
+            // values.
+            ItemData placeData = goodsPlaceBt.gameObject.GetComponent<ItemData>();
+            if (placeData == null)
+            {
+                placeData = goodsPlaceBt.gameObject.AddComponent<ItemData>();
+            }
             goodsPlace.text = name;
             placeData.id = id;             //传送类型
             placeData.leagueId = leagueId; //联盟ID
@@ -254,7 +258,7 @@ public class ItemGoodsWin : MonoBehaviour
                             return;
                         }
 
-                        guild_drop_config dropConfig = guild_drop_config.GetList(false).Find(n => n.GoodsSortId == itemGoods.goodsVo._goodsSortId && n.GoodsId == itemGoods.goodsVo._goodsId);
+                        guild_drop_config dropConfig = guild_drop_config.GetList(false).Find(n => n.GoodsSortId == itemGoods.goodsVo._goodsSortId && n.GoodsId == itemGoods.goodsVo._goodsId && n.GuildId == itemData.leagueId);
                         if (Common.mapDataVo != null && dropConfig != null)
                         {
                             proto_map_info map = Common.mapDataVo.map_list.Find(n => n.user_guild_id == dropConfig.GuildId);
