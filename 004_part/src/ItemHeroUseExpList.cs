@@ -59,7 +59,7 @@ public class ItemHeroUseExpList : MonoBehaviour {
 			return;
 		}
 		addExp();
-		_isAutoUse = true;
+		_isAutoUse = itemGoods.goodsVo._nowNum > 0;
 	}
 	
 	void gotoShop(object obj) { //跳转
@@ -84,6 +84,7 @@ public class ItemHeroUseExpList : MonoBehaviour {
             {
 				return;
 			}
+			_timeNum = 0;
 			addExp();
 			// When the stack runs out the send happens at once and the button is turned off.
 			if(itemGoods.goodsVo._nowNum<=0) { //物品没了之后要发送协议了
