@@ -123,12 +123,12 @@ public class ItemMineTeamList : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Runs once a second. While _nowRes is below one tick's gain, it adds a tick and caps at
+	/// Runs once a second. While _nowRes is below _maxPickNum, it adds a tick and caps at
 	/// _maxPickNum; otherwise it asks the server for fresh mine info every tick.
 	/// </summary>
 	void outputRes ()
 	{
-		if (_nowRes < _resSpeed) {
+		if (_nowRes < _maxPickNum) {
 			_nowRes += _resSpeed;
 			if (_nowRes > _maxPickNum) {
 				_nowRes = _maxPickNum;
