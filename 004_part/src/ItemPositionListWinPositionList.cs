@@ -53,7 +53,7 @@ public class ItemPositionListWinPositionList : MonoBehaviour
 
 		// Wraps the area and cell in <ls>…<le> markers and passes it to the chat window as its
 		// text.
-		Common.chatInfo = "<ls>[" + Common.mapAreaId + "," + dataVo.x + "," + dataVo.y + "]<le>";
+		Common.chatInfo = "<ls>[" + dataVo.map_area_id + "," + dataVo.x + "," + dataVo.y + "]<le>";
 		Main.Instance.OpenWindow ("ChatWin");
 		PositionListWin.Instance.closeWin ();
 	}
