@@ -92,10 +92,11 @@ public class ItemRelicsGridList : UIButton
   {
     if(_enterTime > 0)
     {
+      --_enterTime;
       if(coldTime)
       {
         // Counts _enterTime down once per second, starting at the value the server sent.
-        coldTime.text = IncClass.secondToTime2(--_enterTime);
+        coldTime.text = IncClass.secondToTime2(_enterTime);
       }
     }
     else
