@@ -106,6 +106,7 @@ public class ItemRigHero : MonoBehaviour
 	{
 		Awake();
 		gameObject.SetActive(true);
+		dataVo=null;
 		// Bare-rig mode has no hero, so the badges and info button are destroyed, not just hidden;
 		// after this the badge fields test as null and refreshData skips them.
 		deleteAllState();
