@@ -201,7 +201,7 @@ public class Laser : MonoBehaviour
                 if (fs != null && fs._targetRig != null)
                 {
                     fs._targetRig.changeHp(_hitHp / _maxHitCount, _hitShield / _maxHitCount);
-                    if (fs._isKill)
+                    if (fs._isKill && _nowHitCount >= _maxHitCount)
                     {
                         fs._targetRig.readyDead(_sendHero);
                     }
