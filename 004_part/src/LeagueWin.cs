@@ -833,6 +833,8 @@ public class LeagueWin : BaseUI
 			// powerBt3 opens a confirm dialog, and confirmPowerChange sends type 3 only after the
 			// player accepts.
 			IncClass.confirmWin(IncClass.Inter(804),confirmPowerChange,null);
+			powerBox.gameObject.SetActive(false);
+			return;
 		}else if(go.name == "powerBt4"){
 			_updateLeaguePost.type = 4;
 			// For powerBt4 the row is removed locally right away and the selection is cleared, so
@@ -1069,7 +1071,7 @@ public class LeagueWin : BaseUI
 		for(int i=0;i<iconList.transform.childCount;i++)
 		{
 			UISprite tempIconItem = iconList.transform.GetChild(i).GetComponent<UISprite>();
-			short tempLeagueIconId = short.Parse(leagueIcon.spriteName.Replace("league",string.Empty));//默认选中的图标
+			short tempLeagueIconId = short.Parse(tempIconItem.spriteName.Replace("league",string.Empty));//当前项的图标
 			if(!_getUsedIconList.icon_list.Contains(tempLeagueIconId))
 			{
 				leagueIcon.spriteName = tempIconItem.spriteName;
@@ -1448,7 +1450,8 @@ public class LeagueWin : BaseUI
 				{
 					if(_guildInfo.condition == 0)
 					{
-						DestroyImmediate(item);
+						DestroyImmediate(item.gameObject);
+						i--;
 					}else{
 						item._id = _guildInfo.id;item._lv = _guildInfo.lv;item._name = _guildInfo.name;item._condition = _guildInfo.condition;item._nowNum = _guildInfo.now_num;item._maxNum = _guildInfo.max_num;item._picId = _guildInfo.icon_id;item._starNum = _guildInfo.planet_num;item._isApply = _guildInfo.is_doing;
 						item.initData();
