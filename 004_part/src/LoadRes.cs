@@ -115,6 +115,8 @@ public class LoadRes : MonoBehaviour {
                 }
             } catch {
             }
+        } else {
+            Data.initConfig();
         }
     }
 
@@ -127,7 +129,9 @@ public class LoadRes : MonoBehaviour {
 
         needLoadFilesNum--;
         if (needLoadFilesNum == 0 && serverVerVos.Count > 0) {
-            PlayerPrefs.SetInt("UploadVer", serverVerVos[0]);
+            if (string.IsNullOrEmpty(www.error)) {
+                PlayerPrefs.SetInt("UploadVer", serverVerVos[0]);
+            }
             serverVerVos.RemoveAt(0);
             if (serverVerVos.Count > 0) {
                 Instance.checkUploadRes(serverVerVos);
