@@ -455,8 +455,12 @@ public class LoginWin : MonoBehaviour
         }
         catch
         {
-            StartCoroutine(getProductList());
+            IncClass.confirmWin(IncClass.Inter(478), reLoadProductList);
         }
+    }
+    void reLoadProductList(object obj)
+    {
+        StartCoroutine(getProductList());
     }
     IEnumerator loadingNote()
     {
@@ -940,7 +944,7 @@ public class LoginWin : MonoBehaviour
             else
             {
                 GameObject itemPrefab = LoadRes.loadRes("ItemLoginWinServerList");
-                __areaItem = NGUITools.AddChild(serverList.gameObject, itemPrefab).GetComponent<ItemLoginWinServerList>();
+                __areaItem = NGUITools.AddChild(serverList.gameObject, itemPrefab).AddComponent<ItemLoginWinServerList>();
             }
 
             for (int i = 0; i < _allUserVos.Count; i++)
