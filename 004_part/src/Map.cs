@@ -402,7 +402,7 @@ public class Map : MonoBehaviour
                     }
                     // State 8 writes into the target, which is null when the target item has not
                     // been loaded yet.
-                    if (mapItem._state == 8)
+                    if (mapItem._state == 8 && mapItem._target != null)
                     {
                         mapItem._target._holdPosition = mapItem._endPosition;
                     }
@@ -468,16 +468,18 @@ public class Map : MonoBehaviour
             }
             yield return new WaitForEndOfFrame();
         }
-        // A pending target by id wins over a pending x/y move. Both are cleared, so the jump
-        // happens only once.
+        // A pending target by id wins over a pending x/y move. Both are cleared once the jump is
+        // made, so it happens only once.
         if (Common.moveTargetId > 0 && Common.moveTargetSortId > 0)
         {
             this.isFirstLoadyMyCity = false;
-            moveToTarget(Common.moveTargetId, Common.moveTargetSortId);
-            Common.moveTargetId = 0L;
-            Common.moveTargetSortId = 0;
-            Common.moveMapX = 0;
-            Common.moveMapY = 0;
+            if (moveToTarget(Common.moveTargetId, Common.moveTargetSortId))
+            {
+                Common.moveTargetId = 0L;
+                Common.moveTargetSortId = 0;
+                Common.moveMapX = 0;
+                Common.moveMapY = 0;
+            }
         }
         else if (Common.moveMapX > 0 || Common.moveMapY > 0)
         {
