@@ -389,7 +389,7 @@ public class MapItem : MonoBehaviour {
         // A gate in the player's own league is marked passable. Old gate points are removed by
         // name before they are re-added, so each call leaves one set.
         if (_sortId == 10) {
-            if (dataVo.user_guild_id == Common.userVo.league_id) {
+            if (dataVo.user_guild_id > 0 && dataVo.user_guild_id == Common.userVo.league_id) {
                 dataVo.is_no_pass = false;
             }
             for (int i = 0; i < transform.childCount; i++) {
