@@ -698,9 +698,7 @@ public class MapItemActBox : MonoBehaviour {
 
         if (Common.isGateIsNoPass)
         {
-            // This reads Common.nowMapItem.dataVo, so it relies on a map item being selected at
-            // this point.
-            IncClass.confirmWin(IncClass.Inter(1572), changeWarToGate, Common.nowMapItem.dataVo.map_area_id);
+            IncClass.confirmWin(IncClass.Inter(1572), changeWarToGate, Common.mapAreaId);
             return;
         }
 
@@ -806,7 +804,7 @@ public class MapItemActBox : MonoBehaviour {
 
         if (Common.isGateIsNoPass)
         {
-            IncClass.confirmWin(IncClass.Inter(1572), changeWarToGate, Common.nowMapItem.dataVo.map_area_id);
+            IncClass.confirmWin(IncClass.Inter(1572), changeWarToGate, Common.mapAreaId);
             return;
         }
 
@@ -875,13 +873,13 @@ public class MapItemActBox : MonoBehaviour {
 
         if (Common.nowMapItem != null)
         {
-            // Both coordinates go through showMapLocationX, while sendSavePosition uses
-            // showMapLocationY for y.
-            Common.chatInfo = Common.nowMapItem._name + " <ls>[" + Common.mapAreaId + "," + IncClass.showMapLocationX(__x) + "," + IncClass.showMapLocationX(__y) + "]<le>";
+            // x goes through showMapLocationX and y through showMapLocationY, as in
+            // sendSavePosition.
+            Common.chatInfo = Common.nowMapItem._name + " <ls>[" + Common.mapAreaId + "," + IncClass.showMapLocationX(__x) + "," + IncClass.showMapLocationY(__y) + "]<le>";
         }
         else
         {
-            Common.chatInfo = "<ls>[" + Common.mapAreaId + "," + IncClass.showMapLocationX(__x) + "," + IncClass.showMapLocationX(__y) + "]<le>";
+            Common.chatInfo = "<ls>[" + Common.mapAreaId + "," + IncClass.showMapLocationX(__x) + "," + IncClass.showMapLocationY(__y) + "]<le>";
         }
         Main.Instance.OpenWindow("ChatWin");
     }
