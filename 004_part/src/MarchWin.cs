@@ -209,11 +209,10 @@ public class MarchWin : BaseUI
 		townNum.text = string.Format(IncClass.Inter(556), itemList._position);
 		UILabel userLv = enemyBox.transform.Find("userLv").GetComponent<UILabel>();
 		userLv.text = "Lv." + itemList._lv;
-		// Only five enemy slots exist; entries past the fifth all overwrite slot 5, and slots
-		// beyond the list keep data from a town shown earlier.
-		for (int i = 0; i < itemList._rigList.Count; i++)
+		// Only five enemy slots exist; entries past the fifth are not shown, and slots
+		// beyond the list are hidden.
+		for (int i = 0; i < 5; i++)
 		{
-			proto_rig_info rigInfo = itemList._rigList[i];
 			ItemMarchHeroList item = null;
 			if (i == 0)
 				item = itemMarchEnemyList1;
@@ -225,6 +224,13 @@ public class MarchWin : BaseUI
 				item = itemMarchEnemyList4;
 			else
 				item = itemMarchEnemyList5;
+			if (i >= itemList._rigList.Count)
+			{
+				item.gameObject.SetActive(false);
+				continue;
+			}
+			item.gameObject.SetActive(true);
+			proto_rig_info rigInfo = itemList._rigList[i];
 			item.initData(rigInfo);
 		}
 	}
