@@ -286,7 +286,12 @@ public class OperationWin : BaseUI
 				
 				sendData.plat = Common.CPSCode;
 				sendData.tel = phoneNum.value;
-				sendData.code = int.Parse(confirmNum.value);
+				int _code;
+				if (!int.TryParse(confirmNum.value, out _code)) {
+					IncClass.tipTextWin (4305);
+					return;
+				}
+				sendData.code = _code;
 				
 				Net.send (14602, sendData);
 				phoneBox.transform.Find ("registeredBt").GetComponent<UIButton>().isEnabled = false;
@@ -779,11 +784,11 @@ public class OperationWin : BaseUI
 					_recvData.new_pwd) .Replace ("\\n", "\n"));
 			}
 			
+			PlayerPrefs.SetString("VisitorAccount_"+Common.PlatCode, string.Empty);
 		} else {
 			registeredBox.transform.Find ("registeredBt").GetComponent<UIButton>().isEnabled = true;
 			phoneBox.transform.Find ("registeredBt").GetComponent<UIButton>().isEnabled = true;
 		}
-		PlayerPrefs.SetString("VisitorAccount_"+Common.PlatCode, string.Empty);
 	}
 
 	private void getMedalInfo(object obj)
