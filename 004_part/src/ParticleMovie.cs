@@ -62,14 +62,13 @@ public class ParticleMovie : MonoBehaviour
         foreach (var ps in particleSystems)
         {
             var main = ps.main;
-            // Sizes scale by the scale vector's length, so scaleSize 1 gives a factor of about
-            // 1.73, not 1.
-            main.startSizeMultiplier = initialSizes[i++] * gameObject.transform.localScale.magnitude;
+            // Sizes scale by scaleSize, so scaleSize 1 keeps the original sizes.
+            main.startSizeMultiplier = initialSizes[i++] * scaleSize;
             ParticleSystemRenderer r = ps.GetComponent<ParticleSystemRenderer>();
             if (r)
             {
-                r.lengthScale = initialSizes[i++] * gameObject.transform.localScale.magnitude;
-                r.velocityScale = initialSizes[i++] * gameObject.transform.localScale.magnitude;
+                r.lengthScale = initialSizes[i++] * scaleSize;
+                r.velocityScale = initialSizes[i++] * scaleSize;
             }
         }
     }
