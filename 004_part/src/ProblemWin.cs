@@ -93,7 +93,7 @@ public class ProblemWin : MonoBehaviour
 
             // The placeholder order is question id, server, user id, user name, text. It must
             // match the AddAnswerUrl template.
-            string sendUrl = string.Format(Common.AddAnswerUrl, nowProblemItem._id, Common.serverId, Common.userId, Common.userName, input);
+            string sendUrl = string.Format(Common.AddAnswerUrl, nowProblemItem._id, Common.serverId, Common.userId, Common.userName, WWW.EscapeURL(input));
             
             // The request is fired and not awaited. The list reload just below can therefore run
             // before the reply is stored.
@@ -124,7 +124,7 @@ public class ProblemWin : MonoBehaviour
 
         // The placeholder order is server, user id, user name, title, body. It must match the
         // AddProblemUrl template.
-        string sendUrl = string.Format(Common.AddProblemUrl, Common.serverId, Common.userId, Common.userName, inputTi, inputIn);
+        string sendUrl = string.Format(Common.AddProblemUrl, Common.serverId, Common.userId, Common.userName, WWW.EscapeURL(inputTi), WWW.EscapeURL(inputIn));
     
         WWW sendData = new WWW(sendUrl);
 
