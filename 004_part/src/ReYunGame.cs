@@ -67,6 +67,7 @@ public class ReYunGame : MonoBehaviour
 	 */
 	
 	public void Game_Register(string account,Gender gender,string age,string serverId,string accountType,string rolename) {
+		if (Application.platform != RuntimePlatform.Android) return;
 		using (AndroidJavaClass jc = new AndroidJavaClass("com.reyun.sdk.ReYunGame")){
 			// GetName sends the enum member name, e.g. Gender.reyun_f becomes "reyun_f", so
 			// renaming a member changes the value the SDK receives.
