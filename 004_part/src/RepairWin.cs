@@ -118,14 +118,14 @@ public class RepairWin : MonoBehaviour
             send_auto_repair cVo = new send_auto_repair();
             cVo.is_repair = true;
             Net.send(MyProtoId.AUTO_REPAIR, cVo);
+            _isAutoRepair = true;
         }
         else
         {
             send_auto_repair cVo = new send_auto_repair();
             cVo.is_repair = false;
             Net.send(MyProtoId.AUTO_REPAIR, cVo);
-            // Only switching off clears _isAutoRepair. Switching on leaves it unchanged until the
-            // next list reply sets it.
+            // Switching off clears _isAutoRepair, and switching on sets it.
             _isAutoRepair = false;
         }
         showRepairNum();
