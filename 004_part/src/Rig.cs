@@ -761,7 +761,7 @@ public class Rig : MonoBehaviour
                     frameMovie._isLoop = true;
                     frameMovie.transform.localPosition = this.transform.localPosition;
                     TweenAlpha.Begin(frameMovie.gameObject, 1.5f, 0f, 0f);
-                    Destroy(frameMovie.gameObject, 1500f);
+                    Destroy(frameMovie.gameObject, 1.5f);
                 }
                 catch(Exception)
                 {
@@ -1175,18 +1175,19 @@ public class Rig : MonoBehaviour
         if (Battle.Instance.battleType == 5 || Battle.Instance.battleType == 10)
         {
             long isKnowSide = 0;
+            bool isSideKnown = false;
             isBattleOver = true;
             for (int i = 0; i < Battle.Instance.allRigList.Count; i++)
             {
                 Rig __rig = Battle.Instance.allRigList[i];
                 if (__rig)
                 {
-                    // Camp value 0 also means "no camp recorded yet", so a camp-0 rig never sets
-                    // the reference. A later rig from another camp then becomes the reference
-                    // instead of ending the loop.
-                    if (isKnowSide == 0)
+                    // The first rig sets the reference camp, whatever its value. A later rig
+                    // from another camp ends the loop.
+                    if (!isSideKnown)
                     {
                         isKnowSide = __rig._camps;
+                        isSideKnown = true;
                     }
                     else if (__rig._camps != isKnowSide)
                     {
