@@ -434,7 +434,7 @@ public class RigFactoryWin : BaseUI {
             if (hasRigVo && Common.autoOpenRigId > 1) {
                 // The button is found by name, e.g. type 3 gives "rigSortBt3", so type ids must
                 // stay 1 to 5 to match a button that exists.
-                UIButton rigSortBt = rigFactoryPanel.transform.Find("rigSortBt" + hasRigVo._rigTypeId).GetComponent<UIButton>();
+                UIButton rigSortBt = transform.Find("rigSortBt" + hasRigVo._rigTypeId).GetComponent<UIButton>();
                 IncClass.buttonTip(rigSortBt);
             }
         }
