@@ -295,17 +295,17 @@ public class ScienceWin : BaseUI {
 		// a later opening does not jump again.
 		if (Common.autoOpenScienceId > 0)
 		{
-			// If no item has that id, nowScienceItem is null and the _sortId check below throws.
+			// If no item has that id, nowScienceItem is null and no category or info box is opened.
 			nowScienceItem = scienceItemVos.Find(n => n._scienceId == Common.autoOpenScienceId);
-			if (nowScienceItem._sortId == 1)
+			if (nowScienceItem != null && nowScienceItem._sortId == 1)
 			{
 				showScienceList(rigSortBt1.gameObject);
 			}
-			else if (nowScienceItem._sortId == 2)
+			else if (nowScienceItem != null && nowScienceItem._sortId == 2)
 			{
 				showScienceList(rigSortBt2.gameObject);
 			}
-			else if (nowScienceItem._sortId == 3)
+			else if (nowScienceItem != null && nowScienceItem._sortId == 3)
 			{
 				showScienceList(rigSortBt3.gameObject);
 			}
