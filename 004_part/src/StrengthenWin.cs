@@ -2056,7 +2056,7 @@ public class StrengthenWin : BaseUI
             tipAndHide = true;
             equipTip.text = IncClass.Inter(481);
         }
-        else if (__item._skillId == 0 && ((nowRigItem._rank - 1) * 10 + __item._lv) >= maxStrengthenLv)
+        else if (__item._skillId == 0 && ((__item._rank - 1) * 10 + __item._lv) >= maxStrengthenLv)
         {
             tipAndHide = true;
             equipTip.text = IncClass.Inter(543);
