@@ -318,13 +318,14 @@ public class TaskWin : BaseUI
                     ItemTaskWinDailyTaskList item = dailyTaskList.transform.GetChild(j).gameObject.GetComponent<ItemTaskWinDailyTaskList>();
                     if (item != null && item.dataVo.task_id == newVo.task_id)
                     {
+                        bool wasReceived = item.dataVo.is_receive;
                         item.initData(newVo);
 
                         if (item.dataVo.is_receive)
                         {
-                            // The total only grows here, so a claimed task reported again adds its
-                            // activity a second time.
-                            this.allActiveNum += item.dataVo.active_num;
+                            // The total only grows when a task becomes claimed, so a claimed task
+                            // reported again is not counted twice.
+                            if (!wasReceived) this.allActiveNum += item.dataVo.active_num;
                             item.transform.SetAsLastSibling();
                         }
                         else if (item.dataVo.is_finish)
