@@ -40,10 +40,10 @@ public class WaitWin : MonoBehaviour
 				while(true)
 				{
 						// The post-increment allows six attempts, about 2.5 s each. After that, if
-						// no socket exists, a dialog sends the player back to login.
+						// no connected socket exists, a dialog sends the player back to login.
 						if(__maxConnectNum++ > 5)
 						{
-								if(Common.socketVo == null)
+								if(Common.socketVo == null || !Common.socketVo.socket.Connected)
 								{
 										IncClass.confirmWin(IncClass.Inter(Tip._508), IncClass.returnLoginWin, IncClass.returnLoginWin, false);
 								}
