@@ -299,6 +299,7 @@ public class WorldTaskWin : BaseUI
         else
         {
             CancelInvoke("timer");
+            box.gameObject.SetActive(true);
             box.transform.Find("timeLab").GetComponent<UILabel>().text = IncClass.Inter(763);
         }
 
