@@ -1,5 +1,5 @@
 // Stands in for the game's two servers: the web login service (Common.URLHead, reached by the
-// Player through http_proxy) and the TCP game server that speaks the protocol of 003_part.
+// Player through http_proxy) and the TCP game server that speaks the game's protocol (proto_config).
 // It is scripted, not a game: one JSON script names the answer to each HTTP path and the reply
 // messages to each request code. It keeps no game state and computes no game rule.
 //
