@@ -66,7 +66,7 @@ public class AcrossLeagueWin : MonoBehaviour {
 		
 		ushort type = e.HeadData;
 		// Decoding happens outside the try, so a failure there is not reported to Bugly.
-		object obj = (object)Net.recv(type, e._data);
+		object obj = Net.recv(type, e._data);
 		
 		try
 		{

@@ -71,7 +71,7 @@ public class AcrossMapWin : MonoBehaviour {
 		
 		
 		ushort type = e.HeadData;
-		object obj = (object)Net.recv(type, e._data);
+		object obj = Net.recv(type, e._data);
 		
 		try
 		{

@@ -115,7 +115,7 @@ public class AcrossPositionWin : MonoBehaviour {
 		
 		
 		ushort type = e.HeadData;
-		object obj = (object)Net.recv(type, e._data);
+		object obj = Net.recv(type, e._data);
 		
 		try
 		{

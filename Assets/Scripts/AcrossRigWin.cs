@@ -186,7 +186,7 @@ public class AcrossRigWin : MonoBehaviour {
 		
 		
 		ushort type = e.HeadData;
-		object obj = (object)Net.recv(type, e._data);
+		object obj = Net.recv(type, e._data);
 		
 		try
 		{

@@ -122,16 +122,16 @@ public class Main : MonoBehaviour {
 
         string str = __getData.text;
         JsonData __configVo = JsonMapper.ToObject(str);
-        Common.Ver = ((object)__configVo["Ver"]).ToString();
+        Common.Ver = __configVo["Ver"].ToString();
         // Config flags are the string "1" for on; any other value means off.
-        Common.IsShowLoginInput = (((object)__configVo["IsShowLoginInput"]).ToString() == "1") ? true : false;
-        Common.IsUseGameStandLogin = (((object)__configVo["IsUseStandLogin"]).ToString() == "1") ? true : false;
+        Common.IsShowLoginInput = (__configVo["IsShowLoginInput"].ToString() == "1") ? true : false;
+        Common.IsUseGameStandLogin = (__configVo["IsUseStandLogin"].ToString() == "1") ? true : false;
         Common.TalkingDataAppKeyId = "YOUR_TALKINGDATA_APP_KEY";
-        Common.AppKeyId = ((object)__configVo["AppKeyId"]).ToString();
-        Common.ReyunAppKey = ((object)__configVo["ReYunAppKeyId"]).ToString();
-        Common.PlatCode = int.Parse(((object)__configVo["PlatCode"]).ToString());
+        Common.AppKeyId = __configVo["AppKeyId"].ToString();
+        Common.ReyunAppKey = __configVo["ReYunAppKeyId"].ToString();
+        Common.PlatCode = int.Parse(__configVo["PlatCode"].ToString());
         Common.CPSCode = Common.PlatCode;
-        Common.IsLoadLocalConfigVer = int.Parse(((object)__configVo["IsLoadLocalConfigVer"]).ToString());
+        Common.IsLoadLocalConfigVer = int.Parse(__configVo["IsLoadLocalConfigVer"].ToString());
         if (Common.PlatCode == 8000) {
             Common.AppKeyId = "YOUR_QUICK_APP_KEY";
         }
@@ -1052,7 +1052,7 @@ public class Main : MonoBehaviour {
         try {
             if (ver.error == null) {
                 JsonData verVo = JsonMapper.ToObject(ver.text);
-                int stateVal = int.Parse(((object)verVo["state"]).ToString());
+                int stateVal = int.Parse(verVo["state"].ToString());
                 if (stateVal == 4) {
                     IncClass.confirmWin(IncClass.Inter(818), IncClass.returnLoginWin, IncClass.returnLoginWin, false);
                 }
@@ -1062,7 +1062,7 @@ public class Main : MonoBehaviour {
                     string myVer2 = myArray[1];
                     string myVer3 = myArray[2];
 
-                    string[] servArray = ((object)verVo["v"]).ToString().Split('.');
+                    string[] servArray = verVo["v"].ToString().Split('.');
                     string serverVer1 = servArray[0];
                     string serverVer2 = servArray[1];
                     string serverVer3 = servArray[2];

@@ -164,7 +164,7 @@ public partial class proto_config
 
         foreach (var vo in obVos)
         {
-            proto_config.AddBuf((object)vo, buf_list);
+            proto_config.AddBuf(vo, buf_list);
         }
     }
 }
