@@ -82,8 +82,8 @@ public class SocketComply
                 socket通信.allLen = socket通信.readData.Count;
             }
 
-            int readLenn = 0;
-            byte[] Readday = socket通信.readData.ToArray();
+            int readOffset = 0;
+            byte[] readBytes = socket通信.readData.ToArray();
             while (true)
             {
 
@@ -93,12 +93,12 @@ public class SocketComply
                 }
                 if (!socket通信.IsHead)
                 {
-                    socket通信.len = BitConverter.ToInt32(Readday, readLenn);//包大小
-                    readLenn += 4;
-                    socket通信.IsZip = BitConverter.ToBoolean(Readday, readLenn);//是否压缩
-                    readLenn += 1;
-                    socket通信.head = BitConverter.ToUInt16(Readday, readLenn);//包头
-                    readLenn += 2;
+                    socket通信.len = BitConverter.ToInt32(readBytes, readOffset);//包大小
+                    readOffset += 4;
+                    socket通信.IsZip = BitConverter.ToBoolean(readBytes, readOffset);//是否压缩
+                    readOffset += 1;
+                    socket通信.head = BitConverter.ToUInt16(readBytes, readOffset);//包头
+                    readOffset += 2;
                     socket通信.IsHead = true;
                     socket通信.allLen -= 7;
                 }
@@ -107,19 +107,19 @@ public class SocketComply
                     if (socket通信.allLen >= socket通信.len-7)
                     {
                         int i = socket通信.len - 7;
-                        List<byte> readData2 = socket通信.readData.GetRange(readLenn, i);
+                        List<byte> bodyData = socket通信.readData.GetRange(readOffset, i);
 
-                        byte[] abc = readData2.ToArray();
+                        byte[] body = bodyData.ToArray();
                         if (socket通信.IsZip)
                         {
-                            abc = MyZip.Decompress(abc);
+                            body = MyZip.Decompress(body);
                         }
-                        int sll = abc.Length;
-                        if (sll > 1)
+                        int bodyLen = body.Length;
+                        if (bodyLen > 1)
                         {
-                            byte bbb = abc[0];
-                            abc[0] = abc[sll-1];
-                            abc[sll-1] = bbb;
+                            byte firstByte = body[0];
+                            body[0] = body[bodyLen-1];
+                            body[bodyLen-1] = firstByte;
                         }
                       
 
@@ -128,22 +128,22 @@ public class SocketComply
                         ServerData serData = new ServerData();
                         serData._socket = socket通信;
                         serData.HeadData = socket通信.head;
-                        serData._data = abc;
+                        serData._data = body;
                         
 
-                        readLenn += i;
+                        readOffset += i;
 
                         _serverAcceptEvent(serData);
 
 
                         if (socket通信.allLen < 7)
                         {
-                            socket通信.readData.RemoveRange(0, readLenn);
+                            socket通信.readData.RemoveRange(0, readOffset);
                         }
                     }
                     else
                     {
-                        socket通信.readData.RemoveRange(0, readLenn);
+                        socket通信.readData.RemoveRange(0, readOffset);
                         break;
                     }
                 }
