@@ -325,13 +325,13 @@ public class ChooseRoadWin : MonoBehaviour
         }
         spriteLine.width = (int)(xx);
 
-        float yy = toObj.transform.localPosition.y - fromObj.transform.localPosition.y;
-        float xxx = toObj.transform.localPosition.x - fromObj.transform.localPosition.x;
+        float dy = toObj.transform.localPosition.y - fromObj.transform.localPosition.y;
+        float dx = toObj.transform.localPosition.x - fromObj.transform.localPosition.x;
 
         // Atan2 over the y and x deltas gives the angle from the start to the end area; a line at
         // 45 degrees has equal deltas. The sprite is anchored at the start area and rotated toward
         // the end.
-        float deg = Mathf.Atan2(yy, xxx);
+        float deg = Mathf.Atan2(dy, dx);
         vertical.transform.rotation = Quaternion.Euler(0, 0, deg * Mathf.Rad2Deg);
     }
 
@@ -450,10 +450,10 @@ public class ChooseRoadWin : MonoBehaviour
                     lineSprite.width = (int)(xx);
 
 
-                    float yy = toAreaObj.transform.localPosition.y - areaObj.transform.localPosition.y;
-                    float xxx = toAreaObj.transform.localPosition.x - areaObj.transform.localPosition.x;
+                    float dy = toAreaObj.transform.localPosition.y - areaObj.transform.localPosition.y;
+                    float dx = toAreaObj.transform.localPosition.x - areaObj.transform.localPosition.x;
 
-                    float deg = Mathf.Atan2(yy, xxx);
+                    float deg = Mathf.Atan2(dy, dx);
                     lineSprite.transform.rotation = Quaternion.Euler(0, 0, deg * Mathf.Rad2Deg);
                 }
             }
