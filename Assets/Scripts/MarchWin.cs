@@ -229,7 +229,6 @@ public class MarchWin : BaseUI
 				item.gameObject.SetActive(false);
 				continue;
 			}
-			item.gameObject.SetActive(true);
 			proto_rig_info rigInfo = itemList._rigList[i];
 			item.initData(rigInfo);
 		}

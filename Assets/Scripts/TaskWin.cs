@@ -325,7 +325,10 @@ public class TaskWin : BaseUI
                         {
                             // The total only grows when a task becomes claimed, so a claimed task
                             // reported again is not counted twice.
-                            if (!wasReceived) this.allActiveNum += item.dataVo.active_num;
+                            if (!wasReceived)
+                            {
+                                this.allActiveNum += item.dataVo.active_num;
+                            }
                             item.transform.SetAsLastSibling();
                         }
                         else if (item.dataVo.is_finish)
