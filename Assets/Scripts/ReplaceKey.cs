@@ -1,13 +1,14 @@
 using System;
+using System.Text.RegularExpressions;
 
 /// <summary>
-/// Masks chat words by plain text substitution against keyList.
+/// Masks chat words by pattern substitution against keyList.
 /// </summary>
 public class ReplaceKey
 {
     /// <summary>
-    /// Entries run in list order, and each is matched as literal text, case-sensitively, bracket
-    /// and brace characters included. So Fin does not match fin. An earlier entry can consume text
+    /// Entries run in list order, and each is matched as a regular expression, case-sensitively, so
+    /// Ko[Cc][Kk] matches KoCk but Fin does not match fin. An earlier entry can consume text
     /// that a later, longer entry would have matched, which is why a longer word should precede any
     /// shorter one it contains, as pigs precedes pig. Entries that start or end with a space only
     /// match where that space is in the message. Repeated entries do nothing extra, since the first
@@ -208,13 +209,13 @@ public class ReplaceKey
 
     /// <summary>
     /// Every occurrence of an entry becomes a single '*', whatever its length, so the result can be
-    /// shorter than the input. For example, 'pigsty' becomes 'pi*ty': gst is listed before pigs, so
+    /// shorter than the input. For example, 'pigsty' becomes 'pi*y': gst is listed before pigs, so
     /// it is replaced first and pigs no longer matches.
     /// </summary>
     public static string doReplace(string __str)
     {
-        // Only the empty string returns early. A null message falls through and throws a
-        // NullReferenceException at the first Replace.
+        // Only the empty string returns early. A null message falls through and throws an
+        // ArgumentNullException at the first Replace.
         if (__str==string.Empty)
         {
             return string.Empty;
@@ -225,7 +226,7 @@ public class ReplaceKey
             string __key = keyList[i];
             // Replace returns a new string, so each entry scans the text already masked by the
             // ones before it.
-            __str = __str.Replace(__key, "*");
+            __str = Regex.Replace(__str, __key, "*");
         }
         return __str; 
     }

@@ -18,7 +18,7 @@ public class StartTests
 
         Assert.True(LoginWin.Instance);
         Assert.Equal("1888", Common.PlatCode.ToString());
-        Assert.Contains("damn", ReplaceKey.keyList);
+        Assert.Contains("d[a@]mn", ReplaceKey.keyList);
         Assert.Equal(unlock_fun_config.GetList().Count, Common.funList.Count);
         Assert.NotEmpty(Common.funList);
         Assert.Equal("Get code", LoginWin.Instance.transform.Find("loginBox/accountBox/inputNumBox/loginBt/lab").GetComponent<UILabel>().text);
